@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour of its own.
+/// </summary>
+[Serializable]
+public class DieWindow : MonoBehaviour
+{
+	public void Main()
+	{
+	}
+}

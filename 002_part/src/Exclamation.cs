@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Exclamation : MonoBehaviour
+{
+	public virtual void Start()
+	{
+		// The marker is present but hidden from the start.
+		renderer.enabled = false;
+	}
+	
+	// Main function
+	public virtual void Main () {}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+using System;
+using UnityScript.Lang;
+/// <summary>
+/// Empty component with only the Main stub.
+/// </summary>
+[System.Serializable]
+public class FoxParticle : MonoBehaviour
+{
+	public virtual void Main() {
+	}
+}

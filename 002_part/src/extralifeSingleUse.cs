@@ -1,0 +1,144 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Offers a paid continue after a run ends; the price is 150 coins for the first continue of a run
+/// and doubles for each one after it.
+/// </summary>
+[Serializable]
+public class extralifeSingleUse : MonoBehaviour
+{
+	public Collider pauseCollider;
+
+	public UILabel mText;
+
+	public UITweener mTween;
+
+	private CameraRunnerUnl camRunner;
+
+	private int numUsed = 1;
+
+	private EventDelegate mFinishDelegate;
+
+	public virtual void Active_ExtreLife()
+	{
+		camRunner.extra = 0;
+		// This value is overwritten on the next line; the shown price comes from getPrice.
+		int num = 150 * numUsed * numUsed;
+		num = getPrice(numUsed);
+		mText.text = RuntimeServices.op_Addition("Price of extra life : ", num);
+		((UISprite)((Component)mTween).gameObject.GetComponent(typeof(UISprite))).enabled = true;
+		((Behaviour)mTween).enabled = true;
+		mTween.PlayForward();
+		// Detaches the hide handler so that playing forward does not hide the sprite when the
+		// tween finishes; only a reverse play re-attaches it.
+		mTween.RemoveOnFinished(mFinishDelegate);
+		((Component)((Component)transform).transform.GetChild(0)).active = true;
+	}
+
+	public virtual void Click_ExtraLife_costume()
+	{
+		camRunner.extra++;
+		((Behaviour)mTween).enabled = true;
+		mTween.PlayReverse();
+		// Re-attaches EndTweenerBackward so the sprite is hidden once the reverse play finishes.
+		mTween.SetOnFinished(mFinishDelegate);
+	}
+
+	/// <summary>
+	/// Recursive doubling: level 1 = 150, 2 = 300, 3 = 600, so price = 150 * 2^(mLevel-1). mLevel
+	/// must be at least 1, since 0 or less never reaches the base case.
+	/// </summary>
+	public virtual int getPrice(int mLevel)
+	{
+		if (mLevel == 1)
+		{
+			return 150;
+		}
+		return getPrice(mLevel - 1) * 2;
+	}
+
+	public virtual void Click_ExtraLife()
+	{
+		GameProgress gameProgress = GameGlobal.GetInstance().gameProgress;
+		int num = 150 * numUsed * numUsed;
+		num = getPrice(numUsed);
+		// Nothing happens when coins are short; the panel stays open and numUsed is unchanged.
+		if (gameProgress.totalCoins >= num)
+		{
+			gameProgress.totalCoins = gameProgress.totalCoins - num;
+			// Saves the new balance at once so the spent coins persist even if the game is closed
+			// mid-run.
+			PlayerPrefs.SetInt("totalCoins", gameProgress.totalCoins);
+			camRunner.extra++;
+			// Raising the counter makes the next continue in this run cost double.
+			numUsed++;
+			((Behaviour)mTween).enabled = true;
+			mTween.PlayReverse();
+			mTween.SetOnFinished(mFinishDelegate);
+			Dictionary<string, string> dictionary = new Dictionary<string, string>();
+			if (gameProgress.numberRace <= 10)
+			{
+				dictionary.Add(RuntimeServices.op_Addition(string.Empty, gameProgress.numberRace - 1), "1");
+			}
+			else
+			{
+				dictionary.Add("10+", "1");
+			}
+			Flurry_pr.logEventParameters("NUMBER_OF_CONTINUES", dictionary);
+			dictionary = new Dictionary<string, string>();
+			if (gameProgress.numberRace <= 10)
+			{
+				// Logged after numUsed was raised, so this reports 150*n*n for the new count (e.g.
+				// the first continue logs 600), not the price actually charged.
+				dictionary.Add(RuntimeServices.op_Addition("Continue ", gameProgress.numberRace - 1), RuntimeServices.op_Addition(string.Empty, 150 * numUsed * numUsed));
+			}
+			else
+			{
+				dictionary.Add("Continue 11More", RuntimeServices.op_Addition(string.Empty, 150 * numUsed * numUsed));
+			}
+			Flurry_pr.logEventParameters("COINS_SPENT", dictionary);
+		}
+	}
+
+	public virtual void EndTweenerBackward()
+	{
+		Debug.Log("end");
+		((Behaviour)mTween).enabled = false;
+		((UISprite)((Component)mTween).gameObject.GetComponent(typeof(UISprite))).enabled = false;
+		mTween.RemoveOnFinished(mFinishDelegate);
+	}
+
+	public virtual void resetScene()
+	{
+		camRunner.extra = 0;
+		((Component)((Component)transform).transform.GetChild(0)).active = false;
+		((Behaviour)mTween).enabled = false;
+		// Resets the continue price to 150 for the next run, and Start rebuilds the delegate and
+		// the tween state.
+		numUsed = 1;
+		Start();
+	}
+
+	public virtual void Start()
+	{
+		mFinishDelegate = new EventDelegate(EndTweenerBackward);
+		((UISprite)((Component)mTween).gameObject.GetComponent(typeof(UISprite))).enabled = false;
+		mTween.ResetToBeginning();
+		((Behaviour)mTween).enabled = false;
+		camRunner = (CameraRunnerUnl)((Component)GameObject.FindGameObjectWithTag("RailCam").transform).GetComponent(typeof(CameraRunnerUnl));
+	}
+
+	public virtual IEnumerator selfDestruction()
+	{
+		yield return new WaitForSeconds(5);
+		((Component)((Component)transform).transform.GetChild(0)).active = false;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
