@@ -65,7 +65,7 @@ public class GenericButton_InApp : MonoBehaviour {
 		recivedProducts = mProductList;
 		// Waits, checking once a second, until the manager reports state 2; labels keep "---"
 		// until then.
-		while (ElverixIAPMAnager.isInit != 2)
+		while (CaliIAPMAnager.isInit != 2)
 			yield return new WaitForSeconds ((float)1);
 		IAPProduct mProduct2 = null;
 		if (mProductList != null) {
@@ -107,11 +107,11 @@ public class GenericButton_InApp : MonoBehaviour {
 			}
 		}
 		// Even the pack goes through the consumable path, always with the Android tier id.
-		ElverixIAPMAnager.PurchaseConsumible (tierAndroid);
+		CaliIAPMAnager.PurchaseConsumible (tierAndroid);
 	}
 
 	public virtual void ClickInapp_NonConsumbile () {
-		ElverixIAPMAnager.PurchaseNonConsumible (tierAndroid);
+		CaliIAPMAnager.PurchaseNonConsumible (tierAndroid);
 	}
 
 	public virtual void Update () {

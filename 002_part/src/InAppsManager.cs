@@ -119,7 +119,7 @@ public class InAppsManager : UnityEngine.MonoBehaviour
 			gameProgress.scoreBoosterAmount = gameProgress.scoreBoosterAmount + 10;
 			gameProgress.megaStartAmount = gameProgress.megaStartAmount + 10;
 			gameProgress.packPurchased = 1;
-			PlayerPrefs.SetInt("packPurchased ", gameProgress.packPurchased);
+			PlayerPrefs.SetInt("packPurchased", gameProgress.packPurchased);
 		}
 		gameProgress.SaveGame();
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();

@@ -1,0 +1,285 @@
+// Stand-in for the Unity engine: audio, animation and particles (plain: timing kept, nothing heard or drawn).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		int mSamples = 44100, mFrequency = 44100, mChannels = 1;
+		public float length { get { return mFrequency > 0 ? (float)mSamples / mFrequency : 0f; } }
+		public int samples { get { return mSamples; } }
+		public int frequency { get { return mFrequency; } }
+		public int channels { get { return mChannels; } }
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			AudioClip c = new AudioClip();
+			c.name = name;
+			c.mSamples = lengthSamples;
+			c.mChannels = channels;
+			c.mFrequency = frequency;
+			return c;
+		}
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
+		{
+			return Create(name, lengthSamples, channels, frequency, stream);
+		}
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1f;
+		public static bool pause;
+	}
+
+	// Plays for the clip's length (unscaled time, by pitch) or until Stop.
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool loop;
+		public bool mute;
+		public bool playOnAwake = true;
+		public bool ignoreListenerPause;
+		public float minDistance = 1f, maxDistance = 500f, panLevel = 1f, spread;
+		[NonSerialized] bool playing;
+		[NonSerialized] float startedAt;
+
+		public bool isPlaying
+		{
+			get
+			{
+				if (!playing) return false;
+				if (loop || clip == null) return true;
+				if (time < clip.length) return true;
+				playing = false;
+				return false;
+			}
+		}
+		public float time
+		{
+			get
+			{
+				if (!playing) return 0f;
+				float t = (Time.unscaledTime - startedAt) * Mathf.Abs(pitch);
+				return loop && clip != null && clip.length > 0f ? t % clip.length : t;
+			}
+			set { startedAt = Time.unscaledTime - value / Mathf.Max(Mathf.Abs(pitch), 1E-6f); }
+		}
+		public void Play()
+		{
+			if (clip == null || !isActiveAndEnabled) return;
+			playing = true;
+			startedAt = Time.unscaledTime;
+		}
+		public void Play(ulong delay) { Play(); }
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public void Stop() { playing = false; }
+		public void Pause() { playing = false; }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
+		internal override void OnLive(bool live)
+		{
+			if (live && playOnAwake) Play();
+			if (!live) playing = false;
+		}
+	}
+
+	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum QueueMode { CompleteOthers = 0, PlayNow = 5 }
+	public enum AnimationBlendMode { Blend, Additive }
+
+	public class AnimationClip : Object
+	{
+		public float length = 1f;
+		public float frameRate = 30f;
+		public WrapMode wrapMode;
+	}
+
+	public class AnimationState
+	{
+		internal Animation owner;
+		public string name;
+		public AnimationClip clip;
+		public bool enabled;
+		public float time;
+		public float speed = 1f;
+		public float weight;
+		public int layer;
+		public WrapMode wrapMode;
+		public AnimationBlendMode blendMode;
+		internal readonly List<Transform> mixing = new List<Transform>();
+		public void AddMixingTransform(Transform mix) { AddMixingTransform(mix, true); }
+		public void AddMixingTransform(Transform mix, bool recursive) { if (!mixing.Contains(mix)) mixing.Add(mix); }
+		public void RemoveMixingTransform(Transform mix) { mixing.Remove(mix); }
+		public float length { get { return clip != null ? clip.length : 1f; } }
+		public float normalizedTime
+		{
+			get { return length > 0f ? time / length : 0f; }
+			set { time = value * length; }
+		}
+		public float normalizedSpeed
+		{
+			get { return length > 0f ? speed / length : 0f; }
+			set { speed = value * length; }
+		}
+		internal WrapMode Mode()
+		{
+			if (wrapMode != WrapMode.Default) return wrapMode;
+			if (clip != null && clip.wrapMode != WrapMode.Default) return clip.wrapMode;
+			return owner.wrapMode != WrapMode.Default ? owner.wrapMode : WrapMode.Once;
+		}
+		internal void Advance(float dt)
+		{
+			time += dt * speed;
+			WrapMode m = Mode();
+			if (m == WrapMode.ClampForever) time = Mathf.Clamp(time, 0f, length);
+			else if (m == WrapMode.Once)
+			{
+				if ((speed >= 0f && time >= length) || (speed < 0f && time <= 0f))
+				{
+					enabled = false;
+					time = 0f;
+					weight = 0f;
+				}
+			}
+		}
+	}
+
+	// Named states made on first use; playing states advance with scaled time each frame.
+	public class Animation : Behaviour, IEnumerable
+	{
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+		public bool animatePhysics;
+		public WrapMode wrapMode;
+		readonly List<AnimationState> states = new List<AnimationState>();
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				foreach (AnimationState s in states) if (s.name == name) return s;
+				AnimationState n = new AnimationState();
+				n.owner = this;
+				n.name = name;
+				states.Add(n);
+				return n;
+			}
+		}
+		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
+		public int GetClipCount() { return states.Count; }
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			AnimationState s = this[newName];
+			s.clip = clip;
+		}
+		public AnimationClip GetClip(string name)
+		{
+			foreach (AnimationState s in states) if (s.name == name) return s.clip;
+			return null;
+		}
+
+		public bool isPlaying { get { foreach (AnimationState s in states) if (s.enabled) return true; return false; } }
+		public bool IsPlaying(string name) { foreach (AnimationState s in states) if (s.name == name) return s.enabled; return false; }
+
+		public bool Play() { return clip != null && Play(clip.name); }
+		public bool Play(PlayMode mode) { return Play(); }
+		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
+		public bool Play(string animation, PlayMode mode)
+		{
+			if (!isActiveAndEnabled) return false;
+			AnimationState st = this[animation];
+			foreach (AnimationState s in states)
+			{
+				if (s == st || (mode == PlayMode.StopSameLayer && s.layer != st.layer)) continue;
+				s.enabled = false;
+				s.weight = 0f;
+				s.time = 0f;
+			}
+			if (!st.enabled && st.speed < 0f && st.time <= 0f) st.time = st.length;
+			st.enabled = true;
+			st.weight = 1f;
+			return true;
+		}
+		public void CrossFade(string animation) { Play(animation); }
+		public void CrossFade(string animation, float fadeLength) { Play(animation); }
+		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
+		public void Blend(string animation) { Blend(animation, 1f); }
+		public void Blend(string animation, float targetWeight)
+		{
+			AnimationState st = this[animation];
+			st.enabled = true;
+			st.weight = targetWeight;
+		}
+		public AnimationState PlayQueued(string animation) { Play(animation); return this[animation]; }
+		public AnimationState CrossFadeQueued(string animation, float fadeLength) { Play(animation); return this[animation]; }
+		public void Stop() { foreach (AnimationState s in states) StopState(s); }
+		public void Stop(string name) { foreach (AnimationState s in states) if (s.name == name) StopState(s); }
+		static void StopState(AnimationState s) { s.enabled = false; s.time = 0f; s.weight = 0f; }
+		public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
+		public void Rewind(string name) { this[name].time = 0f; }
+		public void Sample() { }
+
+		internal void Advance(float dt)
+		{
+			if (!isActiveAndEnabled) return;
+			foreach (AnimationState s in states.ToArray()) if (s.enabled) s.Advance(dt);
+		}
+		internal override void OnLive(bool live)
+		{
+			if (live && playAutomatically && clip != null && !isPlaying) Play(clip.name);
+		}
+	}
+
+	// Particles are not simulated: the system keeps its playing and emission state.
+	public class ParticleSystem : Component
+	{
+		public bool enableEmission = true;
+		public float emissionRate = 10f;
+		public float startSpeed = 5f, startSize = 1f, startLifetime = 5f, startDelay, duration = 5f, playbackSpeed = 1f, time;
+		public Color startColor = Color.white;
+		public bool loop = true;
+		public bool playOnAwake = true;
+		[NonSerialized] bool playing, paused;
+		[NonSerialized] int emitted;
+		public bool isPlaying { get { return playing && !paused; } }
+		public bool isStopped { get { return !playing; } }
+		public bool isPaused { get { return paused; } }
+		public int particleCount { get { return emitted; } }
+		public void Play() { Play(true); }
+		public void Play(bool withChildren) { playing = true; paused = false; Children(withChildren, p => p.Play(false)); }
+		public void Stop() { Stop(true); }
+		public void Stop(bool withChildren) { playing = false; paused = false; Children(withChildren, p => p.Stop(false)); }
+		public void Pause() { Pause(true); }
+		public void Pause(bool withChildren) { paused = true; Children(withChildren, p => p.Pause(false)); }
+		public void Clear() { Clear(true); }
+		public void Clear(bool withChildren) { emitted = 0; Children(withChildren, p => p.Clear(false)); }
+		public void Emit(int count) { emitted += count; }
+		public void Simulate(float t) { time += t; }
+		void Children(bool withChildren, Action<ParticleSystem> act)
+		{
+			if (!withChildren) return;
+			foreach (Component c in GetComponentsInChildren(typeof(ParticleSystem), true)) if (c != this) act((ParticleSystem)c);
+		}
+	}
+
+	public class ParticleEmitter : Component
+	{
+		public bool enabled = true;
+		public bool emit = true;
+		public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
+		public Vector3 worldVelocity, localVelocity;
+		[NonSerialized] int count;
+		public int particleCount { get { return count; } }
+		public void Emit() { count += (int)minEmission; }
+		public void Emit(int n) { count += n; }
+		public void ClearParticles() { count = 0; }
+	}
+
+	public class ParticleAnimator : Component { public bool autodestruct; }
+}
