@@ -4,44 +4,51 @@
 //   presses it in the next frame; a number runs that many seconds. After the last line the run goes
 //   on until the score window shows or 60 more seconds have passed.
 // It prints one line a second and a last line with the run's result and the banked coins, all read
-// from the game's components. Progress stays in PlayerPrefs' file, so the next start goes on from it.
+// from the game's components. The game's own log (Debug.Log) goes to standard error. Progress stays
+// in PlayerPrefs' file, so the next start goes on from it.
 using System;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 
 public static class Program
 {
+	// FoxfRunnerUnl._Start locks the lanes for its first 2.5 s (waitTime) while the camera swings in
+	// behind the fox (FollowNodeUnl's intro); the input's clock starts after that.
+	public const float IntroSeconds = 2.5f;
 	const float MaxSecondsAfterInput = 60f;
 
+	static TextWriter output;
 	static int frames;
 	static float highest;
 
 	public static int Main(string[] args)
 	{
+		output = Console.Out;
+		Console.SetOut(Console.Error);
+
 		// A desktop player: the runner reads jump and slide from the keyboard (on a phone it reads
 		// swipes and the tilt instead).
 		Host.Platform = RuntimePlatform.WindowsPlayer;
 		Scene.Build();
 		Host.Frame();
-		Console.WriteLine("start: totalCoins " + Scene.Progress.totalCoins + ", totalScore " + Scene.Progress.totalScore.ToString("0", CultureInfo.InvariantCulture));
+		GameProgress progress = Scene.Progress;
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "start: totalCoins {0}, totalScore {1:0}", progress.totalCoins, progress.totalScore));
 
 		Scene.Menu.Click_Play();
-		// The runner takes no steering for its first seconds while the camera swings in behind it
-		// (FoxfRunnerUnl.waitTime, FollowNodeUnl's intro); the input's clock starts after that.
-		RunUntil(delegate { return !Scene.Runner.dontUpdate; }, 10f);
 		RunSeconds(IntroSeconds);
 
 		string line;
 		while (!Scene.RunEnded && (line = Console.ReadLine()) != null)
 		{
 			line = line.Trim();
-			if (line.Length == 0 || line.StartsWith("#"))
+			if (line.Length == 0)
 				continue;
 			float seconds;
 			KeyCode key;
 			if (float.TryParse(line, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 				RunSeconds(seconds);
-			else if (Enum.TryParse(line, true, out key))
+			else if (Enum.TryParse(line, true, out key) && Enum.IsDefined(typeof(KeyCode), key))
 			{
 				Host.PressKey(key);
 				Step();
@@ -49,9 +56,8 @@ public static class Program
 			else
 				Console.Error.WriteLine("not a key or a number of seconds: " + line);
 		}
-		RunUntil(delegate { return Scene.RunEnded; }, MaxSecondsAfterInput);
+		RunSeconds(MaxSecondsAfterInput);
 
-		GameProgress progress = Scene.Progress;
 		string result;
 		if (!Scene.RunEnded)
 			result = "still running";
@@ -59,27 +65,18 @@ public static class Program
 			result = "out of energy";
 		else
 			result = "crashed";
-		Console.WriteLine(string.Format(CultureInfo.InvariantCulture,
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture,
 			"{0} at {1:0.0} s: distance {2:0} m, score {3:0}, coins {4}; totalCoins {5}, totalScore {6:0}",
 			result, frames * Host.FrameTime, progress.distanceRunned, progress.currentScore, progress.currentCoins,
 			progress.totalCoins, progress.totalScore));
 		return 0;
 	}
 
-	// The seconds FoxfRunnerUnl._Start locks the lanes for (its waitTime).
-	public const float IntroSeconds = 2.5f;
-
+	// Frames for that many seconds, or until the score window shows.
 	static void RunSeconds(float seconds)
 	{
 		int n = Mathf.RoundToInt(seconds / Host.FrameTime);
 		for (int i = 0; i < n && !Scene.RunEnded; i++)
-			Step();
-	}
-
-	static void RunUntil(Func<bool> done, float maxSeconds)
-	{
-		int n = Mathf.RoundToInt(maxSeconds / Host.FrameTime);
-		for (int i = 0; i < n && !done(); i++)
 			Step();
 	}
 
@@ -91,8 +88,8 @@ public static class Program
 		highest = Mathf.Max(highest, Scene.CollisionNode.transform.position.y);
 		if (frames % Mathf.RoundToInt(1f / Host.FrameTime) != 0)
 			return;
-		// "jump" is the highest the body rose in that second.
-		Console.WriteLine(string.Format(CultureInfo.InvariantCulture,
+		// "jump" is the highest the body rose during that second.
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture,
 			"{0,5:0.0} s  distance {1,6:0.0} m  score {2,6:0}  coins {3,3}  speed {4,5:0.0}  lane {5,2}  jump {6,4:0.0} m  energy {7,5:0.0}",
 			frames * Host.FrameTime, Scene.Progress.distanceRunned, Scene.Progress.currentScore, Scene.Progress.currentCoins,
 			Scene.Runner.speed, Scene.Lane, highest, Scene.Energy.energy));

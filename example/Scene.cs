@@ -159,7 +159,7 @@ public static class Scene
 			Sound(name, body, null);
 
 		GameObject malla = Make("FoxMalla", body, Vector3.zero, "FoxMalla");
-		Animation anim = malla.AddComponent<Animation>();
+		malla.AddComponent<Animation>();
 		FoxAnimation.scareTransform = malla.transform;
 		FoxAnimation.scareS = Sound("scareSound", body, null);
 		FoxAnimation.scareS2 = Sound("scareSound2", body, null);
@@ -244,14 +244,12 @@ public static class Scene
 
 		// The x2 badge the multiplier power-up blinks on the HUD.
 		multiplierTween = Tween(Make("MultiplierX2", hud.transform, Vector3.zero, null), 0.5f);
-		multiplierTween.enabled = false;
 
 		// Pause: its first child is the pause menu, its tween's sprite the dark cover.
 		GameObject pause = Make("Pause", null, Vector3.zero, null);
 		Make("PauseMenu", pause.transform, Vector3.zero, null).SetActive(false);
 		Pause = pause.AddComponent<pauseIxmevia>();
 		Pause.mTween = Tween(Make("PauseCover", pause.transform, Vector3.zero, null), 0.3f);
-		Pause.mTween.enabled = false;
 
 		// The continue offer after a crash.
 		GameObject extra = Make("ExtraLife", null, Vector3.zero, "extralife");
@@ -270,21 +268,20 @@ public static class Scene
 		ScoreWindow.coinsText = Make("Coins", scorePanel.transform, Vector3.zero, null).AddComponent<UILabel>();
 		scorePanel.SetActive(false);
 
-		// The menu windows under nGUI_root; window 6 is the "mission complete" popup.
+		// The menu's window list under nGUI_root, all closed during the run. The run opens window 6,
+		// the "mission complete" popup (MissionManager.CompleteMission); 0 to 5 stand for the menus
+		// this scene leaves out.
 		GameObject root = Make("nGUI_root", null, Vector3.zero, "nGUI_root");
 		Windows = root.AddComponent<Windows_ngui>();
-		string[] names = { "HomeWindow", "GameWindow", "StoreWindow", "ChallengesWindow", "SettingsWindow", "PopUpWindow", "MissionCompleteWindow" };
-		Windows.windows = new Window_state[names.Length];
-		for (int i = 0; i < names.Length; i++)
+		Windows.windows = new Window_state[7];
+		for (int i = 0; i < Windows.windows.Length; i++)
 		{
-			GameObject w = Make(names[i], root.transform, Vector3.zero, null);
-			GameObject panel = Make("Panel", w.transform, Vector3.zero, null);
+			GameObject w = Make(i == 6 ? "MissionCompleteWindow" : "Window" + i, root.transform, Vector3.zero, null);
+			Make("Panel", w.transform, Vector3.zero, null).SetActive(false);
 			Window_state state = new Window_state();
 			state.mWindow = w;
-			state.mState = false;
-			state.showGameCamera = i != 2;
+			state.showGameCamera = true;
 			Windows.windows[i] = state;
-			panel.SetActive(state.mState);
 		}
 		Windows.background = Make("Background", root.transform, Vector3.zero, null).AddComponent<UISprite>();
 		Windows.background.color = new Color(0f, 0f, 0f, 0f);
@@ -305,6 +302,7 @@ public static class Scene
 		tween.from = Vector3.one;
 		tween.to = new Vector3(1.2f, 1.2f, 1.2f);
 		tween.duration = duration;
+		tween.enabled = false;
 		return tween;
 	}
 

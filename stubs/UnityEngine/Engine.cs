@@ -475,7 +475,7 @@ namespace UnityEngine
 				result = r;
 				return true;
 			}
-			if (t.IsSerializable || t.IsDefined(typeof(SerializableAttribute), false))
+			if (t.IsDefined(typeof(SerializableAttribute), false))
 			{
 				if (t.IsGenericType || typeof(IEnumerable).IsAssignableFrom(t)) return false;
 				object n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
