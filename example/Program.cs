@@ -69,6 +69,10 @@ public static class Program
 			"{0} at {1:0.0} s: distance {2:0} m, score {3:0}, coins {4}; totalCoins {5}, totalScore {6:0}",
 			result, frames * Host.FrameTime, progress.distanceRunned, progress.currentScore, progress.currentCoins,
 			progress.totalCoins, progress.totalScore));
+
+		// Home, as the player leaves the score window: the run's components are put back and the
+		// missions save their progress.
+		Scene.Pause.Click_Home();
 		return 0;
 	}
 

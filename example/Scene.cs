@@ -391,7 +391,7 @@ public static class Scene
 	}
 
 	// A coin: the group (tag coinsVis, which the magnet pulls) holds the trigger with Coins and the
-	// coin's look under CoinRender/coin.
+	// place of the coin's look, CoinRender/coin, which Coins hides and shows.
 	static void Coin(string name, Transform parent, Vector3 localPos)
 	{
 		GameObject coin = Make(name, parent, localPos, "coinsVis");
@@ -399,7 +399,7 @@ public static class Scene
 		Box(trigger, new Vector3(1f, 1f, 1f), true);
 		trigger.AddComponent<Coins>();
 		GameObject render = Make("CoinRender", coin.transform, Vector3.zero, null);
-		Make("coin", render.transform, Vector3.zero, null).AddComponent<MeshRenderer>();
+		Make("coin", render.transform, Vector3.zero, null);
 	}
 
 	// A shoe: refills energy (EnergyUnl.suma) and counts for the shoe missions.
@@ -431,8 +431,7 @@ public static class Scene
 	static GameObject PowerUp(string name, System.Type script)
 	{
 		GameObject prefab = Host.NewPrefab(name);
-		GameObject pickup = new GameObject(name + "_pickup");
-		pickup.transform.parent = prefab.transform;
+		GameObject pickup = Make(name + "_pickup", prefab.transform, Vector3.zero, null);
 		Box(pickup, new Vector3(1.5f, 2f, 1.5f), true);
 		Renderer r1 = Make("Render1", pickup.transform, Vector3.zero, null).AddComponent<MeshRenderer>();
 		Renderer r2 = Make("Render2", pickup.transform, Vector3.zero, null).AddComponent<MeshRenderer>();
@@ -445,7 +444,8 @@ public static class Scene
 			m.render1 = r1;
 			m.render2 = r2;
 			m.multiplierTween = multiplierTween;
-			pickup.AddComponent<AudioSource>();
+			// Its pickup sound sits on the pickup itself.
+			pickup.AddComponent<AudioSource>().clip = AudioClip.Create(name, 22050, 1, 44100, false);
 		}
 		return prefab;
 	}

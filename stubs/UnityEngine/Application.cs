@@ -21,28 +21,18 @@ namespace UnityEngine
 		Hungarian = Hugarian
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
 	public static class Application
 	{
 		public static int targetFrameRate = -1;
-		public static bool runInBackground;
-		static int mLoadedLevel;
 		internal static readonly List<AsyncOperation> loading = new List<AsyncOperation>();
 
 		public static RuntimePlatform platform { get { return Host.Platform; } }
 		public static SystemLanguage systemLanguage { get { return Host.SystemLanguage; } }
 		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 		public static string persistentDataPath { get { return Host.PersistentDataPath; } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
-		public static int loadedLevel { get { return mLoadedLevel; } }
 
 		// Levels are the host's: the number is handed over in Host.LevelRequested.
-		public static void LoadLevel(int index) { Host.LevelRequested = index; mLoadedLevel = index; }
+		public static void LoadLevel(int index) { Host.LevelRequested = index; }
 		// Hands the level over at the end of the frame in which the operation may activate the scene.
 		public static AsyncOperation LoadLevelAsync(int index)
 		{
@@ -61,8 +51,6 @@ namespace UnityEngine
 				LoadLevel(op.level);
 			}
 		}
-		public static void Quit() { Host.Quit(); }
-		public static void OpenURL(string url) { }
 	}
 
 	public class AsyncOperation : YieldInstruction
@@ -70,7 +58,6 @@ namespace UnityEngine
 		internal int level;
 		internal bool done;
 		public bool allowSceneActivation = true;
-		public int priority;
 		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : 0.9f; } }
 	}
@@ -221,12 +208,10 @@ namespace UnityEngine
 			return null;
 		}
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-		public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(); op.done = true; return op; }
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { Console.Out.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + message); }
@@ -234,10 +219,5 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void Break() { }
 	}
 }

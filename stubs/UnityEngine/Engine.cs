@@ -13,17 +13,32 @@ namespace UnityEngine
 		internal static bool deferring;
 		static readonly List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
 
+		// Bumped when components come or go or a parent changes: the scene lists below are remade.
+		internal static int version;
+		static readonly Dictionary<Type, KeyValuePair<int, System.Array>> scene = new Dictionary<Type, KeyValuePair<int, System.Array>>();
+
+		// The scene's (not the prefabs') components of type T in creation order, as of now.
+		internal static T[] Scene<T>() where T : Component
+		{
+			KeyValuePair<int, System.Array> cached;
+			if (scene.TryGetValue(typeof(T), out cached) && cached.Key == version) return (T[])cached.Value;
+			List<T> l = new List<T>();
+			foreach (Component c in components)
+			{
+				T t = c as T;
+				if (t != null && !c.destroyed && c.go.inScene) l.Add(t);
+			}
+			T[] a = l.ToArray();
+			scene[typeof(T)] = new KeyValuePair<int, System.Array>(version, a);
+			return a;
+		}
 		internal static IEnumerable<Component> SceneComponents()
 		{
-			foreach (Component c in components.ToArray()) if (!c.destroyed && c.go.inScene) yield return c;
+			foreach (Component c in Scene<Component>()) if (!c.destroyed) yield return c;
 		}
 		internal static IEnumerable<MonoBehaviour> Behaviours()
 		{
-			foreach (Component c in components.ToArray())
-			{
-				MonoBehaviour b = c as MonoBehaviour;
-				if (b != null && !b.destroyed && b.go.inScene) yield return b;
-			}
+			foreach (MonoBehaviour b in Scene<MonoBehaviour>()) if (!b.destroyed) yield return b;
 		}
 
 		internal static bool NameMatches(Type t, string name)
@@ -55,9 +70,8 @@ namespace UnityEngine
 			bool active = go.activeInHierarchy && go.inScene;
 			foreach (Component c in go.components.ToArray())
 			{
-				if (c.destroyed) continue;
+				if (c.destroyed || awakening.Contains(c)) continue;
 				MonoBehaviour b = c as MonoBehaviour;
-				if (awakening.Contains(c)) continue;
 				if (active && !c.awoken)
 				{
 					c.awoken = true;
@@ -70,11 +84,7 @@ namespace UnityEngine
 				if (live == be.live) continue;
 				be.live = live;
 				if (b == null) { be.OnLive(live); continue; }
-				if (live) Messages.Send(b, "OnEnable", null);
-				else
-				{
-					Messages.Send(b, "OnDisable", null);
-				}
+				Messages.Send(b, live ? "OnEnable" : "OnDisable", null);
 			}
 			if (!active) foreach (Component c in go.components) if (c is MonoBehaviour) Coroutines.StopAll((MonoBehaviour)c);
 			foreach (Transform child in t.children.ToArray()) RefreshTree(child);
@@ -116,7 +126,7 @@ namespace UnityEngine
 		internal static void QueueDestroy(Object obj, float t)
 		{
 			if (!Object.Alive(obj)) return;
-			if (obj is Transform) throw new InvalidOperationException("Can't destroy Transform component of '" + obj.name + "'.");
+			if (obj is Transform) { Debug.LogError("Can't destroy Transform component of '" + obj.name + "'."); return; }
 			pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Time.timeD + t));
 		}
 		internal static void ProcessDestroyQueue()
@@ -172,6 +182,7 @@ namespace UnityEngine
 			}
 			c.destroyed = true;
 			components.Remove(c);
+			version++;
 		}
 
 		internal static void Clear()
@@ -183,6 +194,7 @@ namespace UnityEngine
 			}
 			objects.Clear();
 			components.Clear();
+			version++;
 			pendingDestroy.Clear();
 			Coroutines.Clear();
 			deferring = false;
@@ -252,7 +264,6 @@ namespace UnityEngine
 	internal static class Coroutines
 	{
 		static readonly List<Coroutine> running = new List<Coroutine>();
-		static int endOfFramePhase = -1;
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method)
 		{
@@ -316,7 +327,6 @@ namespace UnityEngine
 		}
 		internal static void ResumeEndOfFrame()
 		{
-			endOfFramePhase = Time.frameCount;
 			foreach (Coroutine c in running.ToArray())
 			{
 				if (c.done || !(c.wait is WaitForEndOfFrame)) continue;
@@ -327,10 +337,6 @@ namespace UnityEngine
 		internal static void Stop(MonoBehaviour owner, string method)
 		{
 			foreach (Coroutine c in running.ToArray()) if (c.owner == (object)owner && c.method == method) c.done = true;
-		}
-		internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine c in running.ToArray()) if (c.owner == (object)owner && c.routine == routine) c.done = true;
 		}
 		internal static void StopAll(MonoBehaviour owner)
 		{

@@ -86,11 +86,7 @@ namespace UnityEngine
 				if (b.live && !b.destroyed) Messages.Invoke(b, "Update", null, false);
 			}
 			Coroutines.ResumeUpdate();
-			foreach (Component c in Engine.SceneComponents())
-			{
-				Animation a = c as Animation;
-				if (a != null && a.go.activeInHierarchy) a.Advance(Time.deltaTime);
-			}
+			foreach (Animation a in Engine.Scene<Animation>()) if (!a.destroyed && a.go.activeInHierarchy) a.Advance(Time.deltaTime);
 			foreach (MonoBehaviour b in Engine.Behaviours()) if (b.live && b.started) Messages.Invoke(b, "LateUpdate", null, false);
 			Renderer.UpdateVisibility();
 			Coroutines.ResumeEndOfFrame();
@@ -149,15 +145,13 @@ namespace UnityEngine
 		static int mFrameCount;
 		internal static double levelLoadTime, fixedAccumulator;
 		internal static bool inFixedUpdate;
-		public static float fixedDeltaTime = 0.02f;
-		public static float maximumDeltaTime = 0.3333333f;
+		// One FixedUpdate per frame at timeScale 1 (fewer when time is slowed).
+		public static float fixedDeltaTime = Host.FrameTime;
 
 		public static float deltaTime { get { return inFixedUpdate ? fixedDeltaTime : mDeltaTime; } }
-		public static float smoothDeltaTime { get { return mDeltaTime; } }
 		public static float unscaledDeltaTime { get { return Host.FrameTime; } }
 		public static float time { get { return (float)mTime; } }
 		internal static double timeD { get { return mTime; } }
-		public static float fixedTime { get { return (float)mTime; } }
 		public static float unscaledTime { get { return (float)mUnscaled; } }
 		public static float realtimeSinceStartup { get { return (float)mRealtime; } }
 		public static float timeSinceLevelLoad { get { return (float)(mTime - levelLoadTime); } }
@@ -181,6 +175,7 @@ namespace UnityEngine
 			mDeltaTime = Host.FrameTime;
 			mTime = mUnscaled = mRealtime = levelLoadTime = fixedAccumulator = 0;
 			mTimeScale = 1f;
+			fixedDeltaTime = Host.FrameTime;
 			mFrameCount = 0;
 			inFixedUpdate = false;
 		}
@@ -266,7 +261,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return mouseHeld.Contains(button) || mouseDown.Contains(button); }
 		public static Vector3 acceleration { get { return Host.Acceleration; } }
 		public static bool isGyroAvailable { get { return false; } }
-		public static bool multiTouchEnabled = true;
 	}
 
 	public static class Random
@@ -285,28 +279,6 @@ namespace UnityEngine
 		{
 			if (min >= max) return min;
 			return rng.Next(min, max);
-		}
-		public static Vector3 insideUnitSphere
-		{
-			get
-			{
-				while (true)
-				{
-					Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-					if (v.sqrMagnitude <= 1f) return v;
-				}
-			}
-		}
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				while (true)
-				{
-					Vector2 v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-					if (v.sqrMagnitude <= 1f) return v;
-				}
-			}
 		}
 	}
 }

@@ -27,12 +27,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
-
 	// Plays for the clip's length (unscaled time, by pitch) or until Stop.
 	public class AudioSource : Behaviour
 	{
@@ -42,8 +36,6 @@ namespace UnityEngine
 		public bool loop;
 		public bool mute;
 		public bool playOnAwake = true;
-		public bool ignoreListenerPause;
-		public float minDistance = 1f, maxDistance = 500f, panLevel = 1f, spread;
 		[NonSerialized] bool playing;
 		[NonSerialized] float startedAt;
 
@@ -74,13 +66,8 @@ namespace UnityEngine
 			playing = true;
 			startedAt = Time.unscaledTime;
 		}
-		public void Play(ulong delay) { Play(); }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 		public void Stop() { playing = false; }
 		public void Pause() { playing = false; }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 		internal override void OnLive(bool live)
 		{
 			if (live && playOnAwake) Play();
@@ -90,13 +77,10 @@ namespace UnityEngine
 
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 5 }
-	public enum AnimationBlendMode { Blend, Additive }
 
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
-		public float frameRate = 30f;
 		public WrapMode wrapMode;
 	}
 
@@ -111,7 +95,6 @@ namespace UnityEngine
 		public float weight;
 		public int layer;
 		public WrapMode wrapMode;
-		public AnimationBlendMode blendMode;
 		internal readonly List<Transform> mixing = new List<Transform>();
 		public void AddMixingTransform(Transform mix) { AddMixingTransform(mix, true); }
 		public void AddMixingTransform(Transform mix, bool recursive) { if (!mixing.Contains(mix)) mixing.Add(mix); }
@@ -155,7 +138,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		public bool animatePhysics;
 		public WrapMode wrapMode;
 		readonly List<AnimationState> states = new List<AnimationState>();
 
@@ -172,7 +154,6 @@ namespace UnityEngine
 			}
 		}
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
-		public int GetClipCount() { return states.Count; }
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			AnimationState s = this[newName];
@@ -209,21 +190,9 @@ namespace UnityEngine
 		public void CrossFade(string animation) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
-		public void Blend(string animation) { Blend(animation, 1f); }
-		public void Blend(string animation, float targetWeight)
-		{
-			AnimationState st = this[animation];
-			st.enabled = true;
-			st.weight = targetWeight;
-		}
-		public AnimationState PlayQueued(string animation) { Play(animation); return this[animation]; }
-		public AnimationState CrossFadeQueued(string animation, float fadeLength) { Play(animation); return this[animation]; }
 		public void Stop() { foreach (AnimationState s in states) StopState(s); }
 		public void Stop(string name) { foreach (AnimationState s in states) if (s.name == name) StopState(s); }
 		static void StopState(AnimationState s) { s.enabled = false; s.time = 0f; s.weight = 0f; }
-		public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
-		public void Rewind(string name) { this[name].time = 0f; }
-		public void Sample() { }
 
 		internal void Advance(float dt)
 		{
@@ -241,45 +210,18 @@ namespace UnityEngine
 	{
 		public bool enableEmission = true;
 		public float emissionRate = 10f;
-		public float startSpeed = 5f, startSize = 1f, startLifetime = 5f, startDelay, duration = 5f, playbackSpeed = 1f, time;
-		public Color startColor = Color.white;
-		public bool loop = true;
 		public bool playOnAwake = true;
-		[NonSerialized] bool playing, paused;
-		[NonSerialized] int emitted;
-		public bool isPlaying { get { return playing && !paused; } }
-		public bool isStopped { get { return !playing; } }
-		public bool isPaused { get { return paused; } }
-		public int particleCount { get { return emitted; } }
-		public void Play() { Play(true); }
-		public void Play(bool withChildren) { playing = true; paused = false; Children(withChildren, p => p.Play(false)); }
-		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren) { playing = false; paused = false; Children(withChildren, p => p.Stop(false)); }
-		public void Pause() { Pause(true); }
-		public void Pause(bool withChildren) { paused = true; Children(withChildren, p => p.Pause(false)); }
-		public void Clear() { Clear(true); }
-		public void Clear(bool withChildren) { emitted = 0; Children(withChildren, p => p.Clear(false)); }
-		public void Emit(int count) { emitted += count; }
-		public void Simulate(float t) { time += t; }
-		void Children(bool withChildren, Action<ParticleSystem> act)
-		{
-			if (!withChildren) return;
-			foreach (Component c in GetComponentsInChildren(typeof(ParticleSystem), true)) if (c != this) act((ParticleSystem)c);
-		}
+		[NonSerialized] bool playing;
+		public bool isPlaying { get { return playing; } }
+		public void Play() { playing = true; }
+		public void Stop() { playing = false; }
+		public void Clear() { }
 	}
 
 	public class ParticleEmitter : Component
 	{
 		public bool enabled = true;
 		public bool emit = true;
-		public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
-		public Vector3 worldVelocity, localVelocity;
-		[NonSerialized] int count;
-		public int particleCount { get { return count; } }
-		public void Emit() { count += (int)minEmission; }
-		public void Emit(int n) { count += n; }
-		public void ClearParticles() { count = 0; }
+		public void ClearParticles() { }
 	}
-
-	public class ParticleAnimator : Component { public bool autodestruct; }
 }

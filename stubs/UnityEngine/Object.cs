@@ -44,12 +44,6 @@ namespace UnityEngine
 			foreach (Component c in Engine.SceneComponents()) if (type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy) return c;
 			return null;
 		}
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			List<Object> l = new List<Object>();
-			foreach (Component c in Engine.SceneComponents()) if (type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy) l.Add(c);
-			return l.ToArray();
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -65,10 +59,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] types) : this(name, false)
-		{
-			foreach (Type t in types) AddComponent(t);
-		}
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -122,6 +112,7 @@ namespace UnityEngine
 			c.go = this;
 			components.Add(c);
 			Engine.components.Add(c);
+			Engine.version++;
 		}
 		public Component AddComponent(Type type)
 		{
@@ -141,7 +132,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return Find(c => type.IsInstanceOfType(c)); }
 		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
 		public Component GetComponent(string type) { return Find(c => Engine.NameMatches(c.GetType(), type)); }
-		public Component[] GetComponents(Type type) { return components.FindAll(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 		public Component GetComponentInChildren(Type type) { return mTransform.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() where T : class { return GetComponentInChildren(typeof(T)) as T; }
 		public Component[] GetComponentsInChildren(Type type) { return mTransform.GetComponentsInChildren(type, false); }
@@ -161,13 +151,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
-		public void SendMessage(string methodName, object value)
-		{
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) Messages.Send((MonoBehaviour)c, methodName, value);
-		}
 
 		// Active scene objects in creation order.
 		static IEnumerable<GameObject> Active()
@@ -206,19 +189,7 @@ namespace UnityEngine
 			foreach (GameObject g in Active()) if (g.tag == tag) l.Add(g);
 			return l.ToArray();
 		}
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject g = new GameObject(type.ToString());
-			g.AddComponent<MeshFilter>();
-			g.AddComponent<MeshRenderer>();
-			if (type == PrimitiveType.Sphere) g.AddComponent<SphereCollider>();
-			else if (type == PrimitiveType.Capsule) g.AddComponent<CapsuleCollider>();
-			else g.AddComponent<BoxCollider>();
-			return g;
-		}
 	}
-
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public class Component : Object
 	{
@@ -239,7 +210,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
 		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
@@ -248,8 +218,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return go.GetComponentsInChildren<T>(includeInactive); }
 		public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
 		public T GetComponentInParent<T>() where T : class { return go.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
 		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
@@ -285,8 +253,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -297,17 +263,7 @@ namespace UnityEngine
 			return e != null ? Coroutines.Start(this, e, methodName) : null;
 		}
 		public void StopCoroutine(string methodName) { Coroutines.Stop(this, methodName); }
-		public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
 		public void StopAllCoroutines() { Coroutines.StopAll(this); }
-
-		public void Invoke(string methodName, float time) { Coroutines.Start(this, DelayedCall(methodName, time), null); }
-		IEnumerator DelayedCall(string methodName, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Messages.Invoke(this, methodName, null, true);
-		}
-		public void CancelInvoke() { Coroutines.StopAll(this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -326,7 +282,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -338,26 +293,9 @@ namespace UnityEngine
 		internal int waitFrame;
 		internal double waitUntil;
 		internal Coroutine parent;
-		internal void Stop() { done = true; }
 	}
 
 	// Inspector and editor attributes: markers only.
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public Type m_Type0;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-	}
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Method)]
-	public sealed class ContextMenu : Attribute { public ContextMenu(string name) { } }
 }

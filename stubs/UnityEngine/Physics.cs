@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material;
 		public Rigidbody attachedRigidbody { get { return go.rigidbody; } }
 
 		// The collider's shape in local space, before the transform.
@@ -18,19 +17,8 @@ namespace UnityEngine
 		public Bounds bounds { get { return WorldBox(transform.position); } }
 		internal Bounds WorldBox(Vector3 worldPosition)
 		{
-			Bounds b = LocalBox();
-			Vector3 shift = worldPosition - transform.position;
-			Vector3 lo = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), hi = -lo;
-			for (int i = 0; i < 8; i++)
-			{
-				Vector3 c = b.center + new Vector3((i & 1) == 0 ? -b.extents.x : b.extents.x, (i & 2) == 0 ? -b.extents.y : b.extents.y, (i & 4) == 0 ? -b.extents.z : b.extents.z);
-				Vector3 w = transform.TransformPoint(c) + shift;
-				lo = Vector3.Min(lo, w);
-				hi = Vector3.Max(hi, w);
-			}
-			Bounds r = new Bounds();
-			r.center = (lo + hi) * 0.5f;
-			r.extents = (hi - lo) * 0.5f;
+			Bounds r = transform.ToWorld(LocalBox());
+			r.center += worldPosition - transform.position;
 			return r;
 		}
 		internal bool Live { get { return !destroyed && enabled && go.inScene && go.activeInHierarchy; } }
@@ -93,9 +81,6 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f;
 		public float height = 2f;
-		public float slopeLimit = 45f;
-		public float stepOffset = 0.3f;
-		public bool detectCollisions = true;
 		[NonSerialized] bool grounded;
 		[NonSerialized] Vector3 mVelocity;
 		[NonSerialized] CollisionFlags flags;
@@ -166,11 +151,6 @@ namespace UnityEngine
 			}
 			return flags;
 		}
-		public bool SimpleMove(Vector3 speed)
-		{
-			Move(new Vector3(speed.x, -9.81f, speed.z) * Time.deltaTime);
-			return grounded;
-		}
 	}
 
 	public class ControllerColliderHit
@@ -193,33 +173,15 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
-	public class PhysicMaterial : Object { }
-
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	// Holds a velocity; nothing is simulated.
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic, freezeRotation;
+		public float mass = 1f;
+		public bool useGravity = true, isKinematic;
 		[NonSerialized] bool sleeping;
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { sleeping = false; }
 		public bool IsSleeping() { return sleeping; }
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			sleeping = false;
-			if (mode == ForceMode.Impulse) velocity += force / mass;
-			else if (mode == ForceMode.VelocityChange) velocity += force;
-			else if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
-			else velocity += force / mass * Time.fixedDeltaTime;
-		}
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion r) { transform.rotation = r; }
 	}
 
 	public struct LayerMask
@@ -235,7 +197,6 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~4;
 		public const int IgnoreRaycastLayer = 4;
 		public const int AllLayers = -1;
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		static readonly bool[,] ignored = new bool[32, 32];
 
 		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
@@ -244,17 +205,12 @@ namespace UnityEngine
 			ignored[layer1, layer2] = ignore;
 			ignored[layer2, layer1] = ignore;
 		}
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored[layer1, layer2]; }
 		internal static bool Collides(int a, int b) { return !ignored[a & 31, b & 31]; }
 		internal static void Clear() { Array.Clear(ignored, 0, ignored.Length); }
 
 		internal static IEnumerable<Collider> All()
 		{
-			foreach (Component c in Engine.SceneComponents())
-			{
-				Collider col = c as Collider;
-				if (col != null && col.Live) yield return col;
-			}
+			foreach (Collider col in Engine.Scene<Collider>()) if (col.Live) yield return col;
 		}
 
 		internal static Bounds CapsuleBox(Vector3 center, float radius, float height, int direction)

@@ -46,42 +46,39 @@ namespace UnityEngine
 				}
 			instanced = true;
 		}
-		// Seen by an enabled camera on the last frame (OnBecameVisible/OnBecameInvisible follow it).
-		public bool isVisible { get { return visible; } }
+		// Whether an enabled camera sees it now; scripts beside it get OnBecameVisible/OnBecameInvisible.
+		public bool isVisible { get { return Seen(Camera.allCameras); } }
 		public Bounds bounds
 		{
 			get
 			{
 				MeshFilter f = GetComponent<MeshFilter>();
-				Mesh m = f != null ? f.sharedMesh : this is SkinnedMeshRenderer ? ((SkinnedMeshRenderer)this).sharedMesh : null;
-				Bounds b = m != null ? m.bounds : new Bounds(Vector3.zero, Vector3.zero);
-				Vector3 lo = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), hi = -lo;
-				for (int i = 0; i < 8; i++)
-				{
-					Vector3 c = b.center + new Vector3((i & 1) == 0 ? -b.extents.x : b.extents.x, (i & 2) == 0 ? -b.extents.y : b.extents.y, (i & 4) == 0 ? -b.extents.z : b.extents.z);
-					Vector3 w = transform.TransformPoint(c);
-					lo = Vector3.Min(lo, w);
-					hi = Vector3.Max(hi, w);
-				}
-				return new Bounds((lo + hi) * 0.5f, hi - lo);
+				Mesh m = f != null ? f.sharedMesh : null;
+				return transform.ToWorld(m != null ? m.bounds : new Bounds(Vector3.zero, Vector3.zero));
 			}
 		}
+		bool Seen(Camera[] cams)
+		{
+			if (!enabled || destroyed || !go.activeInHierarchy) return false;
+			Bounds b = bounds;
+			foreach (Camera cam in cams) if ((cam.cullingMask & (1 << (go.layer & 31))) != 0 && cam.Sees(b)) return true;
+			return false;
+		}
 
-		// After LateUpdate: which renderers the enabled cameras see; changes are sent to the scripts.
+		// After LateUpdate, for the renderers whose scripts take the messages: send the changes.
 		internal static void UpdateVisibility()
 		{
-			Camera[] cams = Camera.allCameras;
-			foreach (Component c in Engine.SceneComponents())
+			Camera[] cams = null;
+			foreach (Renderer r in Engine.Scene<Renderer>())
 			{
-				Renderer r = c as Renderer;
-				if (r == null) continue;
+				if (r.destroyed) continue;
 				if (!r.go.activeInHierarchy) { r.visible = false; continue; }
-				bool now = false;
-				if (r.enabled)
-				{
-					Bounds b = r.bounds;
-					foreach (Camera cam in cams) if ((cam.cullingMask & (1 << (r.go.layer & 31))) != 0 && cam.Sees(b)) { now = true; break; }
-				}
+				bool listens = false;
+				foreach (Component s in r.go.components)
+					if (s is MonoBehaviour && (Messages.Find(s.GetType(), "OnBecameVisible", false) != null || Messages.Find(s.GetType(), "OnBecameInvisible", false) != null)) { listens = true; break; }
+				if (!listens) continue;
+				if (cams == null) cams = Camera.allCameras;
+				bool now = r.Seen(cams);
 				if (now == r.visible) continue;
 				r.visible = now;
 				foreach (Component s in r.go.components.ToArray())
@@ -90,10 +87,6 @@ namespace UnityEngine
 		}
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-	public class ParticleRenderer : Renderer { }
-	public class LineRenderer : Renderer { }
-	public class TrailRenderer : Renderer { public float time = 5f, startWidth = 1f, endWidth = 1f; }
 
 	public class Shader : Object
 	{
@@ -123,110 +116,55 @@ namespace UnityEngine
 			renderQueue = source.renderQueue;
 			foreach (KeyValuePair<string, object> p in source.props) props[p.Key] = p.Value;
 		}
-		public Material(string contents) { shader = Shader.Find(contents); }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale
-		{
-			get { object v; return props.TryGetValue("_MainTex_ST", out v) ? (Vector2)v : Vector2.one; }
-			set { props["_MainTex_ST"] = value; }
-		}
 
 		public bool HasProperty(string name) { return props.ContainsKey(name); }
 		public void SetFloat(string name, float value) { props[name] = value; }
 		public float GetFloat(string name) { object v; return props.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
-		public void SetInt(string name, int value) { props[name] = (float)value; }
-		public int GetInt(string name) { return (int)GetFloat(name); }
 		public void SetColor(string name, Color value) { props[name] = value; }
 		public Color GetColor(string name) { object v; return props.TryGetValue(name, out v) && v is Color ? (Color)v : Color.white; }
 		public void SetVector(string name, Vector4 value) { props[name] = value; }
 		public Vector4 GetVector(string name) { object v; return props.TryGetValue(name, out v) && v is Vector4 ? (Vector4)v : Vector4.zero; }
 		public void SetTexture(string name, Texture value) { props[name] = value; }
 		public Texture GetTexture(string name) { object v; return props.TryGetValue(name, out v) ? v as Texture : null; }
-		public void SetTextureOffset(string name, Vector2 offset) { props[name + "_Offset"] = offset; }
-		public Vector2 GetTextureOffset(string name) { object v; return props.TryGetValue(name + "_Offset", out v) ? (Vector2)v : Vector2.zero; }
-		public void CopyPropertiesFromMaterial(Material mat) { foreach (KeyValuePair<string, object> p in mat.props) props[p.Key] = p.Value; }
 	}
-
-	public enum TextureWrapMode { Repeat, Clamp }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
 	public class Texture : Object
 	{
 		public int width, height;
-		public TextureWrapMode wrapMode;
-		public FilterMode filterMode = FilterMode.Bilinear;
 	}
 
 	public class Texture2D : Texture
 	{
-		Color[] pixels;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-		public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-		public void Apply() { }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
 	public class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];
-		public Vector3[] normals = new Vector3[0];
-		public Vector2[] uv = new Vector2[0];
-		public Color[] colors = new Color[0];
 		public int[] triangles = new int[0];
 		Bounds mBounds;
 		bool hasBounds;
+		// Set, or else the box around the vertices.
 		public Bounds bounds
 		{
-			get { if (!hasBounds) RecalculateBounds(); return mBounds; }
+			get
+			{
+				if (hasBounds || vertices.Length == 0) return mBounds;
+				Vector3 lo = vertices[0], hi = vertices[0];
+				foreach (Vector3 v in vertices) { lo = Vector3.Min(lo, v); hi = Vector3.Max(hi, v); }
+				return new Bounds((lo + hi) * 0.5f, hi - lo);
+			}
 			set { mBounds = value; hasBounds = true; }
 		}
-		public int vertexCount { get { return vertices.Length; } }
-		public void RecalculateBounds()
-		{
-			hasBounds = true;
-			if (vertices.Length == 0) { mBounds = new Bounds(Vector3.zero, Vector3.zero); return; }
-			Vector3 lo = vertices[0], hi = vertices[0];
-			foreach (Vector3 v in vertices) { lo = Vector3.Min(lo, v); hi = Vector3.Max(hi, v); }
-			mBounds = new Bounds((lo + hi) * 0.5f, hi - lo);
-		}
-		public void RecalculateNormals() { normals = new Vector3[vertices.Length]; }
-		public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; hasBounds = false; }
 	}
 
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
-		// Like Unity: the first use makes this filter's own copy of the shared mesh.
-		public Mesh mesh
-		{
-			get
-			{
-				if (sharedMesh == null || !owned)
-				{
-					Mesh m = new Mesh();
-					if (sharedMesh != null)
-					{
-						m.name = sharedMesh.name + " Instance";
-						m.vertices = (Vector3[])sharedMesh.vertices.Clone();
-						m.normals = (Vector3[])sharedMesh.normals.Clone();
-						m.uv = (Vector2[])sharedMesh.uv.Clone();
-						m.colors = (Color[])sharedMesh.colors.Clone();
-						m.triangles = (int[])sharedMesh.triangles.Clone();
-					}
-					sharedMesh = m;
-					owned = true;
-				}
-				return sharedMesh;
-			}
-			set { sharedMesh = value; owned = true; }
-		}
-		[NonSerialized] bool owned;
+		public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
@@ -238,8 +176,6 @@ namespace UnityEngine
 		public Material material;
 		public Font() { }
 		public Font(string name) { this.name = name; }
-		public bool dynamic { get { return false; } }
-		public int fontSize;
 	}
 
 	public class TextMesh : Component
@@ -261,7 +197,6 @@ namespace UnityEngine
 	public class GUIElement : Behaviour
 	{
 		public bool HitTest(Vector3 screenPosition) { return enabled && go.activeInHierarchy && GetScreenRect().Contains(screenPosition); }
-		public bool HitTest(Vector3 screenPosition, Camera camera) { return HitTest(screenPosition); }
 		// Unity's placement: the transform's x, y (viewport) and scale, plus the pixel inset.
 		public virtual Rect GetScreenRect()
 		{
@@ -321,11 +256,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (Component c in Engine.SceneComponents())
-				{
-					Camera cam = c as Camera;
-					if (cam != null && cam.isActiveAndEnabled && cam.go.tag == "MainCamera") return cam;
-				}
+				foreach (Camera cam in Engine.Scene<Camera>())
+					if (!cam.destroyed && cam.isActiveAndEnabled && cam.go.tag == "MainCamera") return cam;
 				return null;
 			}
 		}
@@ -334,7 +266,7 @@ namespace UnityEngine
 			get
 			{
 				List<Camera> l = new List<Camera>();
-				foreach (Component c in Engine.SceneComponents()) if (c is Camera && ((Camera)c).isActiveAndEnabled) l.Add((Camera)c);
+				foreach (Camera c in Engine.Scene<Camera>()) if (!c.destroyed && c.isActiveAndEnabled) l.Add(c);
 				return l.ToArray();
 			}
 		}
@@ -388,28 +320,7 @@ namespace UnityEngine
 			float z = l.z == 0f ? 1E-6f : l.z;
 			return new Vector3(l.x / (z * tan * aspect) * 0.5f + 0.5f, l.y / (z * tan) * 0.5f + 0.5f, l.z);
 		}
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			Vector3 v = WorldToViewportPoint(w);
-			Rect r = pixelRect;
-			return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
-		}
-		public Vector3 ViewportToWorldPoint(Vector3 v)
-		{
-			Transform t = transform;
-			float x = v.x * 2f - 1f, y = v.y * 2f - 1f;
-			if (orthographic) return t.position + t.right * (x * orthographicSize * aspect) + t.up * (y * orthographicSize) + t.forward * v.z;
-			float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-			return t.position + t.rotation * new Vector3(x * tan * aspect * v.z, y * tan * v.z, v.z);
-		}
-		public Vector3 ScreenToWorldPoint(Vector3 p)
-		{
-			Rect r = pixelRect;
-			return ViewportToWorldPoint(new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z));
-		}
 	}
-
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
@@ -419,10 +330,6 @@ namespace UnityEngine
 		public static int height = 480;
 		public static float dpi = 240f;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		public static bool fullScreen = true;
-		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
 
 	public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }
@@ -431,8 +338,5 @@ namespace UnityEngine
 	{
 		public static int vSyncCount = 1;
 		public static QualityLevel currentLevel = QualityLevel.Good;
-		public static int antiAliasing;
-		public static int GetQualityLevel() { return (int)currentLevel; }
-		public static void SetQualityLevel(int index) { currentLevel = (QualityLevel)index; }
 	}
 }

@@ -49,6 +49,7 @@ namespace UnityEngine
 			if (mParent != null) mParent.children.Remove(this);
 			mParent = p;
 			if (p != null) p.children.Add(this);
+			Engine.version++;
 			if (worldPositionStays)
 			{
 				position = pos;
@@ -59,7 +60,6 @@ namespace UnityEngine
 			Engine.Refresh(go);
 		}
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.mParent) if (t == p) return true; return false; }
 
 		public int childCount { get { return children.Count; } }
@@ -77,7 +77,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string name) { return Find(name); }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -90,6 +89,35 @@ namespace UnityEngine
 			v = Quaternion.Inverse(localRotation) * (v - localPosition);
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
+		// The world box around a local box: the local-to-world map's columns taken through the chain.
+		internal Bounds ToWorld(Bounds local)
+		{
+			Vector3 p, cx, cy, cz;
+			World(out p, out cx, out cy, out cz);
+			Vector3 c = local.center, e = local.extents;
+			Bounds r = new Bounds();
+			r.center = p + cx * c.x + cy * c.y + cz * c.z;
+			r.extents = new Vector3(
+				Mathf.Abs(cx.x) * e.x + Mathf.Abs(cy.x) * e.y + Mathf.Abs(cz.x) * e.z,
+				Mathf.Abs(cx.y) * e.x + Mathf.Abs(cy.y) * e.y + Mathf.Abs(cz.y) * e.z,
+				Mathf.Abs(cx.z) * e.x + Mathf.Abs(cy.z) * e.y + Mathf.Abs(cz.z) * e.z);
+			return r;
+		}
+		void World(out Vector3 p, out Vector3 cx, out Vector3 cy, out Vector3 cz)
+		{
+			p = localPosition;
+			cx = localRotation * new Vector3(localScale.x, 0f, 0f);
+			cy = localRotation * new Vector3(0f, localScale.y, 0f);
+			cz = localRotation * new Vector3(0f, 0f, localScale.z);
+			if (mParent == null) return;
+			Vector3 pp, px, py, pz;
+			mParent.World(out pp, out px, out py, out pz);
+			p = pp + px * p.x + py * p.y + pz * p.z;
+			cx = px * cx.x + py * cx.y + pz * cx.z;
+			cy = px * cy.x + py * cy.y + pz * cy.z;
+			cz = px * cz.x + py * cz.y + pz * cz.z;
+		}
+
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
@@ -116,12 +144,6 @@ namespace UnityEngine
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			if (relativeTo == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo)

@@ -1,0 +1,121 @@
+// Job 9: missions (MissionManager, GenericMission, showChallengesGUI; ScoreLocalUnl.CheckMissions).
+using System;
+using UnityEngine;
+using Xunit;
+
+public class MissionTests : GameTest, IDisposable
+{
+	public new void Dispose()
+	{
+		Host.Platform = RuntimePlatform.Android;
+		base.Dispose();
+	}
+
+	// The game started anew: PlayerPrefs read back from their file, the scene built, its first frame.
+	static MissionManager Restart()
+	{
+		Host.PersistentDataPath = Host.PersistentDataPath;
+		Scene.Build();
+		Host.Frame();
+		return Scene.Missions;
+	}
+
+	// A saved group of three starting at first, with each one's state and progress.
+	static void SaveGroup(int first, int state, params int[] progress)
+	{
+		for (int i = 0; i < 3; i++)
+		{
+			PlayerPrefs.SetInt("active0" + (i + 1) + "_number", first + i);
+			PlayerPrefs.SetInt("active0" + (i + 1) + "_state", state);
+			PlayerPrefs.SetInt("active0" + (i + 1) + "_progress", progress.Length > i ? progress[i] : 0);
+		}
+	}
+
+	[Fact]
+	public void RunEventsCompleteTheGroupWhichAdvancesTheMultiplierAndSurvivesARestart()
+	{
+		// A desktop player, so that the up arrow jumps.
+		Host.Platform = RuntimePlatform.WindowsPlayer;
+		MissionManager m = Restart();
+		GenericMission coins = m.mMissions[0], jump = m.mMissions[1], distance = m.mMissions[2];
+		Scene.Menu.Click_Play();
+		Host.Run(Program.IntroSeconds);
+		Host.PressKey(KeyCode.UpArrow);
+		Host.Frame();
+		Assert.Equal(1, jump.progress);
+
+		// Ten coins complete the first mission and show the popup.
+		Assert.True(Host.RunUntil(() => coins.state == 1, 15f));
+		Assert.True(coins.progress >= 10);
+		Assert.True(Scene.Windows.windows[6].mWindow.transform.GetChild(0).gameObject.activeSelf);
+
+		// 200 m complete the third; its popup's end takes the next group and raises the multiplier.
+		Assert.True(Host.RunUntil(() => m.posActive01 == 3, 30f));
+		Assert.True(distance.progress >= 200);
+		Assert.Equal(2, Scene.Progress.multiplier);
+		Assert.Equal(new[] { 2, 2, 2, 0, 0, 0 }, Array.ConvertAll(m.mMissions[0..6], x => x.state));
+		Assert.False(Scene.Windows.windows[6].mWindow.transform.GetChild(0).gameObject.activeSelf);
+		Assert.Empty(Host.Errors);
+
+		m = Restart();
+		Assert.Same(m.mMissions[3], m.active01);
+		Assert.Same(m.mMissions[5], m.active03);
+		Assert.Equal(2, Scene.Progress.multiplier);
+
+		// The challenges panel, opened from the menu, shows the new group.
+		GameObject go = new GameObject("Challenges");
+		go.SetActive(false);
+		showChallengesGUI panel = go.AddComponent<showChallengesGUI>();
+		panel.title01_text = go.AddComponent<UILabel>();
+		panel.youHave01_text = new GameObject("Progress01").AddComponent<UILabel>();
+		panel.sprite01 = go.AddComponent<UISprite>();
+		panel.title02_text = panel.youHave02_text = panel.title03_text = panel.youHave03_text = new GameObject("Others").AddComponent<UILabel>();
+		panel.sprite02 = panel.sprite03 = panel.youHave02_text.gameObject.AddComponent<UISprite>();
+		go.SetActive(true);
+		Assert.Equal("Collect 100 coins in total", panel.title01_text.text);
+		Assert.Equal("Progress: 0 / 100", panel.youHave01_text.text);
+		Assert.Equal("GUI_Icon_Mission1", panel.sprite01.spriteName);
+		Assert.Empty(Host.Errors);
+	}
+
+	// A saved group that was complete advances when the game starts, but the last group has
+	// nowhere to go: it stays, marked done, and the multiplier stays.
+	[Theory]
+	[InlineData(3, 6, 4)]
+	[InlineData(6, 6, 3)]
+	public void ACompleteSavedGroupAdvancesAtStartUnlessItIsTheLast(int saved, int loaded, int multiplier)
+	{
+		SaveGroup(saved, 1);
+		PlayerPrefs.SetInt("multiplier", 3);
+		MissionManager m = Restart();
+		Assert.Equal(loaded, m.posActive01);
+		Assert.Same(m.mMissions[loaded], m.active01);
+		Assert.Equal(loaded == saved ? 2 : 0, m.active01.state);
+		Assert.Equal(multiplier, Scene.Progress.multiplier);
+		// What was decided is saved at once.
+		m = Restart();
+		Assert.Equal(loaded, m.posActive01);
+		Assert.Equal(multiplier, Scene.Progress.multiplier);
+		Assert.Empty(Host.Errors);
+	}
+
+	// Totals carry their saved count into the next run and the run's end saves them; the
+	// single-run counts start again from nothing.
+	[Fact]
+	public void TotalsKeepTheirSavedCountThroughRunsAndSingleRunCountsRestart()
+	{
+		SaveGroup(3, 0, 40, 2, 0);
+		MissionManager m = Restart();
+		GenericMission coinsTotal = m.active01;
+		Assert.Equal(40, coinsTotal.progress);
+		Scene.Menu.Click_Play();
+		Assert.True(Host.RunUntil(() => Scene.Progress.currentCoins >= 5, 15f));
+		Host.Run(1.1f);
+		int coins = Scene.Progress.currentCoins;
+		Assert.InRange(coinsTotal.progress, 40 + coins - 3, 40 + coins);
+		Scene.Menu.resetScene(false);
+		Assert.Equal(coinsTotal.progress, PlayerPrefs.GetInt("active01_progress"));
+		Assert.True(coinsTotal.progress > 40);
+		Assert.Empty(Host.Errors);
+	}
+}
