@@ -405,7 +405,7 @@ public class RandomLevel02 : MonoBehaviour
             alpha = currentTracks.Length - 1;
         }
         UnityEngine.GameObject track = currentTracks[alpha];
-        return (!(track) ? null : ((UnityEngine.Transform) (((UnityEngine.Component) (track)).transform)));
+        return (!(track) ? null : ((UnityEngine.Transform) (((UnityEngine.GameObject) (track)).transform)));
     }
     
     public virtual   void resetScene() {

@@ -41,7 +41,7 @@ public class fantasmaPU : MonoBehaviour
 		// disabled.
 		if (level == 0)
 		{
-			((Component)((Component)transform).parent).gameObject.SetActiveRecursively(false);
+			((Component)((Transform)transform).parent).gameObject.SetActiveRecursively(false);
 		}
 		foxRunner = (FoxfRunnerUnl)GameObject.FindWithTag("FoxTag").GetComponent(typeof(FoxfRunnerUnl));
 	}
@@ -61,8 +61,8 @@ public class fantasmaPU : MonoBehaviour
 				if (!foxRunner.isInvisibleBoostUnl)
 				{
 					((MissionManager)GameObject.FindGameObjectWithTag("MissionManager").GetComponent(typeof(MissionManager))).UsePowerUp();
-					((Component)((Component)transform).parent).tag = "Untagged";
-					((Component)transform).parent.parent = null;
+					((Component)((Transform)transform).parent).tag = "Untagged";
+					((Transform)transform).parent.parent = null;
 					render1.enabled = false;
 					render2.enabled = false;
 					colocaPU.getLastPowerUp = true;

@@ -202,10 +202,6 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public bool active { get { return go.active; } set { go.active = value; } }
 		public bool CompareTag(string tag) { return go.tag == tag; }
-		// Not Unity's API: the scripts reach the parent through a cast to Component (fantasmaPU).
-		public Transform parent { get { return transform.parent; } set { transform.parent = value; } }
-		// Not Unity's API: the scripts cast a GameObject to Component (RandomLevel02); it stands for its Transform.
-		public static explicit operator Component(GameObject g) { return g != null ? g.transform : null; }
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
