@@ -78,6 +78,9 @@ public static class Scene
 	static void BuildObjects()
 	{
 		RegisterGameGlobal();
+		// The singleton is made first, so its GameProgress restores the save before any scene
+		// script's Start reads or saves progress.
+		GameGlobal.GetInstance();
 		BuildSounds();
 		BuildFox();
 		BuildCameras();
@@ -327,7 +330,8 @@ public static class Scene
 		}
 		Missions = manager.AddComponent<MissionManager>();
 		Missions.completeTweener = missionTween;
-		Missions.completeSound = Sound("completeSound", manager.transform, null);
+		// Not under the manager, whose children are all missions.
+		Missions.completeSound = Sound("completeSound", GameObject.Find("Sounds").transform, null);
 	}
 
 	// --- the track: the pool of pieces under baseTracks, the start and the two speed pieces ---

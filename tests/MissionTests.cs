@@ -78,6 +78,30 @@ public class MissionTests : GameTest, IDisposable
 		Assert.Empty(Host.Errors);
 	}
 
+	// Nine missions under the manager, with the progress singleton; the game started anew with
+	// PlayerPrefs read from their file.
+	static MissionManager MissionsOnly()
+	{
+		Host.Reset();
+		GameGlobal.Instance = null;
+		Host.PersistentDataPath = Host.PersistentDataPath;
+		MissionManager manager = null;
+		Host.Load(() => {
+			MenuParts.Singleton();
+			GameObject go = new GameObject("Missions");
+			go.tag = "MissionManager";
+			for (int i = 0; i < 9; i++)
+			{
+				GameObject child = new GameObject("Mission" + i);
+				child.transform.parent = go.transform;
+				child.AddComponent<GenericMission>().posInArray = i;
+			}
+			manager = go.AddComponent<MissionManager>();
+		});
+		Host.Frame();
+		return manager;
+	}
+
 	// A saved group that was complete advances when the game starts, but the last group has
 	// nowhere to go: it stays, marked done, and the multiplier stays.
 	[Theory]
@@ -87,15 +111,16 @@ public class MissionTests : GameTest, IDisposable
 	{
 		SaveGroup(saved, 1);
 		PlayerPrefs.SetInt("multiplier", 3);
-		MissionManager m = Restart();
+		MissionManager m = MissionsOnly();
 		Assert.Equal(loaded, m.posActive01);
-		Assert.Same(m.mMissions[loaded], m.active01);
+		Assert.Same(m.mMissions[loaded + 2], m.active03);
 		Assert.Equal(loaded == saved ? 2 : 0, m.active01.state);
-		Assert.Equal(multiplier, Scene.Progress.multiplier);
+		Assert.Equal(multiplier, GameGlobal.GetInstance().gameProgress.multiplier);
 		// What was decided is saved at once.
-		m = Restart();
+		m = MissionsOnly();
 		Assert.Equal(loaded, m.posActive01);
-		Assert.Equal(multiplier, Scene.Progress.multiplier);
+		Assert.Equal(loaded == saved ? 2 : 0, m.active02.state);
+		Assert.Equal(multiplier, GameGlobal.GetInstance().gameProgress.multiplier);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -116,6 +141,29 @@ public class MissionTests : GameTest, IDisposable
 		Scene.Menu.resetScene(false);
 		Assert.Equal(coinsTotal.progress, PlayerPrefs.GetInt("active01_progress"));
 		Assert.True(coinsTotal.progress > 40);
+		Assert.Empty(Host.Errors);
+	}
+
+	// Shoe missions kept by the global record: mission 14 (250 shoes) goes on from its saved count,
+	// mission 1 (10 shoes in one run) starts each run from nothing.
+	[Fact]
+	public void ShoesOfTheRunFinishACarriedShoeMissionButNotAPerRunOne()
+	{
+		PlayerPrefs.SetInt("global_activeM1", 1);
+		PlayerPrefs.SetInt("M01estado", 1);
+		PlayerPrefs.SetInt("M01numCompletado", 9);
+		PlayerPrefs.SetInt("global_activeM2", 14);
+		PlayerPrefs.SetInt("M14estado", 1);
+		PlayerPrefs.SetInt("M14numCompletado", 249);
+		Restart();
+		Scene.Menu.Click_Play();
+		Assert.True(Host.RunUntil(() => Scene.ScoreLocal.shoes == 1, 30f));
+		Host.Run(1.1f);
+		scoreGlobalUNL global = Scene.GlobalScore;
+		Assert.Equal(2, global.activeM2.estado);
+		Assert.Equal(2, PlayerPrefs.GetInt("M14estado"));
+		Assert.Equal(1, global.activeM1.estado);
+		Assert.InRange(global.activeM1.numCompletado, 1, Scene.ScoreLocal.shoes);
 		Assert.Empty(Host.Errors);
 	}
 }
