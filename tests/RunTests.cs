@@ -119,11 +119,14 @@ public class RunTests : GameTest, IDisposable
 	{
 		Play(NoWalls);
 		Host.Run(Program.IntroSeconds);
-		foreach (object[] step in new[] { new object[] { KeyCode.RightArrow, 1 }, new object[] { KeyCode.D, 1 }, new object[] { KeyCode.A, 0 }, new object[] { KeyCode.LeftArrow, -1 }, new object[] { KeyCode.RightArrow, 0 } })
+		// Right twice (the second at the edge), then left twice with the other keys, and back.
+		KeyCode[] keys = { KeyCode.RightArrow, KeyCode.D, KeyCode.A, KeyCode.LeftArrow, KeyCode.RightArrow };
+		int[] lanes = { 1, 1, 0, -1, 0 };
+		for (int i = 0; i < keys.Length; i++)
 		{
-			Host.PressKey((KeyCode)step[0]);
+			Host.PressKey(keys[i]);
 			Host.Run(0.8f);
-			Assert.InRange(Body.x, (int)step[1] * Scene.LaneWidth - 0.2f, (int)step[1] * Scene.LaneWidth + 0.2f);
+			Assert.InRange(Body.x, lanes[i] * Scene.LaneWidth - 0.2f, lanes[i] * Scene.LaneWidth + 0.2f);
 		}
 
 		float highest = 0f;
@@ -139,11 +142,14 @@ public class RunTests : GameTest, IDisposable
 		Assert.True(Host.RunUntil(() => !Scene.Runner.isDown, 1f));
 		Assert.InRange(Time.time - t, 0.69f, 0.72f);
 
-		// Swapped, the up key slides and the down key jumps.
+		// Swapped, the right key goes left, the up key slides and the down key jumps.
 		Gate<TriggerChangeControls>(Body.z + 5f);
-		Gate<TriggerChangeControlsOFF>(Body.z + 30f);
+		Gate<TriggerChangeControlsOFF>(Body.z + 45f);
 		Host.Run(0.5f);
 		Assert.True(Scene.Runner.changeControls);
+		Host.PressKey(KeyCode.RightArrow);
+		Host.Run(0.8f);
+		Assert.InRange(Body.x, -Scene.LaneWidth - 0.2f, -Scene.LaneWidth + 0.2f);
 		Host.PressKey(KeyCode.UpArrow);
 		Host.Frame();
 		Assert.True(Scene.Runner.isDown);
@@ -159,7 +165,7 @@ public class RunTests : GameTest, IDisposable
 	}
 
 	// One finger down, dragged by delta in the next frame, lifted in the one after.
-	internal static void Swipe(float dx, float dy)
+	static void Swipe(float dx, float dy)
 	{
 		Vector2 from = new Vector2(400f, 240f);
 		Host.Touch(new Touch { fingerId = 1, position = from, phase = TouchPhase.Began });

@@ -511,7 +511,7 @@ public class FoxfRunnerUnl : FoxfRunner {
 
 			if(Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.D) || controllTouches.GetRightPressed_())
 			{
-				futureCarril+=1;
+				futureCarril+=changeControls?-1:1;
 				carrilDir=1;
 				carril_direction=1;
 				isChangingCarril=true;
@@ -521,7 +521,7 @@ public class FoxfRunnerUnl : FoxfRunner {
 			}
 			else if(Input.GetKeyDown(KeyCode.LeftArrow) || Input.GetKeyDown(KeyCode.A) || controllTouches.GetLeftPressed_())
 			{
-				futureCarril-=1;
+				futureCarril-=changeControls?-1:1;
 				carrilDir=-1;
 				carril_direction=-1;
 				isChangingCarril=true;
