@@ -12,7 +12,6 @@ public class EventDelegate
 		mCallback = call;
 	}
 
-	public bool isValid { get { return mCallback != null; } }
 
 	public bool Execute()
 	{

@@ -81,7 +81,6 @@ namespace UnityEngine
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
 		public string error { get { return mError; } }
-		public byte[] bytes { get { return data ?? new byte[0]; } }
 		public string text
 		{
 			get
@@ -181,8 +180,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return key != null && Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (key != null && Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
 	// What the host registered; a font asked for and not registered is a blank placeholder.
@@ -218,6 +215,5 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
 	}
 }

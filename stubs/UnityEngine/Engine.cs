@@ -185,11 +185,12 @@ namespace UnityEngine
 			version++;
 		}
 
+		// The scene ends: every live script is disabled, then everything is gone.
 		internal static void Clear()
 		{
 			foreach (GameObject g in objects.ToArray())
 			{
-				foreach (Component c in g.components) { c.destroyed = true; }
+				foreach (Component c in g.components.ToArray()) { Disable(c); c.destroyed = true; }
 				g.destroyed = true;
 			}
 			objects.Clear();

@@ -187,7 +187,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
 		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
@@ -244,14 +243,9 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool anyKeyDown { get { return keys.Count > 0 || buttons.Count > 0 || mouseDown.Count > 0; } }
-		public static bool anyKey { get { return keys.Count > 0 || buttons.Count > 0 || mouseHeld.Count > 0; } }
 		public static bool GetButtonDown(string name) { return buttons.Contains(name); }
-		public static bool GetButton(string name) { return buttons.Contains(name); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static int touchCount { get { return curTouches.Length; } }
 		public static Touch GetTouch(int index) { return curTouches[index]; }
 		public static Touch[] touches { get { return (Touch[])curTouches.Clone(); } }

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		int mSamples = 44100, mFrequency = 44100, mChannels = 1;
 		public float length { get { return mFrequency > 0 ? (float)mSamples / mFrequency : 0f; } }
-		public int samples { get { return mSamples; } }
 		public int frequency { get { return mFrequency; } }
 		public int channels { get { return mChannels; } }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
@@ -34,7 +33,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
 		[NonSerialized] bool playing;
 		[NonSerialized] float startedAt;
@@ -98,17 +96,11 @@ namespace UnityEngine
 		internal readonly List<Transform> mixing = new List<Transform>();
 		public void AddMixingTransform(Transform mix) { AddMixingTransform(mix, true); }
 		public void AddMixingTransform(Transform mix, bool recursive) { if (!mixing.Contains(mix)) mixing.Add(mix); }
-		public void RemoveMixingTransform(Transform mix) { mixing.Remove(mix); }
 		public float length { get { return clip != null ? clip.length : 1f; } }
 		public float normalizedTime
 		{
 			get { return length > 0f ? time / length : 0f; }
 			set { time = value * length; }
-		}
-		public float normalizedSpeed
-		{
-			get { return length > 0f ? speed / length : 0f; }
-			set { speed = value * length; }
 		}
 		internal WrapMode Mode()
 		{
@@ -154,16 +146,6 @@ namespace UnityEngine
 			}
 		}
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			AnimationState s = this[newName];
-			s.clip = clip;
-		}
-		public AnimationClip GetClip(string name)
-		{
-			foreach (AnimationState s in states) if (s.name == name) return s.clip;
-			return null;
-		}
 
 		public bool isPlaying { get { foreach (AnimationState s in states) if (s.enabled) return true; return false; } }
 		public bool IsPlaying(string name) { foreach (AnimationState s in states) if (s.name == name) return s.enabled; return false; }
@@ -209,7 +191,6 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool enableEmission = true;
-		public float emissionRate = 10f;
 		public bool playOnAwake = true;
 		[NonSerialized] bool playing;
 		public bool isPlaying { get { return playing; } }
@@ -222,6 +203,5 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool emit = true;
-		public void ClearParticles() { }
 	}
 }

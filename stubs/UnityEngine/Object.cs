@@ -17,7 +17,6 @@ namespace UnityEngine
 			get { Component c = this as Component; return c != null && c.go != null ? c.go.name : mName; }
 			set { Component c = this as Component; if (c != null && c.go != null) c.go.name = value; else mName = value ?? ""; }
 		}
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode() { return id; }
@@ -34,7 +33,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) { }
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }

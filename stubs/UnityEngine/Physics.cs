@@ -69,7 +69,6 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
-		public bool convex;
 		internal override Bounds LocalBox() { return sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one); }
 	}
 
@@ -89,7 +88,6 @@ namespace UnityEngine
 		internal override Bounds LocalBox() { return Physics.CapsuleBox(center, radius, height, 1); }
 		public bool isGrounded { get { return grounded; } }
 		public Vector3 velocity { get { return mVelocity; } }
-		public CollisionFlags collisionFlags { get { return flags; } }
 
 		// Moves the transform (never below y = 0), then sends the trigger and hit messages.
 		public CollisionFlags Move(Vector3 motion)
@@ -167,7 +165,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
@@ -177,11 +174,8 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1f;
-		public bool useGravity = true, isKinematic;
 		[NonSerialized] bool sleeping;
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public bool IsSleeping() { return sleeping; }
 	}
 
 	public struct LayerMask
@@ -195,8 +189,6 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~4;
-		public const int IgnoreRaycastLayer = 4;
-		public const int AllLayers = -1;
 		static readonly bool[,] ignored = new bool[32, 32];
 
 		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }

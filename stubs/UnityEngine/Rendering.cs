@@ -7,17 +7,10 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public bool castShadows = true, receiveShadows = true;
-		public int sortingOrder;
 		Material[] mMaterials = new Material[0];
 		[NonSerialized] bool instanced;
 		[NonSerialized] internal bool visible;
 
-		public Material sharedMaterial
-		{
-			get { return mMaterials.Length > 0 ? mMaterials[0] : null; }
-			set { SetShared(value == null ? new Material[0] : new Material[] { value }); }
-		}
 		public Material[] sharedMaterials
 		{
 			get { return (Material[])mMaterials.Clone(); }
@@ -47,7 +40,6 @@ namespace UnityEngine
 			instanced = true;
 		}
 		// Whether an enabled camera sees it now; scripts beside it get OnBecameVisible/OnBecameInvisible.
-		public bool isVisible { get { return Seen(Camera.allCameras); } }
 		public Bounds bounds
 		{
 			get
@@ -118,7 +110,6 @@ namespace UnityEngine
 		}
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
 		public bool HasProperty(string name) { return props.ContainsKey(name); }
 		public void SetFloat(string name, float value) { props[name] = value; }
@@ -126,7 +117,6 @@ namespace UnityEngine
 		public void SetColor(string name, Color value) { props[name] = value; }
 		public Color GetColor(string name) { object v; return props.TryGetValue(name, out v) && v is Color ? (Color)v : Color.white; }
 		public void SetVector(string name, Vector4 value) { props[name] = value; }
-		public Vector4 GetVector(string name) { object v; return props.TryGetValue(name, out v) && v is Vector4 ? (Vector4)v : Vector4.zero; }
 		public void SetTexture(string name, Texture value) { props[name] = value; }
 		public Texture GetTexture(string name) { object v; return props.TryGetValue(name, out v) ? v as Texture : null; }
 	}
@@ -144,7 +134,6 @@ namespace UnityEngine
 	public class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];
-		public int[] triangles = new int[0];
 		Bounds mBounds;
 		bool hasBounds;
 		// Set, or else the box around the vertices.
@@ -186,9 +175,6 @@ namespace UnityEngine
 		public FontStyle fontStyle;
 		public float characterSize = 1f;
 		public float lineSpacing = 1f;
-		public float offsetZ;
-		public float tabSize = 4f;
-		public bool richText = true;
 		public TextAnchor anchor;
 		public TextAlignment alignment;
 		public Color color = Color.white;
@@ -241,8 +227,6 @@ namespace UnityEngine
 		public float depth;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public int cullingMask = -1;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
@@ -322,7 +306,7 @@ namespace UnityEngine
 		}
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int SystemSetting = -2; }
 
 	public static class Screen
 	{

@@ -43,13 +43,9 @@ namespace UnityScript.Lang
 		public int Count { get { return items.Count; } }
 		public object this[int index] { get { return items[index]; } set { items[index] = value; } }
 		public void Add(object value) { items.Add(value); }
-		public int Push(object value) { items.Add(value); return items.Count; }
-		public object Pop() { object v = items[items.Count - 1]; items.RemoveAt(items.Count - 1); return v; }
-		public object Shift() { object v = items[0]; items.RemoveAt(0); return v; }
 		public void RemoveAt(int index) { items.RemoveAt(index); }
 		public void Remove(object value) { items.Remove(value); }
 		public void Clear() { items.Clear(); }
-		public System.Array ToBuiltin(Type type) { return items.ToArray(type); }
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 	}
 
