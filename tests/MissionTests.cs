@@ -124,23 +124,26 @@ public class MissionTests : GameTest, IDisposable
 		Assert.Empty(Host.Errors);
 	}
 
-	// Totals carry their saved count into the next run and the run's end saves them; the
-	// single-run counts start again from nothing.
+	// Totals carry their saved count into every run and Home saves them; the single-run counts
+	// start from nothing in every run, the first after a start included, and Home saves them so.
 	[Fact]
 	public void TotalsKeepTheirSavedCountThroughRunsAndSingleRunCountsRestart()
 	{
-		SaveGroup(3, 0, 40, 2, 0);
+		SaveGroup(6, 0, 500, 1059, 0);
 		MissionManager m = Restart();
-		GenericMission coinsTotal = m.active01;
-		Assert.Equal(40, coinsTotal.progress);
+		GenericMission distanceTotal = m.active01, scoreRun = m.active02;
+		Assert.Equal(1059, scoreRun.progress);
 		Scene.Menu.Click_Play();
-		Assert.True(Host.RunUntil(() => Scene.Progress.currentCoins >= 5, 15f));
-		Host.Run(1.1f);
-		int coins = Scene.Progress.currentCoins;
-		Assert.InRange(coinsTotal.progress, 40 + coins - 3, 40 + coins);
+		Host.Run(3.1f);
+		Assert.InRange(distanceTotal.progress, 501, 500 + (int)Scene.Progress.distanceRunned);
+		Assert.InRange(scoreRun.progress, 1, (int)Scene.Progress.currentScore);
+		int total = distanceTotal.progress;
 		Scene.Menu.resetScene(false);
-		Assert.Equal(coinsTotal.progress, PlayerPrefs.GetInt("active01_progress"));
-		Assert.True(coinsTotal.progress > 40);
+		Host.Run(1.1f);
+		Assert.Equal(0, scoreRun.progress);
+		Assert.Equal(0, PlayerPrefs.GetInt("active02_progress"));
+		Assert.Equal(total, distanceTotal.progress);
+		Assert.Equal(total, PlayerPrefs.GetInt("active01_progress"));
 		Assert.Empty(Host.Errors);
 	}
 

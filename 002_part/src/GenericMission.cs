@@ -129,7 +129,6 @@ public class GenericMission : MonoBehaviour {
 		if (state != 0)
 			yield break;
 		isChecking = true;
-		lastProgress = progress;
 		InitTexts ();
 		gameProgress = GameGlobal.GetInstance ().gameProgress;
 		while (true) {

@@ -59,6 +59,9 @@ public class MenuGUI : MonoBehaviour {
 		camRunner.resetScene();
 		followNode.resetScene();
 		energy.resetScene();
+		// The missions' reset clears the run's distance and coins; the run's score goes too, so the
+		// still-running mission checks don't count it again.
+		GameGlobal.GetInstance().gameProgress.currentScore = 0;
 		missionManager.resetScene();
 		music.resetScene();
 		scoreLocal.resetScene();
@@ -92,7 +95,8 @@ public class MenuGUI : MonoBehaviour {
 		energy.StartCoroutine(energy._Start());
 		EnergyUnl1 energy1 = (EnergyUnl1)FindObjectOfType(typeof(EnergyUnl1));
 		if (energy1) energy1.StartCoroutine(energy1._Start());
-		missionManager._Start();
+		// The missions' reset starts their checks: single-run counts from 0, totals from their count.
+		missionManager.resetScene();
 		music._Start();
 
 		// Nothing else starts these two: the speed ramp and the shoe missions.
