@@ -47,9 +47,6 @@ public class SceneEffectsTests : GameTest, IDisposable
 			GameObject caster = Scene.Make("Caster", null, new Vector3(100f, 3f, 0f), null);
 			shadow = Scene.Make("Shadow", caster.transform, Vector3.zero, null).transform;
 			caster.AddComponent<ShadowCharacter>();
-			// Nothing to see from these two: they look their objects up and wait.
-			caster.AddComponent<TrailPrueba>();
-			caster.AddComponent<TriggerReposition>();
 		});
 		Host.Frame();
 		Scene.Menu.Click_Play();

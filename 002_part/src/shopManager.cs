@@ -88,7 +88,7 @@ public virtual void CurrentSelection(int num)
 			price_text.text = RuntimeServices.op_Addition(string.Empty, (tab01.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].price);
 		}
 		description_text.text = GameGlobal.GetInstance().mTranslate.translate((tab01.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].description);
-		title_text.text = (tab01.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].title;
+		title_text.text = (tab03.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].title;
 		// The fixed names for indexes 0 to 10 replace the mInfo title. Any other index keeps the
 		// mInfo title.
 		if (num == 0)
@@ -168,7 +168,7 @@ public virtual void CurrentSelection(int num)
 			price_text.text = RuntimeServices.op_Addition(string.Empty, (tab02.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].price);
 		}
 		description_text.text = GameGlobal.GetInstance().mTranslate.translate((tab02.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].description);
-		title_text.text = (tab02.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].title;
+		title_text.text = (tab03.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].title;
 		if (num == 0)
 		{
 			title_text.text = "Ixmevia T-Shirt";

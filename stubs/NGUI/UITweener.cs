@@ -8,12 +8,9 @@ public abstract class UITweener : MonoBehaviour
 	public enum Style { Once, Loop, PingPong }
 
 	public Style style = Style.Once;
-	public float delay = 0f;
 	public float duration = 1f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-	bool mStarted = false;
-	float mStartTime = 0f;
 	float mDuration = 0f;
 	float mAmountPerDelta = 1000f;
 	float mFactor = 0f;
@@ -38,14 +35,6 @@ public abstract class UITweener : MonoBehaviour
 	public void Update()
 	{
 		float delta = Time.unscaledDeltaTime;
-		float time = Time.realtimeSinceStartup;
-		if (!mStarted)
-		{
-			mStarted = true;
-			mStartTime = time + delay;
-		}
-		if (time < mStartTime) return;
-
 		mFactor += amountPerDelta * delta;
 
 		if (style == Style.Loop)
@@ -116,7 +105,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void ResetToBeginning()
 	{
-		mStarted = false;
 		mFactor = (amountPerDelta < 0f) ? 1f : 0f;
 		Sample(mFactor, false);
 	}

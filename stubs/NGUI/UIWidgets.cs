@@ -52,10 +52,9 @@ public class UISlider : MonoBehaviour
 
 public class UITable : MonoBehaviour
 {
-	public float cellHeight = 100f;
 	public bool repositionNow = false;
 
-	// Lays the active children out in one column, top to bottom, at the end of the frame it was asked in.
+	// Lays the active children out in one column, top to bottom, 100 units apart, at the end of the frame it was asked in.
 	public void LateUpdate()
 	{
 		if (!repositionNow) return;
@@ -64,7 +63,7 @@ public class UITable : MonoBehaviour
 		foreach (Transform child in transform)
 		{
 			if (!child.gameObject.activeSelf) continue;
-			child.localPosition = new Vector3(0f, -cellHeight * row, child.localPosition.z);
+			child.localPosition = new Vector3(0f, -100f * row, child.localPosition.z);
 			row++;
 		}
 	}

@@ -65,19 +65,16 @@ namespace UnityEngine
 	// Downloads: local files (plain paths or file://) are read at once; other addresses fail.
 	public class WWW : IDisposable
 	{
-		readonly string mUrl;
 		byte[] data;
 		string mError;
 		public WWW(string url)
 		{
-			mUrl = url;
 			string path = url;
 			if (path.StartsWith("file://")) path = path.Substring(7);
 			if (path.Contains("://")) { mError = "Could not resolve host"; return; }
 			try { data = File.ReadAllBytes(path); }
 			catch (Exception e) { mError = e.Message; }
 		}
-		public string url { get { return mUrl; } }
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
 		public string error { get { return mError; } }
@@ -212,7 +209,6 @@ namespace UnityEngine
 		public static void Log(object message) { Console.Out.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 	}

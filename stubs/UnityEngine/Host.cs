@@ -122,7 +122,6 @@ namespace UnityEngine
 		// Input for the next frame.
 		public static void PressKey(KeyCode key) { Input.nextKeys.Add(key); }
 		public static void PressButton(string name) { Input.nextButtons.Add(name); }
-		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static void Touch(params Touch[] touches) { Input.nextTouches = touches; }
 		public static void MouseDown(int button, Vector3 position) { Input.nextMouse.Add(new Input.MouseEvent { button = button, down = true, position = position }); }
 		public static void MouseUp(int button, Vector3 position) { Input.nextMouse.Add(new Input.MouseEvent { button = button, down = false, position = position }); }
@@ -208,7 +207,6 @@ namespace UnityEngine
 		internal static HashSet<string> nextButtons = new HashSet<string>();
 		internal static Touch[] nextTouches;
 		internal static List<MouseEvent> nextMouse = new List<MouseEvent>();
-		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static HashSet<string> buttons = new HashSet<string>();
 		static Touch[] curTouches = new Touch[0];
@@ -235,7 +233,7 @@ namespace UnityEngine
 		}
 		internal static void Clear()
 		{
-			nextKeys.Clear(); nextButtons.Clear(); nextTouches = null; nextMouse.Clear(); axes.Clear();
+			nextKeys.Clear(); nextButtons.Clear(); nextTouches = null; nextMouse.Clear();
 			keys.Clear(); buttons.Clear(); curTouches = new Touch[0];
 			mouseDown.Clear(); mouseUp.Clear(); mouseHeld.Clear();
 			mMousePosition = Vector3.zero;
@@ -245,7 +243,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 		public static bool anyKeyDown { get { return keys.Count > 0 || buttons.Count > 0 || mouseDown.Count > 0; } }
 		public static bool GetButtonDown(string name) { return buttons.Contains(name); }
-		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
+		public static float GetAxis(string name) { return 0f; } // no stick or tilt axis here
 		public static int touchCount { get { return curTouches.Length; } }
 		public static Touch GetTouch(int index) { return curTouches[index]; }
 		public static Touch[] touches { get { return (Touch[])curTouches.Clone(); } }

@@ -7,22 +7,15 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		int mSamples = 44100, mFrequency = 44100, mChannels = 1;
+		int mSamples = 44100, mFrequency = 44100;
 		public float length { get { return mFrequency > 0 ? (float)mSamples / mFrequency : 0f; } }
-		public int frequency { get { return mFrequency; } }
-		public int channels { get { return mChannels; } }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
 			AudioClip c = new AudioClip();
 			c.name = name;
 			c.mSamples = lengthSamples;
-			c.mChannels = channels;
 			c.mFrequency = frequency;
 			return c;
-		}
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
-		{
-			return Create(name, lengthSamples, channels, frequency, stream);
 		}
 	}
 

@@ -144,11 +144,7 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		// Active scene objects in creation order.
 		static IEnumerable<GameObject> Active()
@@ -218,11 +214,7 @@ namespace UnityEngine
 		public Animation animation { get { return go.animation; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public GUIText guiText { get { return go.guiText; } }
-		public GUITexture guiTexture { get { return go.guiTexture; } }
-		public AudioSource audio { get { return go.audio; } }
 		public Camera camera { get { return go.camera; } }
-		public ParticleSystem particleSystem { get { return go.particleSystem; } }
-		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
 	}
 
 	public class Behaviour : Component

@@ -97,7 +97,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Shader shader;
-		public int renderQueue = -1;
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
 
 		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
@@ -105,7 +104,6 @@ namespace UnityEngine
 		{
 			shader = source.shader;
 			name = source.name;
-			renderQueue = source.renderQueue;
 			foreach (KeyValuePair<string, object> p in source.props) props[p.Key] = p.Value;
 		}
 
@@ -156,10 +154,6 @@ namespace UnityEngine
 		public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; } set { sharedMesh = value; } }
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
-
 	public class Font : Object
 	{
 		public Material material;
@@ -171,12 +165,8 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Font font;
-		public int fontSize;
-		public FontStyle fontStyle;
 		public float characterSize = 1f;
 		public float lineSpacing = 1f;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
 		public Color color = Color.white;
 	}
 
@@ -197,12 +187,8 @@ namespace UnityEngine
 		public string text = "";
 		public Font font;
 		public Material material;
-		public int fontSize;
-		public FontStyle fontStyle;
 		public Vector2 pixelOffset;
 		public float lineSpacing = 1f;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
 		public Color color = Color.white;
 	}
 
@@ -217,8 +203,6 @@ namespace UnityEngine
 			return new Rect(r.x + pixelInset.x, r.y + pixelInset.y, r.width + pixelInset.width, r.height + pixelInset.height);
 		}
 	}
-
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
 	public class Camera : Behaviour
 	{

@@ -43,7 +43,6 @@ namespace UnityScript.Lang
 		public int Count { get { return items.Count; } }
 		public object this[int index] { get { return items[index]; } set { items[index] = value; } }
 		public void Add(object value) { items.Add(value); }
-		public void RemoveAt(int index) { items.RemoveAt(index); }
 		public void Remove(object value) { items.Remove(value); }
 		public void Clear() { items.Clear(); }
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
