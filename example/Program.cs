@@ -71,8 +71,9 @@ public static class Program
 			progress.totalCoins, progress.totalScore));
 
 		// Home, as the player leaves the score window: the run's components are put back and the
-		// missions save their progress.
+		// missions save their progress; then the app quits.
 		Scene.Pause.Click_Home();
+		Host.Quit();
 		return 0;
 	}
 

@@ -121,7 +121,6 @@ namespace UnityEngine
 
 		// Input for the next frame.
 		public static void PressKey(KeyCode key) { Input.nextKeys.Add(key); }
-		public static void PressButton(string name) { Input.nextButtons.Add(name); }
 		public static void Touch(params Touch[] touches) { Input.nextTouches = touches; }
 		public static void MouseDown(int button, Vector3 position) { Input.nextMouse.Add(new Input.MouseEvent { button = button, down = true, position = position }); }
 		public static void MouseUp(int button, Vector3 position) { Input.nextMouse.Add(new Input.MouseEvent { button = button, down = false, position = position }); }
@@ -204,11 +203,9 @@ namespace UnityEngine
 	{
 		internal struct MouseEvent { public int button; public bool down; public Vector3 position; }
 		internal static HashSet<KeyCode> nextKeys = new HashSet<KeyCode>();
-		internal static HashSet<string> nextButtons = new HashSet<string>();
 		internal static Touch[] nextTouches;
 		internal static List<MouseEvent> nextMouse = new List<MouseEvent>();
 		static HashSet<KeyCode> keys = new HashSet<KeyCode>();
-		static HashSet<string> buttons = new HashSet<string>();
 		static Touch[] curTouches = new Touch[0];
 		static readonly HashSet<int> mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>(), mouseHeld = new HashSet<int>();
 		static Vector3 mMousePosition;
@@ -217,8 +214,6 @@ namespace UnityEngine
 		{
 			keys = nextKeys;
 			nextKeys = new HashSet<KeyCode>();
-			buttons = nextButtons;
-			nextButtons = new HashSet<string>();
 			curTouches = nextTouches ?? new Touch[0];
 			nextTouches = null;
 			mouseDown.Clear();
@@ -233,16 +228,16 @@ namespace UnityEngine
 		}
 		internal static void Clear()
 		{
-			nextKeys.Clear(); nextButtons.Clear(); nextTouches = null; nextMouse.Clear();
-			keys.Clear(); buttons.Clear(); curTouches = new Touch[0];
+			nextKeys.Clear(); nextTouches = null; nextMouse.Clear();
+			keys.Clear(); curTouches = new Touch[0];
 			mouseDown.Clear(); mouseUp.Clear(); mouseHeld.Clear();
 			mMousePosition = Vector3.zero;
 			Host.Acceleration = Vector3.zero;
 		}
 
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool anyKeyDown { get { return keys.Count > 0 || buttons.Count > 0 || mouseDown.Count > 0; } }
-		public static bool GetButtonDown(string name) { return buttons.Contains(name); }
+		public static bool anyKeyDown { get { return keys.Count > 0 || mouseDown.Count > 0; } }
+		public static bool GetButtonDown(string name) { return false; } // no gamepad here
 		public static float GetAxis(string name) { return 0f; } // no stick or tilt axis here
 		public static int touchCount { get { return curTouches.Length; } }
 		public static Touch GetTouch(int index) { return curTouches[index]; }
