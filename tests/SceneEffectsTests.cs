@@ -24,7 +24,7 @@ public class SceneEffectsTests : GameTest, IDisposable
 	{
 		Scene.Build();
 		Transform turner = null, track = null, list = null, orbitTarget = null, shadow = null;
-		LookAtTarget_editMode orbit = null;
+		LookAtTarget_editMode orbit = null, late = null;
 		LookAtTarget_realTime look = null;
 		Host.Load(() => {
 			turner = Add<RotateY>("Turner", Vector3.zero).transform;
@@ -39,6 +39,10 @@ public class SceneEffectsTests : GameTest, IDisposable
 			orbit.accel_right = 90f;
 			orbit.accel_zoom = 1f;
 			orbit.shouldUpdate = true;
+			// Another, given its target only after it started.
+			late = Add<LookAtTarget_editMode>("LateCamera", new Vector3(70f, 0f, 0f));
+			late.accel_right = 90f;
+			late.shouldUpdate = true;
 			look = Add<LookAtTarget_realTime>("LookCamera", new Vector3(60f, 5f, 0f));
 			look.target = Scene.Make("LookTarget", null, new Vector3(60f, 0f, 10f), null).transform;
 			look.shouldUpdate = true;
@@ -49,6 +53,8 @@ public class SceneEffectsTests : GameTest, IDisposable
 			caster.AddComponent<ShadowCharacter>();
 		});
 		Host.Frame();
+		late.target = Scene.Make("LateTarget", null, new Vector3(70f, 0f, 10f), null).transform;
+		Scene.Make("Pitch", late.target, Vector3.zero, null);
 		Scene.Menu.Click_Play();
 		Host.Run(1f);
 
@@ -58,6 +64,7 @@ public class SceneEffectsTests : GameTest, IDisposable
 		Assert.InRange(list.position.y, 30f, 30.5f);
 		Assert.InRange(orbitTarget.eulerAngles.y, 90f, 92f);
 		Assert.InRange(orbit.transform.position.z, 10.8f, 10.82f);
+		Assert.InRange(late.target.eulerAngles.y, 90f, 92f);
 		Assert.Equal(0.2f, Vector3.Distance(look.transform.position, look.target.position), 3);
 		Assert.Equal(1f, Vector3.Dot(look.transform.forward, (look.target.position - look.transform.position).normalized), 3);
 		// The camera target rides 2 behind the running fox at the rail camera's height.
@@ -150,7 +157,11 @@ public class SceneEffectsTests : GameTest, IDisposable
 		Material road = new Material(plain);
 		// The curved shader's bend property.
 		road.SetFloat("_Dist", 0f);
-		CurvedSetup curve = null;
+		// A material of a setup told to leave its materials alone.
+		Shader curved = Shader.Find("00_ZallaNia/Curved/Unlit_FogColor_NO_Alpha");
+		Material kept = new Material(curved);
+		kept.SetFloat("_Dist", 7f);
+		CurvedSetup curve = null, keep = null;
 		Renderer exclamation = null, aby = null, motero = null;
 		abyPrincipal abyModel = null;
 		motero2Principal moteroModel = null;
@@ -161,6 +172,9 @@ public class SceneEffectsTests : GameTest, IDisposable
 			curve = Add<CurvedSetup>("Curve", Vector3.zero);
 			curve.additionalMaterials = new[] { road };
 			curve.distance = 50f;
+			keep = Add<CurvedSetup>("CurveKept", Vector3.zero);
+			keep.additionalMaterials = new[] { kept };
+			keep.dontApply = true;
 			exclamation = Add<MeshRenderer>("Exclamation", Vector3.zero);
 			exclamation.gameObject.AddComponent<Exclamation>();
 			aby = Look("Aby");
@@ -184,11 +198,14 @@ public class SceneEffectsTests : GameTest, IDisposable
 		Assert.False(obstacle.enabled);
 		Host.Frame();
 
-		Assert.Same(Shader.Find("00_ZallaNia/Curved/Unlit_FogColor_NO_Alpha"), road.shader);
+		Assert.Same(curved, road.shader);
 		Assert.Equal(50f, road.GetFloat("_Dist"));
 		curve.enabled = false;
 		Assert.Same(plain, road.shader);
 		Assert.Equal(1e+06f, road.GetFloat("_Dist"));
+		keep.enabled = false;
+		Assert.Same(curved, kept.shader);
+		Assert.Equal(7f, kept.GetFloat("_Dist"));
 		Assert.False(exclamation.enabled);
 		// Seen by the camera: the shoe counts as visible and the obstacle's collider comes on.
 		Assert.Equal("ZapaVis", shoe.tag);

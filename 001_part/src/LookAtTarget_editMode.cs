@@ -22,6 +22,8 @@ using UnityEngine;
 	{
 		
 		mTrans = transform;
+		// Without a target yet, Update sets the camera up once one is assigned.
+		if(target == null) return;
 		
 		Vector3 tempPosi = target.position - mTrans.position;
 		
@@ -44,6 +46,7 @@ using UnityEngine;
 		bool isAutoMode = true;
 		if(target != null && shouldUpdate)
 		{
+			if(transform_x == null) Start();
 			if(!isAutoMode)
 			{
 				Vector3 tempPosi = target.position - mTrans.position;
