@@ -93,6 +93,8 @@ public class TouchesGestures2 : MonoBehaviour
 						// every frame below.
 						rel.x = touch.position.x - mLastTouch.x;
 						rel.y = touch.position.y - mLastTouch.y;
+						// Any sideways movement restarts the still time counted below.
+						if(rel.x != 0) turboTime = 0;
 						// A slide needs more than 40 pixels of leftward movement in one frame. It
 						// fires only once per touch-down or boost charge, because it clears
 						// firstDown.
