@@ -20,7 +20,7 @@ public static class Scene
 	// the piece's three stretches, front to back: 'c' a row of coins, 's' a shoe, 'w' a wall,
 	// '.' nothing. Pool A (tag bs01) serves the first three batches and keeps the middle lane free
 	// of walls; pool B (tag bs02) serves the rest. Each pool holds 12: a batch takes 9 while up to
-	// 2 are still under the runner, and RandomLevel02 never draws a pool's last slot.
+	// 2 are still under the runner.
 	public static readonly string[] PiecesA = {
 		".c.|c.c|.c.", "cc.|.cw|.c.", ".c.|wcc|.s.", ".s.|cc.|.cw", "w.c|.c.|cc.", ".cc|ccw|.c.",
 		"..c|.c.|wc.", "cc.|.s.|.cw", "c.w|.c.|.cc", ".c.|c.c|wc.", "w.s|.c.|c.c", ".c.|.cc|.c.",

@@ -92,6 +92,9 @@ public class PickupTests : GameTest, IDisposable
 		Type[] kinds = { typeof(ImanUNL), typeof(fantasmaPU), typeof(multiplierPU_ingame) };
 		RunTests.Play(() =>
 		{
+			// An order and layout where no slot comes due while fewer than four pieces are laid
+			// (ColocaPowerUP skips such a slot).
+			UnityEngine.Random.seed = 3;
 			RunTests.NoWalls();
 			Scene.PowerUps.secondsToNext = 5;
 			Scene.Energy.energySpeed = 0f;

@@ -10,6 +10,7 @@ public class RunTests : GameTest, IDisposable
 	public new void Dispose()
 	{
 		Host.Platform = RuntimePlatform.Android;
+		Screen.dpi = 240f;
 		base.Dispose();
 	}
 
@@ -161,6 +162,39 @@ public class RunTests : GameTest, IDisposable
 		Host.PressKey(KeyCode.UpArrow);
 		Host.Frame();
 		Assert.True(Scene.Runner.saltando);
+
+		// The delayed jump presses jump 0.1 s later.
+		Assert.True(Host.RunUntil(() => Scene.Controller.isGrounded, 2f));
+		Scene.Runner.StartCoroutine(Scene.Runner.retrasoSalto());
+		Assert.True(Host.RunUntil(() => Body.y > 0.5f, 0.5f));
+		Assert.Empty(Host.Errors);
+	}
+
+	// Rising shows the jump pose and falling the fall; a scare cut short by a restart leaves the
+	// next scare free to play.
+	[Fact]
+	public void TheFoxPosesForRisingAndFallingAndScaresAgainAfterARestart()
+	{
+		Play();
+		Host.Run(Program.IntroSeconds);
+		Animation anim = GameObject.FindWithTag("FoxMalla").GetComponent<Animation>();
+		Host.PressKey(KeyCode.UpArrow);
+		Assert.True(Host.RunUntil(() => Body.y > 0.5f, 0.5f));
+		Assert.True(Scene.Controller.velocity.y > 0f && anim.IsPlaying("salto"));
+		Assert.True(Host.RunUntil(() => Scene.Controller.velocity.y < 0f, 1f));
+		Host.Frame();
+		Assert.True(Body.y > 0f && anim.IsPlaying("Caer"));
+
+		AnimationState scare = anim["Scare_2layer"];
+		Scene.FoxAnimation.StartCoroutine(Scene.FoxAnimation.ScareAnim());
+		Host.Frame();
+		Assert.True(scare.enabled);
+		Scene.Menu.resetScene(true);
+		Assert.False(scare.enabled);
+		Host.Run(Program.IntroSeconds);
+		Scene.FoxAnimation.StartCoroutine(Scene.FoxAnimation.ScareAnim());
+		Host.Frame();
+		Assert.True(scare.enabled);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -208,7 +242,7 @@ public class RunTests : GameTest, IDisposable
 		});
 		Host.Frame();
 		// The first slides on a left drag and jumps on a right one; the second reads the four
-		// directions, past a twentieth of an inch (12 pixels at 240 dpi) per step.
+		// directions, past a twentieth of an inch (12 pixels at 240 dpi) per frame.
 		Swipe(-60f, 0f);
 		Assert.True(two.GetSlideDownPressed_());
 		Assert.True(perStep.GetLeftPressed_());
@@ -223,6 +257,23 @@ public class RunTests : GameTest, IDisposable
 		Assert.True(perStep.GetSlideDownPressed_());
 		Swipe(10f, 0f);
 		Assert.False(perStep.GetRightPressed_());
+
+		// Every frame's touch counts, though the physics steps only every other frame.
+		Time.fixedDeltaTime = 2f * Host.FrameTime;
+		Swipe(60f, 0f);
+		Assert.True(perStep.GetRightPressed_());
+		Swipe(-60f, 0f);
+		Assert.True(perStep.GetLeftPressed_());
+
+		// A screen that reports no dpi counts as 160: a twentieth of an inch is 8 pixels.
+		Screen.dpi = 0f;
+		TouchesGestures22_10_2015 noDpi = null;
+		Host.Load(() => noDpi = new GameObject("ControlTactil2").AddComponent<TouchesGestures22_10_2015>());
+		Host.Frame();
+		Swipe(5f, 0f);
+		Assert.False(noDpi.GetRightPressed_());
+		Swipe(10f, 0f);
+		Assert.True(noDpi.GetRightPressed_());
 		Assert.Empty(Host.Errors);
 	}
 
@@ -282,6 +333,33 @@ public class RunTests : GameTest, IDisposable
 		Assert.True(Host.RunUntil(check, 80f));
 		Assert.True(Body.z > 850f);
 		Assert.Empty(Host.Errors);
+	}
+
+	// A full pool's last piece is drawn like the others; with all twenty laid pieces recorded,
+	// handing back the oldest frees the last place for the next.
+	[Fact]
+	public void TheGeneratorDrawsAPoolsLastSlotAndRecordsPastAFullRecord()
+	{
+		Play();
+		RandomLevel02 level = Scene.Generator;
+		GameObject[] poolA = Scene.Pieces.Where(p => p.CompareTag("bs01")).ToArray();
+		int lastDrawn = 0;
+		for (int i = 0; i < 120; i++)
+		{
+			Array.Copy(poolA, level.tracksA, poolA.Length);
+			if (level.getRandomTrackA(0) == poolA[poolA.Length - 1])
+				lastDrawn++;
+		}
+		Assert.InRange(lastDrawn, 3, 20);
+
+		GameObject[] laid = level.currentTracks;
+		while (laid[19] == null)
+			level.addTrackCurrent(new GameObject("Laid"));
+		GameObject oldest = laid[0], newest = laid[19], next = new GameObject("Next");
+		Assert.Same(oldest, level.shiftCurrent());
+		Assert.Same(newest, laid[18]);
+		level.addTrackCurrent(next);
+		Assert.Same(next, laid[19]);
 	}
 
 	// The generator's other version: pieces joined by their ref1 on the last one's ref2, with the
@@ -375,6 +453,25 @@ public class RunTests : GameTest, IDisposable
 		Assert.False(Scene.Runner.placaje);
 		Assert.True(Host.RunUntil(() => Scene.Runner.placaje, 3f));
 		Assert.Equal(0f, energy.energy);
+		Assert.Empty(Host.Errors);
+	}
+
+	// Without a bar object, Home still resets the other energy bar and the rest of the run.
+	[Fact]
+	public void HomeResetsTheOtherEnergyBarWithoutABar()
+	{
+		EnergyUnl1 energy = null;
+		Play(() =>
+		{
+			energy = Scene.Make("EnergyBar1", null, Vector3.zero, null).AddComponent<EnergyUnl1>();
+			energy.seconds = 0.05f;
+		});
+		Host.Run(1f);
+		Assert.True(energy.energy < 90f);
+		Scene.Menu.resetScene(false);
+		Host.Run(1f);
+		Assert.Equal(100f, energy.energy);
+		Assert.Equal(0, Scene.CoinsCounter.coins);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -489,6 +586,21 @@ public class RunTests : GameTest, IDisposable
 			Assert.Equal(!knocked, thing.GetComponent<Collider>().isTrigger);
 		if (protection == "shield")
 			Assert.False(thing.GetComponent<CapsuleEnemyUNL1>().attack);
+		if (obstacle == "enemy3" && protection == "jump")
+		{
+			// The shield-hit sound fades by 0.3 a second as it plays, and the next hit plays at full
+			// volume.
+			EnemieTrigger3UNL enemy = thing.transform.parent.GetComponentInChildren<EnemieTrigger3UNL>();
+			AudioSource hit = GameObject.FindWithTag("shieldHit").GetComponent<AudioSource>();
+			enemy.StartCoroutine(enemy.playHit());
+			Host.Run(0.25f);
+			Assert.True(hit.isPlaying);
+			Assert.InRange(hit.volume, 0.9f, 0.95f);
+			Assert.True(Host.RunUntil(() => !hit.isPlaying, 1f));
+			enemy.StartCoroutine(enemy.playHit());
+			Assert.True(hit.isPlaying);
+			Assert.InRange(hit.volume, 0.99f, 1f);
+		}
 		Assert.Empty(Host.Errors);
 	}
 

@@ -56,8 +56,10 @@ public class AnimationFoxUnl : MonoBehaviour {
 		transform.position = mInitPos;
 		transform.rotation = mInitRot;
 		
-		// Stopping coroutines ends any scare in progress; isScaring is not cleared here.
+		// A scare stopped here (or with the crow that runs it) never clears its flag, so it is
+		// cleared here or no scare would start again; Start's Stop turns the scare layer off.
 		StopAllCoroutines();
+		isScaring = false;
 		// Start stores the position and rotation again, so they must be restored before this call.
 		Start();
 	}
@@ -320,7 +322,7 @@ public class AnimationFoxUnl : MonoBehaviour {
 					
 					// Going up or level shows the jump pose, while falling starts Caer once, as
 					// caer_state keeps it from restarting.
-					if (controller.velocity.y <= 0) {
+					if (controller.velocity.y >= 0) {
 						
 						animationTarget["salto"].speed = 1.0f;
 						animationTarget.CrossFade("salto", 0.1f);

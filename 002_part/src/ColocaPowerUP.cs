@@ -85,14 +85,14 @@ public class ColocaPowerUP : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Swaps from the end down; Range with int bounds excludes i, so an item never stays in its own
-	/// slot.
+	/// Swaps from the end down, each slot with any of the slots up to and including its own, so
+	/// every order is equally likely.
 	/// </summary>
 	public virtual void RandomizeArray(Array arr)
 	{
 		for (var i = arr.length - 1; i > 0; i--)
 		{
-			var r = (int)UnityEngine.Random.Range(0, i);
+			var r = (int)UnityEngine.Random.Range(0, i + 1);
 			var tmp = arr[i];
 			arr[i] = arr[r];
 			arr[r] = tmp;

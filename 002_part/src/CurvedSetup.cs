@@ -57,6 +57,9 @@ public class CurvedSetup : MonoBehaviour {
 	}
 	
 	public virtual void OnDisable () {
+		// Materials that Awake left alone keep their own values here too.
+		if (dontApply)
+			return;
 
 		Shader shaderUnlitColor = Shader.Find ("Mobile/Unlit (Supports Lightmap)");
 		Shader shaderParticleColor = Shader.Find ("Mobile/Particles/Alpha Blended");

@@ -133,16 +133,16 @@ public class EnemieTrigger3UNL : MonoBehaviour
 		}
 	}
 
-	public void playHit()
+	public IEnumerator playHit()
 	{
 		if (((bool)(escudoHitSound.isPlaying)))
 		{
 			escudoHitSound.Stop();
-			escudoHitSound.volume = 1f;
 		}
+		escudoHitSound.volume = 1f;
 		escudoHitSound.Play();
-		// This loop runs inside one frame, so deltaTime stays the same on every pass and the
-		// volume is lowered until it reaches zero and the sound stops.
+		// One step a frame: the volume falls by 0.3 a second until it reaches zero and the sound
+		// stops.
 		while (((bool)(escudoHitSound.isPlaying)))
 		{
 			escudoHitSound.volume = escudoHitSound.volume - 0.3f * Time.deltaTime;
@@ -150,6 +150,7 @@ public class EnemieTrigger3UNL : MonoBehaviour
 			{
 				escudoHitSound.Stop();
 			}
+			yield return null;
 		}
 	}
 

@@ -49,11 +49,15 @@ public class EnergyUnl1 : MonoBehaviour
 		once = false;
 		loop = false;
 		energy = 100;
-		energyBarra.renderer.material.color = new Color(0.5f, 0.5f, 0.5f, 1);
-		var scale = energyBarra.localScale;
-		// Full energy of 100 gives a bar scale of about 0.97, not 1.
-		scale.x = energy / 103f;
-		energyBarra.localScale = scale;
+		// The bar is there only once _Start has found an object tagged "BarraEnergy".
+		if(energyBarra)
+		{
+			energyBarra.renderer.material.color = new Color(0.5f, 0.5f, 0.5f, 1);
+			var scale = energyBarra.localScale;
+			// Full energy of 100 gives a bar scale of about 0.97, not 1.
+			scale.x = energy / 103f;
+			energyBarra.localScale = scale;
+		}
 		StopAllCoroutines();
 		dontUpdate = true;
 	}
@@ -103,8 +107,9 @@ public class EnergyUnl1 : MonoBehaviour
 			energyBarra.renderer.material.color = new Color(0.5f, 0.5f, 0.5f, 1);
 		}
 		energy = 100;
+		// Started by name, so StopCoroutine("restarEnergy") in Update reaches it.
 		if(gastarEnergia)
-			StartCoroutine(restarEnergy());
+			StartCoroutine("restarEnergy");
 		dontUpdate = false;
 		if(isGlobalMode)
 		{
@@ -147,8 +152,7 @@ public class EnergyUnl1 : MonoBehaviour
 		}
 		else if(foxRunner.extralife && once == bbb)
 		{
-			// Stopping by name only affects coroutines started by name, so the drain started in
-			// _Start by reference may keep running alongside this one.
+			// The drain was started by name, so stopping it by name leaves only the new one running.
 			StopCoroutine("restarEnergy");
 			StopCoroutine("restarEnergy");
 			StartCoroutine("restarEnergy");

@@ -214,6 +214,7 @@ public class FollowNodeUnl : MonoBehaviour
 			acelerate += Time.deltaTime * 10;
 			yield return null;
 		}
+		Destroy(lookAtTransform);
 	}
 	
 	public virtual IEnumerator resetTarget()

@@ -1049,9 +1049,9 @@ public class FoxfRunnerUnl : FoxfRunner {
 	/// </summary>
 	public override IEnumerator retrasoSalto(){
 		yield return new WaitForSeconds(0.1f);
-		saltarB=true;
+		forceSalto=true;
 		yield return null;
-		saltarB=false;
+		forceSalto=false;
 	}
 	
 

@@ -217,11 +217,11 @@ public class RandomLevel02 : MonoBehaviour
             }
         }
         if (kind == 100) {
-            index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksALength - 1)))))));
-            // Keeps drawing until it hits a non-null slot. It needs at least one free piece within
-            // the drawn range, or the loop never exits.
+            index = UnityEngine.Random.Range(0, tracksALength);
+            // Keeps drawing until it hits a non-null slot. It needs at least one free piece in the
+            // pool, or the loop never exits.
             while (this.tracksA[index] == null) {
-                index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksALength - 1)))))));
+                index = UnityEngine.Random.Range(0, tracksALength);
             }
             p = this.tracksA[index];
             // Nulling the slot marks the piece as in use, so it cannot be picked again until
@@ -229,32 +229,32 @@ public class RandomLevel02 : MonoBehaviour
             this.tracksA[index] = null;
         } else {
             if (kind == 101) {
-                index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksBLength - 1)))))));
+                index = UnityEngine.Random.Range(0, tracksBLength);
                 while (this.tracksB[index] == null) {
-                    index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksBLength - 1)))))));
+                    index = UnityEngine.Random.Range(0, tracksBLength);
                 }
                 p = this.tracksB[index];
                 this.tracksB[index] = null;
             } else {
                 if (kind == 102) {
-                    index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksCLength - 1)))))));
+                    index = UnityEngine.Random.Range(0, tracksCLength);
                     while (this.tracksC[index] == null) {
-                        index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksCLength - 1)))))));
+                        index = UnityEngine.Random.Range(0, tracksCLength);
                     }
                     p = this.tracksC[index];
                     this.tracksC[index] = null;
                 } else {
                     if (kind == 103) {
-                        index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksDLength - 1)))))));
+                        index = UnityEngine.Random.Range(0, tracksDLength);
                         while (this.tracksD[index] == null) {
-                            index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksDLength - 1)))))));
+                            index = UnityEngine.Random.Range(0, tracksDLength);
                         }
                         p = this.tracksD[index];
                         this.tracksD[index] = null;
                     } else {
-                        index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksCLength - 1)))))));
+                        index = UnityEngine.Random.Range(0, tracksCLength);
                         while (this.tracksC[index] == null) {
-                            index = UnityEngine.Mathf.FloorToInt(((float)((UnityEngine.Random.value * (((float)(tracksCLength - 1)))))));
+                            index = UnityEngine.Random.Range(0, tracksCLength);
                         }
                         p = this.tracksC[index];
                         this.tracksC[index] = null;
@@ -351,6 +351,7 @@ public class RandomLevel02 : MonoBehaviour
                 this.currentTracks[i] = this.currentTracks[i + 1];
             }
         }
+        this.currentTracks[currentTracksLength - 1] = null;
         return r;
     }
     

@@ -276,11 +276,11 @@ public class RandomLevel02_29_12 : MonoBehaviour {
         int num = default(int);
         GameObject gameObject = null;
         if (trackType == 1) {
-            num = Mathf.FloorToInt(UnityEngine.Random.value * tracksALenght);
+            num = UnityEngine.Random.Range(0, tracksALenght);
             // Retries until a filled slot comes up, so the chosen pool must hold at least one
             // piece or this loop never ends.
             while (!tracksA[num]) {
-                num = Mathf.FloorToInt(UnityEngine.Random.value * tracksALenght);
+                num = UnityEngine.Random.Range(0, tracksALenght);
             }
             gameObject = tracksA[num];
             // Setting the slot to null keeps the same piece from being chosen again while it is on
@@ -291,9 +291,9 @@ public class RandomLevel02_29_12 : MonoBehaviour {
         {
             if (trackType == 2)
             {
-                num = Mathf.FloorToInt(UnityEngine.Random.value * tracksALenght);
+                num = UnityEngine.Random.Range(0, tracksALenght);
                 while (!tracksA[num]) {
-                    num = Mathf.FloorToInt(UnityEngine.Random.value * tracksALenght);
+                    num = UnityEngine.Random.Range(0, tracksALenght);
                 }
                 gameObject = tracksA[num];
                 tracksA[num] = null;
@@ -302,9 +302,9 @@ public class RandomLevel02_29_12 : MonoBehaviour {
             {
                 if (trackType == 3)
                 {
-                    num = Mathf.FloorToInt(UnityEngine.Random.value * tracksALenght);
+                    num = UnityEngine.Random.Range(0, tracksALenght);
                     while (!tracksA[num]) {
-                        num = Mathf.FloorToInt(UnityEngine.Random.value * tracksALenght);
+                        num = UnityEngine.Random.Range(0, tracksALenght);
                     }
                     gameObject = tracksA[num];
                     tracksA[num] = null;
@@ -313,9 +313,9 @@ public class RandomLevel02_29_12 : MonoBehaviour {
                 {
                     if (trackType == 4)
                     {
-                        num = Mathf.FloorToInt(UnityEngine.Random.value * tracksBLenght);
+                        num = UnityEngine.Random.Range(0, tracksBLenght);
                         while (!tracksB[num]) {
-                            num = Mathf.FloorToInt(UnityEngine.Random.value * tracksBLenght);
+                            num = UnityEngine.Random.Range(0, tracksBLenght);
                         }
                         gameObject = tracksB[num];
                         tracksB[num] = null;
@@ -324,9 +324,9 @@ public class RandomLevel02_29_12 : MonoBehaviour {
                     {
                         if (trackType == 5)
                         {
-                            num = Mathf.FloorToInt(UnityEngine.Random.value * tracksBLenght);
+                            num = UnityEngine.Random.Range(0, tracksBLenght);
                             while (!tracksB[num]) {
-                                num = Mathf.FloorToInt(UnityEngine.Random.value * tracksBLenght);
+                                num = UnityEngine.Random.Range(0, tracksBLenght);
                             }
                             gameObject = tracksB[num];
                             tracksB[num] = null;
@@ -335,9 +335,9 @@ public class RandomLevel02_29_12 : MonoBehaviour {
                         {
                             if (trackType == 6)
                             {
-                                num = Mathf.FloorToInt(UnityEngine.Random.value * tracksCLenght);
+                                num = UnityEngine.Random.Range(0, tracksCLenght);
                                 while (!tracksC[num]) {
-                                    num = Mathf.FloorToInt(UnityEngine.Random.value * tracksCLenght);
+                                    num = UnityEngine.Random.Range(0, tracksCLenght);
                                 }
                                 gameObject = tracksC[num];
                                 tracksC[num] = null;
@@ -346,18 +346,18 @@ public class RandomLevel02_29_12 : MonoBehaviour {
                             {
                                 if (trackType == 7)
                                 {
-                                    num = Mathf.FloorToInt(UnityEngine.Random.value * tracksCLenght);
+                                    num = UnityEngine.Random.Range(0, tracksCLenght);
                                     while (!tracksC[num]) {
-                                        num = Mathf.FloorToInt(UnityEngine.Random.value * tracksCLenght);
+                                        num = UnityEngine.Random.Range(0, tracksCLenght);
                                     }
                                     gameObject = tracksC[num];
                                     tracksC[num] = null;
                                 }
                                 else
                                 {
-                                    num = Mathf.FloorToInt(UnityEngine.Random.value * tracksCLenght);
+                                    num = UnityEngine.Random.Range(0, tracksCLenght);
                                     while (!tracksC[num]) {
-                                        num = Mathf.FloorToInt(UnityEngine.Random.value * tracksCLenght);
+                                        num = UnityEngine.Random.Range(0, tracksCLenght);
                                     }
                                     gameObject = tracksC[num];
                                     tracksC[num] = null;
@@ -414,13 +414,14 @@ public class RandomLevel02_29_12 : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Returns slot 0 and moves the rest down one place. The last slot keeps its value.
+    /// Returns slot 0 and moves the rest down one place, which empties the last slot.
     /// </summary>
     public virtual GameObject shiftCurrent() {
         GameObject result = currentTracks[0];
         for (int index = 0; index < currentTracksLenght - 1; index++) {
             currentTracks[index] = currentTracks[index + 1];
         }
+        currentTracks[currentTracksLenght - 1] = null;
         return result;
     }
     /// <summary>

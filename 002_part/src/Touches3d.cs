@@ -39,7 +39,7 @@ public class Touches3d : MonoBehaviour
 		xAbs_last = xAbs;
 	}
 	
-	public virtual  void FixedUpdate()
+	public virtual  void Update()
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
@@ -105,7 +105,7 @@ public class Touches3d : MonoBehaviour
 				}
 			}
 		}
-		// Applied every fixed step even without input, so the last delta keeps turning the model
+		// Applied every frame even without input, so the last delta keeps turning the model
 		// until slowDown decays it. Y uses half the delta about X, and X uses double the delta
 		// about negative Y.
 		mPJ_y.Rotate(new Vector3(1, 0, 0) * 0.5f * yRel);
@@ -114,8 +114,8 @@ public class Touches3d : MonoBehaviour
 	
 	public virtual  void slowDown()
 	{
-		// Decay starts on the second frame without a hit, and the counter stops at 5. In
-		// FixedUpdate, deltaTime is the fixed step, so 0.02 cuts the delta by 8% per step.
+		// Decay starts on the second frame without a hit, and the counter stops at 5. At 60
+		// frames a second, deltaTime 1/60 cuts the delta by about 7% per frame.
 		if (frameCount < 5) frameCount++;
 		if (frameCount >= 2)
 		{

@@ -125,7 +125,7 @@ public class TouchesGestures : MonoBehaviour
 					rel.x = 0;
 					rel.y = 0;
 					abs.x = touch.position.x / sHeight;
-					abs.y = touch.position.y / sWidth;
+					abs.y = touch.position.y / sHeight;
 					mLastTouch.x = abs.x;
 					mLastTouch.y = abs.y;
 					dontSalto = false;
@@ -137,7 +137,7 @@ public class TouchesGestures : MonoBehaviour
 				//Check if my chosen finger is moving
 				if(screenFingerId == touch.fingerId){
 					abs.x = touch.position.x / sHeight;
-					abs.y = touch.position.y / sWidth;
+					abs.y = touch.position.y / sHeight;
 					// rel is measured from the touch-down point, because mLastTouch is not updated
 					// while the finger moves.
 					rel.x = abs.x - mLastTouch.x;
@@ -148,8 +148,9 @@ public class TouchesGestures : MonoBehaviour
 					x = 0f;
 					if (Mathf.Abs(rel.y) >  Mathf.Abs(rel.x)) x = 1f;
 					if (Mathf.Abs(rel.y) < Mathf.Abs(rel.x)) x = -1f;
-					// The threshold is in normalized units. With sHeight at 1920, a right swipe
-					// needs more than 96 pixels of horizontal drag.
+					// Both axes are divided by the screen height, so the comparison above sees the
+					// drag's true direction. The threshold is in those units: with sHeight at 1920,
+					// a swipe needs more than 96 pixels of drag.
 					y = 0.05f;
 
 					if (x == 1 && rel.y < -y && firstDown == b1)

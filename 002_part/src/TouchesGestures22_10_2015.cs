@@ -3,8 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Four-command variant run in FixedUpdate, with its threshold scaled by screen dpi and movement
-/// measured per step.
+/// Four-command variant with its threshold scaled by screen dpi and movement measured per frame.
 /// </summary>
 [System.Serializable]
 public class TouchesGestures22_10_2015 : MonoBehaviour
@@ -94,10 +93,10 @@ public class TouchesGestures22_10_2015 : MonoBehaviour
 		}
 	
 		/// <summary>
-		/// Runs at the physics step rate, which can be zero or several times per rendered frame, so
-		/// touch input is sampled per step.
+		/// Runs once per rendered frame, the rate at which touch phases are reported, so a touch's
+		/// Began is always seen.
 		/// </summary>
-		public virtual void FixedUpdate ()
+		public virtual void Update ()
 		{
 			bool b1 = true;
 	
@@ -128,7 +127,7 @@ public class TouchesGestures22_10_2015 : MonoBehaviour
 						abs.y = touch.position.y;
 						rel.x = touch.position.x - mLastTouch.x;
 						rel.y = touch.position.y - mLastTouch.y;
-					// rel is the delta since the previous step.
+					// rel is the delta since the previous frame.
 					mLastTouch.x = touch.position.x;
 					mLastTouch.y = touch.position.y;
 						
@@ -137,11 +136,11 @@ public class TouchesGestures22_10_2015 : MonoBehaviour
 				if (Mathf.Abs(rel.y) >  Mathf.Abs(rel.x)) rel.x = 0;
 				else if (Mathf.Abs(rel.y) <  Mathf.Abs(rel.x)) rel.y = 0;
 
-					// The threshold is a twentieth of an inch per step. For example, 320 dpi gives
+					// The threshold is a twentieth of an inch per frame. For example, 320 dpi gives
 					// 16 pixels.
-					float f = Screen.dpi / 20f;
+					float f = aspect / 20f;
 					
-						// The else-chain fires at most one command per step, in the order slide,
+						// The else-chain fires at most one command per frame, in the order slide,
 						// jump, right, left.
 						if (rel.y < -f && firstDown == b1)
 						{

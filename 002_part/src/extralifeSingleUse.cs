@@ -92,13 +92,12 @@ public class extralifeSingleUse : MonoBehaviour
 			dictionary = new Dictionary<string, string>();
 			if (gameProgress.numberRace <= 10)
 			{
-				// Logged after numUsed was raised, so this reports 150*n*n for the new count (e.g.
-				// the first continue logs 600), not the price actually charged.
-				dictionary.Add(RuntimeServices.op_Addition("Continue ", gameProgress.numberRace - 1), RuntimeServices.op_Addition(string.Empty, 150 * numUsed * numUsed));
+				// The price actually charged for this continue.
+				dictionary.Add(RuntimeServices.op_Addition("Continue ", gameProgress.numberRace - 1), RuntimeServices.op_Addition(string.Empty, num));
 			}
 			else
 			{
-				dictionary.Add("Continue 11More", RuntimeServices.op_Addition(string.Empty, 150 * numUsed * numUsed));
+				dictionary.Add("Continue 11More", RuntimeServices.op_Addition(string.Empty, num));
 			}
 			Flurry_pr.logEventParameters("COINS_SPENT", dictionary);
 		}

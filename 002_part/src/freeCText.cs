@@ -29,8 +29,8 @@ public class freeCText : MonoBehaviour
 			globalScoreUNL = (scoreGlobalUNL)singletonObject.GetComponent(typeof(scoreGlobalUNL));
 			Shader shader;
 			Font font;
-			// A saved language choice of zh-Hant or zh-Hans overrides the system language for
-			// Chinese; the other languages check only the system language.
+			// A saved language choice of zh-Hant or zh-Hans overrides the system language, so the
+			// blocks of the other languages, which check only the system language, are skipped.
 			if (PlayerPrefs.GetString("language") == "zh-Hant" || PlayerPrefs.GetString("language") == "zh-Hans" || Application.systemLanguage == SystemLanguage.Chinese)
 			{
 				// The CJK languages and Russian switch to the store's CKJFont, so the shader
@@ -60,7 +60,7 @@ public class freeCText : MonoBehaviour
 				((Component)((Component)text4).transform).renderer.material.shader = shader;
 				((Component)((Component)text4).transform).renderer.material.SetColor("_Color", Color.white);
 			}
-			if (Application.systemLanguage == SystemLanguage.Japanese)
+			else if (Application.systemLanguage == SystemLanguage.Japanese)
 			{
 				shader = Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 				font = ((storeUnlimited)GameObject.FindWithTag("storeCam").GetComponent(typeof(storeUnlimited))).CKJFont;
@@ -85,7 +85,7 @@ public class freeCText : MonoBehaviour
 				((Component)((Component)text4).transform).renderer.material.shader = shader;
 				((Component)((Component)text4).transform).renderer.material.SetColor("_Color", Color.white);
 			}
-			if (Application.systemLanguage == SystemLanguage.Korean)
+			else if (Application.systemLanguage == SystemLanguage.Korean)
 			{
 				shader = Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 				font = ((storeUnlimited)GameObject.FindWithTag("storeCam").GetComponent(typeof(storeUnlimited))).CKJFont;
@@ -110,7 +110,7 @@ public class freeCText : MonoBehaviour
 				((Component)((Component)text4).transform).renderer.material.shader = shader;
 				((Component)((Component)text4).transform).renderer.material.SetColor("_Color", Color.white);
 			}
-			if (Application.systemLanguage == SystemLanguage.Russian)
+			else if (Application.systemLanguage == SystemLanguage.Russian)
 			{
 				shader = Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 				font = ((storeUnlimited)GameObject.FindWithTag("storeCam").GetComponent(typeof(storeUnlimited))).CKJFont;
@@ -135,7 +135,7 @@ public class freeCText : MonoBehaviour
 				((Component)((Component)text4).transform).renderer.material.shader = shader;
 				((Component)((Component)text4).transform).renderer.material.SetColor("_Color", Color.white);
 			}
-			if (Application.systemLanguage == SystemLanguage.Portuguese)
+			else if (Application.systemLanguage == SystemLanguage.Portuguese)
 			{
 				// Portuguese keeps the default font but shrinks the two longer lines to 0.9.
 				text3.characterSize = (float)0.9;
@@ -184,27 +184,27 @@ public class freeCText : MonoBehaviour
 			text3.text = "2배 가치의 동전";
 			text4.text = "게임을 하면서 모은 동전은 \n2배의 가치가 있습니다";
 		}
-		// This check runs after the Korean block, so a saved Chinese choice wins over a Korean
-		// system language; the text then matches the font chosen above.
+		// This check runs after the Korean block and skips the ones after it, so a saved Chinese
+		// choice wins over any system language; the text then matches the font chosen above.
 		if (PlayerPrefs.GetString("language") == "zh-Hant" || PlayerPrefs.GetString("language") == "zh-Hans" || Application.systemLanguage == SystemLanguage.Chinese)
 		{
 			text1.text = "免费获取硬币";
 			text3.text = "硬币翻倍";
 			text4.text = "在游戏中收集到的所有硬币\n均可加倍给付";
 		}
-		if (Application.systemLanguage == SystemLanguage.Portuguese)
+		else if (Application.systemLanguage == SystemLanguage.Portuguese)
 		{
 			text1.text = "MOEDAS GRÁTIS";
 			text3.text = "Moedas que valem o dobro";
 			text4.text = "Cada moeda que você coleta\nno jogo vale o dobro";
 		}
-		if (Application.systemLanguage == SystemLanguage.Japanese)
+		else if (Application.systemLanguage == SystemLanguage.Japanese)
 		{
 			text1.text = "無料コイン";
 			text3.text = "ダブルバリューコイン";
 			text4.text = "ゲームで収集したコインの\nバリューが2倍に";
 		}
-		if (Application.systemLanguage == SystemLanguage.Russian)
+		else if (Application.systemLanguage == SystemLanguage.Russian)
 		{
 			text1.text = "БЕСПЛАТНЫЕ МОНЕТЫ";
 			text3.text = "Монеты двойной стоимости";

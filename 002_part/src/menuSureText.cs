@@ -30,7 +30,7 @@ public class menuSureText : UnityEngine.MonoBehaviour
 				text1.transform.renderer.material.shader = s;
 				text1.transform.renderer.material.SetColor("_Color", UnityEngine.Color.black);
 			}
-			if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese)
+			else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese)
 			{
 				UnityEngine.Shader s = UnityEngine.Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 				UnityEngine.Font f = (UnityEngine.Font) UnityEngine.Resources.Load("CustomJapo", typeof(UnityEngine.Font));
@@ -40,7 +40,7 @@ public class menuSureText : UnityEngine.MonoBehaviour
 				text1.transform.renderer.material.shader = s;
 				text1.transform.renderer.material.SetColor("_Color", UnityEngine.Color.black);
 			}
-			if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Korean)
+			else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Korean)
 			{
 				UnityEngine.Shader s = UnityEngine.Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 				UnityEngine.Font f = (UnityEngine.Font) UnityEngine.Resources.Load("CustomKorean", typeof(UnityEngine.Font));
@@ -50,7 +50,7 @@ public class menuSureText : UnityEngine.MonoBehaviour
 				text1.transform.renderer.material.shader = s;
 				text1.transform.renderer.material.SetColor("_Color", UnityEngine.Color.black);
 			}
-			if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian)
+			else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian)
 			{
 				UnityEngine.Shader s = UnityEngine.Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 				UnityEngine.Font f = (UnityEngine.Font) UnityEngine.Resources.Load("CustomRuso", typeof(UnityEngine.Font));
@@ -69,12 +69,12 @@ public class menuSureText : UnityEngine.MonoBehaviour
 		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.German) text1.text = "Möchtest du das wirklich kaufen??";
 		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Italian) text1.text = "Sicuro di voler comprare questo oggetto?";
 		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Korean) text1.text = "이것을 구매하시겠습니까?";
-		// This check comes after Korean, so a stored Chinese preference overrides a Korean system
-		// language, but Russian, Portuguese or Japanese set later would still win.
+		// This check comes after Korean and skips the ones after it, so a stored Chinese preference
+		// overrides any system language, as it does the font above.
 		if (UnityEngine.PlayerPrefs.GetString("language") == "zh-Hant" || UnityEngine.PlayerPrefs.GetString("language") == "zh-Hans" || UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Chinese) text1.text = "您确定要购买吗？";
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian) text1.text = "Вы действительно хотите купить это?";
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Portuguese) text1.text = "Tem certeza de que quer comprar isso?";
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese) text1.text = "これを購入しますか？";
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian) text1.text = "Вы действительно хотите купить это?";
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Portuguese) text1.text = "Tem certeza de que quer comprar isso?";
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese) text1.text = "これを購入しますか？";
 	}
 
 	public virtual void Main()

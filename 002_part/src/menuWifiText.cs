@@ -28,7 +28,7 @@ public class menuWifiText : UnityEngine.MonoBehaviour
 			text1.transform.renderer.material.shader = s;
 			text1.transform.renderer.material.SetColor("_Color", UnityEngine.Color.black);
 		}
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese)
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese)
 		{
 			UnityEngine.Shader s = UnityEngine.Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 			UnityEngine.Font f = (UnityEngine.Font) UnityEngine.Resources.Load("CustomJapo", typeof(UnityEngine.Font));
@@ -38,7 +38,7 @@ public class menuWifiText : UnityEngine.MonoBehaviour
 			text1.transform.renderer.material.shader = s;
 			text1.transform.renderer.material.SetColor("_Color", UnityEngine.Color.black);
 		}
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Korean)
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Korean)
 		{
 			UnityEngine.Shader s = UnityEngine.Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 			UnityEngine.Font f = (UnityEngine.Font) UnityEngine.Resources.Load("CustomKorean", typeof(UnityEngine.Font));
@@ -48,7 +48,7 @@ public class menuWifiText : UnityEngine.MonoBehaviour
 			text1.transform.renderer.material.shader = s;
 			text1.transform.renderer.material.SetColor("_Color", UnityEngine.Color.black);
 		}
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian)
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian)
 		{
 			UnityEngine.Shader s = UnityEngine.Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 			UnityEngine.Font f = (UnityEngine.Font) UnityEngine.Resources.Load("CustomRuso", typeof(UnityEngine.Font));
@@ -68,11 +68,11 @@ public class menuWifiText : UnityEngine.MonoBehaviour
 		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Italian) text1.text = "Per scaricare questo pacchetto,\nhai bisogno di una connessione Wi-Fi.";
 		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Korean) text1.text = "이 패키지를 다운로드하려면\nWi-Fi로 접속해야 합니다.";
 		// Either stored "zh-Hant" or "zh-Hans" or a Chinese system language selects this text;
-		// Russian, Portuguese and Japanese checked below still override it.
+		// Russian, Portuguese and Japanese below are skipped then, as in the fonts.
 		if (UnityEngine.PlayerPrefs.GetString("language") == "zh-Hant" || UnityEngine.PlayerPrefs.GetString("language") == "zh-Hans" || UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Chinese) text1.text = "您需要 Wi-Fi 连接\n才能下载此安装包。";
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian) text1.text = "Для загрузки этого дополнения\nтребуется подключение к сети Wi-Fi.";
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Portuguese) text1.text = "Para fazer o download desse pacote\nvocê precisa ter uma conexão Wi-Fi.";
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese) text1.text = "このパッケージをダウンロードするには\nWi-Fi接続が必要です。";
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian) text1.text = "Для загрузки этого дополнения\nтребуется подключение к сети Wi-Fi.";
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Portuguese) text1.text = "Para fazer o download desse pacote\nvocê precisa ter uma conexão Wi-Fi.";
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese) text1.text = "このパッケージをダウンロードするには\nWi-Fi接続が必要です。";
 	}
 
 	public virtual void Main()

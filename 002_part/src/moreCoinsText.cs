@@ -27,7 +27,7 @@ public class moreCoinsText : UnityEngine.MonoBehaviour
 				text1.transform.renderer.material.shader = s;
 				text1.transform.renderer.material.SetColor("_Color", UnityEngine.Color.black);
 			}
-			if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese)
+			else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese)
 			{
 				UnityEngine.Shader s = UnityEngine.Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 				UnityEngine.Font f = (UnityEngine.Font) UnityEngine.Resources.Load("CustomJapo", typeof(UnityEngine.Font));
@@ -37,7 +37,7 @@ public class moreCoinsText : UnityEngine.MonoBehaviour
 				text1.transform.renderer.material.shader = s;
 				text1.transform.renderer.material.SetColor("_Color", UnityEngine.Color.black);
 			}
-			if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Korean)
+			else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Korean)
 			{
 				UnityEngine.Shader s = UnityEngine.Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 				UnityEngine.Font f = (UnityEngine.Font) UnityEngine.Resources.Load("CustomKorean", typeof(UnityEngine.Font));
@@ -47,7 +47,7 @@ public class moreCoinsText : UnityEngine.MonoBehaviour
 				text1.transform.renderer.material.shader = s;
 				text1.transform.renderer.material.SetColor("_Color", UnityEngine.Color.black);
 			}
-			if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian)
+			else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian)
 			{
 				UnityEngine.Shader s = UnityEngine.Shader.Find("PixelRatio/Mobile/GUIFont-NonOverlay");
 				UnityEngine.Font f = (UnityEngine.Font) UnityEngine.Resources.Load("CustomRuso", typeof(UnityEngine.Font));
@@ -66,12 +66,12 @@ public class moreCoinsText : UnityEngine.MonoBehaviour
 		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.German) text1.text = "Du besitzt nicht genügend Münzen.";
 		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Italian) text1.text = "Le monete che hai non sono abbastanza";
 		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Korean) text1.text = "동전이 충분하지 않습니다";
-		// Chinese is matched by the stored preference too; since this check follows Korean, the
-		// preference wins over a Korean system language.
+		// Chinese is matched by the stored preference too; since this check follows Korean and
+		// skips the ones after it, the preference wins over any system language, as in the fonts.
 		if (UnityEngine.PlayerPrefs.GetString("language") == "zh-Hant" || UnityEngine.PlayerPrefs.GetString("language") == "zh-Hans" || UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Chinese) text1.text = "你的硬币不够";
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian) text1.text = "У вас недостаточно монет";
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Portuguese) text1.text = "Você não tem moedas suficientes";
-		if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese) text1.text = "コインが足りません";
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Russian) text1.text = "У вас недостаточно монет";
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Portuguese) text1.text = "Você não tem moedas suficientes";
+		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese) text1.text = "コインが足りません";
 	}
 
 	public virtual void Main()
