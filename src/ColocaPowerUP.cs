@@ -64,7 +64,7 @@ public class ColocaPowerUP : MonoBehaviour
 	{
 		arrayPowerUps = new Array();
 		foxRunner = (FoxfRunner) GameObject.FindWithTag("FoxTag").GetComponent("FoxfRunner");
-		foxTransform = ((Transform) (GameObject.FindGameObjectWithTag("FoxCollider").transform));
+		foxTransform = GameObject.FindGameObjectWithTag("FoxCollider").transform;
 		randomScript = (RandomLevel02) GameObject.FindGameObjectWithTag("generator").GetComponent(typeof (RandomLevel02));
 		randomOrder();
 		StartCoroutine(nextPowerUp());

@@ -23,7 +23,7 @@ public class Crows : MonoBehaviour {
 		// starts fresh.
 		gameObject.layer = 18;
 		((Renderer)mAnim.transform.GetComponentInChildren (typeof(Renderer))).enabled = true;
-		mAnim.transform.localPosition = new Vector3 (-1.5f, (float)0, (float)0);
+		mAnim.transform.localPosition = new Vector3 (-1.5f, 0, 0);
 		mAnim.transform.forward = Vector3.forward * -1;
 		StartCoroutine_Auto (_OnEnable ());
 	}

@@ -66,7 +66,7 @@ public class GenericButton_InApp : MonoBehaviour {
 		// Waits, checking once a second, until the manager reports state 2; labels keep "---"
 		// until then.
 		while (CaliIAPMAnager.isInit != 2)
-			yield return new WaitForSeconds ((float)1);
+			yield return new WaitForSeconds (1);
 		IAPProduct mProduct2 = null;
 		if (mProductList != null) {
 			foreach (IAPProduct mProduct3 in mProductList) {

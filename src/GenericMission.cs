@@ -152,7 +152,7 @@ public class GenericMission : MonoBehaviour {
 				yield break;
 			// Progress is sampled once a second, so the last second before state changes may not
 			// be counted.
-			yield return new WaitForSeconds ((float)1);
+			yield return new WaitForSeconds (1);
 		}
 	}
 

@@ -30,19 +30,19 @@ public class extralifeSingleUse : MonoBehaviour
 		int num = 150 * numUsed * numUsed;
 		num = getPrice(numUsed);
 		mText.text = RuntimeServices.op_Addition("Price of extra life : ", num);
-		((UISprite)((Component)mTween).gameObject.GetComponent(typeof(UISprite))).enabled = true;
-		((Behaviour)mTween).enabled = true;
+		((UISprite)mTween.gameObject.GetComponent(typeof(UISprite))).enabled = true;
+		mTween.enabled = true;
 		mTween.PlayForward();
 		// Detaches the hide handler so that playing forward does not hide the sprite when the
 		// tween finishes; only a reverse play re-attaches it.
 		mTween.RemoveOnFinished(mFinishDelegate);
-		((Component)((Component)transform).transform.GetChild(0)).active = true;
+		transform.GetChild(0).active = true;
 	}
 
 	public virtual void Click_ExtraLife_costume()
 	{
 		camRunner.extra++;
-		((Behaviour)mTween).enabled = true;
+		mTween.enabled = true;
 		mTween.PlayReverse();
 		// Re-attaches EndTweenerBackward so the sprite is hidden once the reverse play finishes.
 		mTween.SetOnFinished(mFinishDelegate);
@@ -76,7 +76,7 @@ public class extralifeSingleUse : MonoBehaviour
 			camRunner.extra++;
 			// Raising the counter makes the next continue in this run cost double.
 			numUsed++;
-			((Behaviour)mTween).enabled = true;
+			mTween.enabled = true;
 			mTween.PlayReverse();
 			mTween.SetOnFinished(mFinishDelegate);
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
@@ -106,16 +106,16 @@ public class extralifeSingleUse : MonoBehaviour
 	public virtual void EndTweenerBackward()
 	{
 		Debug.Log("end");
-		((Behaviour)mTween).enabled = false;
-		((UISprite)((Component)mTween).gameObject.GetComponent(typeof(UISprite))).enabled = false;
+		mTween.enabled = false;
+		((UISprite)mTween.gameObject.GetComponent(typeof(UISprite))).enabled = false;
 		mTween.RemoveOnFinished(mFinishDelegate);
 	}
 
 	public virtual void resetScene()
 	{
 		camRunner.extra = 0;
-		((Component)((Component)transform).transform.GetChild(0)).active = false;
-		((Behaviour)mTween).enabled = false;
+		transform.GetChild(0).active = false;
+		mTween.enabled = false;
 		// Resets the continue price to 150 for the next run, and Start rebuilds the delegate and
 		// the tween state.
 		numUsed = 1;
@@ -125,16 +125,16 @@ public class extralifeSingleUse : MonoBehaviour
 	public virtual void Start()
 	{
 		mFinishDelegate = new EventDelegate(EndTweenerBackward);
-		((UISprite)((Component)mTween).gameObject.GetComponent(typeof(UISprite))).enabled = false;
+		((UISprite)mTween.gameObject.GetComponent(typeof(UISprite))).enabled = false;
 		mTween.ResetToBeginning();
-		((Behaviour)mTween).enabled = false;
-		camRunner = (CameraRunnerUnl)((Component)GameObject.FindGameObjectWithTag("RailCam").transform).GetComponent(typeof(CameraRunnerUnl));
+		mTween.enabled = false;
+		camRunner = (CameraRunnerUnl)GameObject.FindGameObjectWithTag("RailCam").transform.GetComponent(typeof(CameraRunnerUnl));
 	}
 
 	public virtual IEnumerator selfDestruction()
 	{
 		yield return new WaitForSeconds(5);
-		((Component)((Component)transform).transform.GetChild(0)).active = false;
+		transform.GetChild(0).active = false;
 	}
 
 	public virtual void Main()

@@ -48,7 +48,7 @@ public class extralifeSingleUse1 : MonoBehaviour
 	{
 		clickSound = (AudioSource)GameObject.FindGameObjectWithTag("clickSound").GetComponent(typeof(AudioSource));
 		int num = 0;
-		camRunner = (CameraRunnerUnl)((Component)GameObject.FindGameObjectWithTag("RailCam").transform).GetComponent(typeof(CameraRunnerUnl));
+		camRunner = (CameraRunnerUnl)GameObject.FindGameObjectWithTag("RailCam").transform.GetComponent(typeof(CameraRunnerUnl));
 		isGlobalMode = false;
 		GameObject singletonObject = GameGlobal.GetInstance().singletonObject;
 		if ((bool)(UnityEngine.Object)singletonObject)
@@ -75,7 +75,7 @@ public class extralifeSingleUse1 : MonoBehaviour
 			}
 		}
 		foxRunner = (FoxfRunner)GameObject.FindWithTag("FoxTag").GetComponent(typeof(FoxfRunner));
-		cam2d = (Camera)((Component)GameObject.FindWithTag("GUICam").transform).GetComponent(typeof(Camera));
+		cam2d = (Camera)GameObject.FindWithTag("GUICam").transform.GetComponent(typeof(Camera));
 		// Touch input is used only on iOS and Android; every other platform, including the editor,
 		// reads the mouse.
 		isMobile = false;

@@ -41,14 +41,14 @@ public class fantasmaPU : MonoBehaviour
 		// disabled.
 		if (level == 0)
 		{
-			((Component)((Transform)transform).parent).gameObject.SetActiveRecursively(false);
+			transform.parent.gameObject.SetActiveRecursively(false);
 		}
 		foxRunner = (FoxfRunnerUnl)GameObject.FindWithTag("FoxTag").GetComponent(typeof(FoxfRunnerUnl));
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.layer == 8)
+		if (other.gameObject.layer == 8)
 		{
 			Debug.Log("triggered");
 			// The once counter lets the pickup trigger only a single time, even if the collider
@@ -61,8 +61,8 @@ public class fantasmaPU : MonoBehaviour
 				if (!foxRunner.isInvisibleBoostUnl)
 				{
 					((MissionManager)GameObject.FindGameObjectWithTag("MissionManager").GetComponent(typeof(MissionManager))).UsePowerUp();
-					((Component)((Transform)transform).parent).tag = "Untagged";
-					((Transform)transform).parent.parent = null;
+					transform.parent.tag = "Untagged";
+					transform.parent.parent = null;
 					render1.enabled = false;
 					render2.enabled = false;
 					colocaPU.getLastPowerUp = true;

@@ -13,7 +13,7 @@ public class firstSceneLoader : MonoBehaviour
 	public virtual void Awake()
 	{
 		// Starts fully transparent so the first frame does not flash the logo.
-		float a = (float)0;
+		float a = 0;
 		Color color = mTexture.color;
 		float num;
 		color.a = (num = a);

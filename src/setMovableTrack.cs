@@ -14,7 +14,7 @@ public class setMovableTrack : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		// Forces layer 18 on every enable.
-		gameObject.layer = (int)18;
+		gameObject.layer = 18;
 		foxRunner = (FoxfRunnerUnl)GameObject.Find("FoxNode").GetComponent(typeof(FoxfRunnerUnl));
 	}
 
@@ -23,7 +23,7 @@ public class setMovableTrack : MonoBehaviour
 		int layer = other.gameObject.layer;
 		
 		// Only layer 8 objects with a CharacterController set this off.
-		if (layer == (int)8)
+		if (layer == 8)
 		{
 			if ((UnityEngine.Object)(CharacterController)other.gameObject.GetComponent(typeof(CharacterController)) == (UnityEngine.Object)null)
 			{
@@ -34,7 +34,7 @@ public class setMovableTrack : MonoBehaviour
 			// resets the track and speeds up the runner.
 			if (!repositionTrack)
 			{
-				StartCoroutine(randomLevel.setMovable(((Component)transform.parent).gameObject, transform));
+				StartCoroutine(randomLevel.setMovable(transform.parent.gameObject, transform));
 			}
 			else
 			{
