@@ -41,24 +41,24 @@ public class freeCText : MonoBehaviour
 				// Headline lines (text1, text3) use a tint and size 1.5, while body lines (text2,
 				// text4) are white at 1.3; Russian uses smaller sizes so its longer strings fit.
 				text1.characterSize = 1.5f;
-				text1.transform.renderer.material = font.material;
-				text1.transform.renderer.material.shader = shader;
-				text1.transform.renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
+				((Component)((Component)text1).transform).renderer.material = font.material;
+				((Component)((Component)text1).transform).renderer.material.shader = shader;
+				((Component)((Component)text1).transform).renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
 				text2.font = font;
 				text2.characterSize = 1.3f;
-				text2.transform.renderer.material = font.material;
-				text2.transform.renderer.material.shader = shader;
-				text2.transform.renderer.material.SetColor("_Color", Color.white);
+				((Component)((Component)text2).transform).renderer.material = font.material;
+				((Component)((Component)text2).transform).renderer.material.shader = shader;
+				((Component)((Component)text2).transform).renderer.material.SetColor("_Color", Color.white);
 				text3.font = font;
 				text3.characterSize = 1.5f;
-				text3.transform.renderer.material = font.material;
-				text3.transform.renderer.material.shader = shader;
-				text3.transform.renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
+				((Component)((Component)text3).transform).renderer.material = font.material;
+				((Component)((Component)text3).transform).renderer.material.shader = shader;
+				((Component)((Component)text3).transform).renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
 				text4.font = font;
 				text4.characterSize = 1.3f;
-				text4.transform.renderer.material = font.material;
-				text4.transform.renderer.material.shader = shader;
-				text4.transform.renderer.material.SetColor("_Color", Color.white);
+				((Component)((Component)text4).transform).renderer.material = font.material;
+				((Component)((Component)text4).transform).renderer.material.shader = shader;
+				((Component)((Component)text4).transform).renderer.material.SetColor("_Color", Color.white);
 			}
 			else if (Application.systemLanguage == SystemLanguage.Japanese)
 			{
@@ -66,24 +66,24 @@ public class freeCText : MonoBehaviour
 				font = ((storeUnlimited)GameObject.FindWithTag("storeCam").GetComponent(typeof(storeUnlimited))).CKJFont;
 				text1.font = font;
 				text1.characterSize = 1.5f;
-				text1.transform.renderer.material = font.material;
-				text1.transform.renderer.material.shader = shader;
-				text1.transform.renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
+				((Component)((Component)text1).transform).renderer.material = font.material;
+				((Component)((Component)text1).transform).renderer.material.shader = shader;
+				((Component)((Component)text1).transform).renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
 				text2.font = font;
 				text2.characterSize = 1.3f;
-				text2.transform.renderer.material = font.material;
-				text2.transform.renderer.material.shader = shader;
-				text2.transform.renderer.material.SetColor("_Color", Color.white);
+				((Component)((Component)text2).transform).renderer.material = font.material;
+				((Component)((Component)text2).transform).renderer.material.shader = shader;
+				((Component)((Component)text2).transform).renderer.material.SetColor("_Color", Color.white);
 				text3.font = font;
 				text3.characterSize = 1.5f;
-				text3.transform.renderer.material = font.material;
-				text3.transform.renderer.material.shader = shader;
-				text3.transform.renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
+				((Component)((Component)text3).transform).renderer.material = font.material;
+				((Component)((Component)text3).transform).renderer.material.shader = shader;
+				((Component)((Component)text3).transform).renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
 				text4.font = font;
 				text4.characterSize = 1.3f;
-				text4.transform.renderer.material = font.material;
-				text4.transform.renderer.material.shader = shader;
-				text4.transform.renderer.material.SetColor("_Color", Color.white);
+				((Component)((Component)text4).transform).renderer.material = font.material;
+				((Component)((Component)text4).transform).renderer.material.shader = shader;
+				((Component)((Component)text4).transform).renderer.material.SetColor("_Color", Color.white);
 			}
 			else if (Application.systemLanguage == SystemLanguage.Korean)
 			{
@@ -91,24 +91,24 @@ public class freeCText : MonoBehaviour
 				font = ((storeUnlimited)GameObject.FindWithTag("storeCam").GetComponent(typeof(storeUnlimited))).CKJFont;
 				text1.font = font;
 				text1.characterSize = 1.5f;
-				text1.transform.renderer.material = font.material;
-				text1.transform.renderer.material.shader = shader;
-				text1.transform.renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
+				((Component)((Component)text1).transform).renderer.material = font.material;
+				((Component)((Component)text1).transform).renderer.material.shader = shader;
+				((Component)((Component)text1).transform).renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
 				text2.font = font;
 				text2.characterSize = 1.3f;
-				text2.transform.renderer.material = font.material;
-				text2.transform.renderer.material.shader = shader;
-				text2.transform.renderer.material.SetColor("_Color", Color.white);
+				((Component)((Component)text2).transform).renderer.material = font.material;
+				((Component)((Component)text2).transform).renderer.material.shader = shader;
+				((Component)((Component)text2).transform).renderer.material.SetColor("_Color", Color.white);
 				text3.font = font;
 				text3.characterSize = 1.5f;
-				text3.transform.renderer.material = font.material;
-				text3.transform.renderer.material.shader = shader;
-				text3.transform.renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
+				((Component)((Component)text3).transform).renderer.material = font.material;
+				((Component)((Component)text3).transform).renderer.material.shader = shader;
+				((Component)((Component)text3).transform).renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
 				text4.font = font;
 				text4.characterSize = 1.3f;
-				text4.transform.renderer.material = font.material;
-				text4.transform.renderer.material.shader = shader;
-				text4.transform.renderer.material.SetColor("_Color", Color.white);
+				((Component)((Component)text4).transform).renderer.material = font.material;
+				((Component)((Component)text4).transform).renderer.material.shader = shader;
+				((Component)((Component)text4).transform).renderer.material.SetColor("_Color", Color.white);
 			}
 			else if (Application.systemLanguage == SystemLanguage.Russian)
 			{
@@ -116,24 +116,24 @@ public class freeCText : MonoBehaviour
 				font = ((storeUnlimited)GameObject.FindWithTag("storeCam").GetComponent(typeof(storeUnlimited))).CKJFont;
 				text1.font = font;
 				text1.characterSize = 1.3f;
-				text1.transform.renderer.material = font.material;
-				text1.transform.renderer.material.shader = shader;
-				text1.transform.renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
+				((Component)((Component)text1).transform).renderer.material = font.material;
+				((Component)((Component)text1).transform).renderer.material.shader = shader;
+				((Component)((Component)text1).transform).renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
 				text2.font = font;
 				text2.characterSize = 1.3f;
-				text2.transform.renderer.material = font.material;
-				text2.transform.renderer.material.shader = shader;
-				text2.transform.renderer.material.SetColor("_Color", Color.white);
+				((Component)((Component)text2).transform).renderer.material = font.material;
+				((Component)((Component)text2).transform).renderer.material.shader = shader;
+				((Component)((Component)text2).transform).renderer.material.SetColor("_Color", Color.white);
 				text3.font = font;
 				text3.characterSize = 1.2f;
-				text3.transform.renderer.material = font.material;
-				text3.transform.renderer.material.shader = shader;
-				text3.transform.renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
+				((Component)((Component)text3).transform).renderer.material = font.material;
+				((Component)((Component)text3).transform).renderer.material.shader = shader;
+				((Component)((Component)text3).transform).renderer.material.SetColor("_Color", new Color(0.9333f, 0.925f, 0.411f, 1));
 				text4.font = font;
 				text4.characterSize = 1.2f;
-				text4.transform.renderer.material = font.material;
-				text4.transform.renderer.material.shader = shader;
-				text4.transform.renderer.material.SetColor("_Color", Color.white);
+				((Component)((Component)text4).transform).renderer.material = font.material;
+				((Component)((Component)text4).transform).renderer.material.shader = shader;
+				((Component)((Component)text4).transform).renderer.material.SetColor("_Color", Color.white);
 			}
 			else if (Application.systemLanguage == SystemLanguage.Portuguese)
 			{
