@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Crows_particle : UnityEngine.MonoBehaviour

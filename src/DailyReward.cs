@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -71,7 +70,7 @@ public class DailyReward : UnityEngine.MonoBehaviour
 				RewardDay(gameProgress.currentDay);
 				saveTime(nowTime.ToString("R"));
 			}
-			Debug.Log(RuntimeServices.op_Addition("Total Acumulated seconds ", totalSeconds));
+			Debug.Log("Total Acumulated seconds " + totalSeconds);
 		}
 		else
 		{
@@ -85,7 +84,7 @@ public class DailyReward : UnityEngine.MonoBehaviour
 
 	public virtual void RewardDay(int day)
 	{
-		Debug.Log(RuntimeServices.op_Addition("Reward Day ", (object)day));
+		Debug.Log("Reward Day " + day);
 		if (day >= 5)
 		{
 			day = 5;

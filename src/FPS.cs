@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -47,7 +46,7 @@ public class FPS : MonoBehaviour
 		if(timeleft <= 0.0)
 		{
 			//display two fractional digits (f2 format)
-			guiText.text = RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString("f2"));
+			guiText.text = (accum / frames).ToString("f2");
 			timeleft = updateInterval;
 			accum = 0.0f;
 			frames = 0;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 using System;
-using UnityScript.Lang;
 //Funcion principal de recepción de colisiones del zorro y actualización de las mallas
 
 [System.Serializable]

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System;
-using UnityScript.Lang;
 /// <summary>
 /// Empty component with only the Main stub.
 /// </summary>

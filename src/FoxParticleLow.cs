@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class FoxParticleLow : MonoBehaviour

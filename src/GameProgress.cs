@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -90,15 +89,15 @@ public class GameProgress : MonoBehaviour
 		int num = default(int);
 		for (num = 0; num < 11; num++)
 		{
-			hats_possesion[num] = (PlayerPrefsBool.GetBool(RuntimeServices.op_Addition("hats_possesion", (object)num), false));
+			hats_possesion[num] = (PlayerPrefsBool.GetBool("hats_possesion" + num, false));
 		}
 		for (num = 0; num < 11; num++)
 		{
-			jacket_possesion[num] = (PlayerPrefsBool.GetBool(RuntimeServices.op_Addition("jacket_possesion", (object)num), false));
+			jacket_possesion[num] = (PlayerPrefsBool.GetBool("jacket_possesion" + num, false));
 		}
 		for (num = 0; num < 11; num++)
 		{
-			trouser_possesion[num] = (PlayerPrefsBool.GetBool(RuntimeServices.op_Addition("trouser_possesion", (object)num), false));
+			trouser_possesion[num] = (PlayerPrefsBool.GetBool("trouser_possesion" + num, false));
 		}
 		// Slot 0 of each outfit is always owned, so a default outfit is available even on a fresh
 		// save.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -79,11 +78,11 @@ public class InAppsManager : UnityEngine.MonoBehaviour
 		Debug.Log("PurchaseConsumibleReciver");
 		if (success)
 		{
-			Debug.Log(RuntimeServices.op_Addition("success ", productId));
+			Debug.Log("success " + productId);
 		}
 		else
 		{
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("fail ", productId), "error: "), error));
+			Debug.Log("fail " + productId + "error: " + error);
 		}
 		if (!success)
 		{
@@ -130,11 +129,11 @@ public class InAppsManager : UnityEngine.MonoBehaviour
 		Debug.Log("PurchaseConsumibleReciver");
 		if (success)
 		{
-			Debug.Log(RuntimeServices.op_Addition("success ", productId));
+			Debug.Log("success " + productId);
 		}
 		else
 		{
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("fail ", productId), "error: "), error));
+			Debug.Log("fail " + productId + "error: " + error);
 		}
 		if (!success)
 		{

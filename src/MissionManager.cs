@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Keeps three active missions taken from consecutive child slots. A group advances only when all
@@ -38,15 +36,9 @@ public class MissionManager : UnityEngine.MonoBehaviour
 		// Sized by child count, so a child without a GenericMission leaves a null entry.
 		mMissions = new GenericMission[transform.childCount];
 		int j = 0;
-		UnityEngine.Transform child;
-		System.Collections.IEnumerator children = UnityRuntimeServices.GetEnumerator(transform);
-		while (children.MoveNext())
+		foreach (Transform child in transform)
 		{
-			object current = children.Current;
-			if (!(current is UnityEngine.Transform)) current = RuntimeServices.Coerce(current, typeof(UnityEngine.Transform));
-			child = (UnityEngine.Transform)current;
 			mMissions[j] = (GenericMission)child.GetComponent(typeof(GenericMission));
-			UnityRuntimeServices.Update(children, child);
 			j++;
 		}
 		posActive01 = 0;

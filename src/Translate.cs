@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -156,9 +155,7 @@ public class Translate : MonoBehaviour
 				mLanguage = "English";
 			if(GameGlobal.GetInstance().gameProgress.mForcedLanguage != "none")
 				mLanguage = GameGlobal.GetInstance().gameProgress.mForcedLanguage;
-			object table = mHasTable[mLanguage];
-			if (!(table is Hashtable)) table = RuntimeServices.Coerce(table, typeof(Hashtable));
-			usedHashTable = (Hashtable) table;
+			usedHashTable = (Hashtable) mHasTable[mLanguage];
 			// Carriage returns are removed and spaces around newlines trimmed, because table cells
 			// store line breaks as *_*. For example, "Hi \nthere" tries "Hi*_*there", "Hi*_*
 			// there", "Hi *_*there" and "Hi *_* there".
@@ -172,9 +169,7 @@ public class Translate : MonoBehaviour
 			string test4 = test.Replace("\n", " *_* ");
 			if (usedHashTable.ContainsKey(test1))
 			{
-				object entry1 = usedHashTable[test1];
-				if (!(entry1 is string)) entry1 = RuntimeServices.Coerce(entry1, typeof(string));
-				string s = (string) entry1;
+				string s = (string) usedHashTable[test1];
 				// The spaced forms are replaced first so their spaces are consumed along with the
 				// marker.
 				s = s.Replace(" *_* ", "\n");
@@ -187,9 +182,7 @@ public class Translate : MonoBehaviour
 			{
 				if (usedHashTable.ContainsKey(test2))
 				{
-					object entry2 = usedHashTable[test2];
-					if (!(entry2 is string)) entry2 = RuntimeServices.Coerce(entry2, typeof(string));
-					string s2 = (string) entry2;
+					string s2 = (string) usedHashTable[test2];
 					s2 = s2.Replace(" *_* ", "\n");
 					s2 = s2.Replace(" *_*", "\n");
 					s2 = s2.Replace("*_* ", "\n");
@@ -200,9 +193,7 @@ public class Translate : MonoBehaviour
 				{
 					if (usedHashTable.ContainsKey(test3))
 					{
-						object entry3 = usedHashTable[test3];
-						if (!(entry3 is string)) entry3 = RuntimeServices.Coerce(entry3, typeof(string));
-						string s3 = (string) entry3;
+						string s3 = (string) usedHashTable[test3];
 						s3 = s3.Replace(" *_* ", "\n");
 						s3 = s3.Replace(" *_*", "\n");
 						s3 = s3.Replace("*_* ", "\n");
@@ -213,9 +204,7 @@ public class Translate : MonoBehaviour
 					{
 						if (usedHashTable.ContainsKey(test4))
 						{
-							object entry4 = usedHashTable[test4];
-							if (!(entry4 is string)) entry4 = RuntimeServices.Coerce(entry4, typeof(string));
-							string s4 = (string) entry4;
+							string s4 = (string) usedHashTable[test4];
 							s4 = s4.Replace(" *_* ", "\n");
 							s4 = s4.Replace(" *_*", "\n");
 							s4 = s4.Replace("*_* ", "\n");

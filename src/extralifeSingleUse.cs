@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -29,7 +28,7 @@ public class extralifeSingleUse : MonoBehaviour
 		// This value is overwritten on the next line; the shown price comes from getPrice.
 		int num = 150 * numUsed * numUsed;
 		num = getPrice(numUsed);
-		mText.text = RuntimeServices.op_Addition("Price of extra life : ", num);
+		mText.text = "Price of extra life : " + num;
 		((UISprite)mTween.gameObject.GetComponent(typeof(UISprite))).enabled = true;
 		mTween.enabled = true;
 		mTween.PlayForward();
@@ -82,7 +81,7 @@ public class extralifeSingleUse : MonoBehaviour
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			if (gameProgress.numberRace <= 10)
 			{
-				dictionary.Add(RuntimeServices.op_Addition(string.Empty, gameProgress.numberRace - 1), "1");
+				dictionary.Add((gameProgress.numberRace - 1).ToString(), "1");
 			}
 			else
 			{
@@ -93,11 +92,11 @@ public class extralifeSingleUse : MonoBehaviour
 			if (gameProgress.numberRace <= 10)
 			{
 				// The price actually charged for this continue.
-				dictionary.Add(RuntimeServices.op_Addition("Continue ", gameProgress.numberRace - 1), RuntimeServices.op_Addition(string.Empty, num));
+				dictionary.Add("Continue " + (gameProgress.numberRace - 1), num.ToString());
 			}
 			else
 			{
-				dictionary.Add("Continue 11More", RuntimeServices.op_Addition(string.Empty, num));
+				dictionary.Add("Continue 11More", num.ToString());
 			}
 			Flurry_pr.logEventParameters("COINS_SPENT", dictionary);
 		}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +8,7 @@ using System.Collections.Generic;
 /// description labels, and the camera moves to a fixed pose for each tab.
 /// </summary>
 [Serializable]
-public class shopManager : MonoBehaviour { // UnityScript-derived class
+public class shopManager : MonoBehaviour {
 
 private GameProgress gameProgress;
 public GameObject tab01;
@@ -85,7 +84,7 @@ public virtual void CurrentSelection(int num)
 		else
 		{
 			// Concatenating with an empty string turns the integer price into label text.
-			price_text.text = RuntimeServices.op_Addition(string.Empty, (tab01.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].price);
+			price_text.text = (tab01.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].price.ToString();
 		}
 		description_text.text = GameGlobal.GetInstance().mTranslate.translate((tab01.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].description);
 		title_text.text = (tab03.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].title;
@@ -165,7 +164,7 @@ public virtual void CurrentSelection(int num)
 		}
 		else
 		{
-			price_text.text = RuntimeServices.op_Addition(string.Empty, (tab02.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].price);
+			price_text.text = (tab02.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].price.ToString();
 		}
 		description_text.text = GameGlobal.GetInstance().mTranslate.translate((tab02.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].description);
 		title_text.text = (tab03.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].title;
@@ -241,7 +240,7 @@ public virtual void CurrentSelection(int num)
 		}
 		else
 		{
-			price_text.text = RuntimeServices.op_Addition(string.Empty, (tab03.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].price);
+			price_text.text = (tab03.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].price.ToString();
 		}
 		description_text.text = GameGlobal.GetInstance().mTranslate.translate((tab03.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].description);
 		title_text.text = (tab03.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].title;
@@ -703,19 +702,19 @@ public virtual void SaveData()
 	i = 0;
 	while (i < 11)
 	{
-		PlayerPrefsBool.SetBool(RuntimeServices.op_Addition("hats_possesion", i), gameProgress.hats_possesion[i]);
+		PlayerPrefsBool.SetBool("hats_possesion" + i, gameProgress.hats_possesion[i]);
 		i++;
 	}
 	i = 0;
 	while (i < 11)
 	{
-		PlayerPrefsBool.SetBool(RuntimeServices.op_Addition("jacket_possesion", i), gameProgress.jacket_possesion[i]);
+		PlayerPrefsBool.SetBool("jacket_possesion" + i, gameProgress.jacket_possesion[i]);
 		i++;
 	}
 	i = 0;
 	while (i < 11)
 	{
-		PlayerPrefsBool.SetBool(RuntimeServices.op_Addition("trouser_possesion", i), gameProgress.trouser_possesion[i]);
+		PlayerPrefsBool.SetBool("trouser_possesion" + i, gameProgress.trouser_possesion[i]);
 		i++;
 	}
 	PlayerPrefs.SetInt("current_hat", gameProgress.current_hat);
@@ -946,7 +945,7 @@ public virtual void SendFlurryEvent(int hat_jacket_trouser, int num, int price)
 	Flurry_pr.logEventParameters(eventid, paramMap);
 	// A fresh map is built so the coin event carries only the price entry.
 	paramMap = new Dictionary<string, string>();
-	paramMap.Add(id, RuntimeServices.op_Addition(string.Empty, price));
+	paramMap.Add(id, price.ToString());
 	Flurry_pr.logEventParameters("COINS_SPENT", paramMap);
 }
 public virtual void Main()

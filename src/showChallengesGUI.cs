@@ -1,12 +1,11 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Panel that shows title, progress and completion icon for MissionManager's three active
 /// challenges. It is refreshed each time the panel is enabled.
 /// </summary>
 [System.Serializable]
-public class showChallengesGUI : MonoBehaviour { // UnityScript-derived class
+public class showChallengesGUI : MonoBehaviour {
 
 public MissionManager mMissionManager;
 public UILabel title01_text;
@@ -31,9 +30,9 @@ public virtual void _OnEnable()
 	title02_text.text = mMissionManager.active02.title;
 	title03_text.text = mMissionManager.active03.title;
 	// Progress is shown as "Progress: 3 / 10" from progress and amountToComplete.
-	youHave01_text.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Progress: ", mMissionManager.active01.progress), " / "), mMissionManager.active01.amountToComplete);
-	youHave02_text.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Progress: ", mMissionManager.active02.progress), " / "), mMissionManager.active02.amountToComplete);
-	youHave03_text.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Progress: ", mMissionManager.active03.progress), " / "), mMissionManager.active03.amountToComplete);
+	youHave01_text.text = "Progress: " + mMissionManager.active01.progress + " / " + mMissionManager.active01.amountToComplete;
+	youHave02_text.text = "Progress: " + mMissionManager.active02.progress + " / " + mMissionManager.active02.amountToComplete;
+	youHave03_text.text = "Progress: " + mMissionManager.active03.progress + " / " + mMissionManager.active03.amountToComplete;
 	// Any state of 1 or higher counts as complete and shows the shared complete icon. Otherwise
 	// the slot keeps its own numbered icon.
 	if (mMissionManager.active01.state >= 1)
