@@ -83,7 +83,6 @@ public virtual void CurrentSelection(int num)
 		}
 		else
 		{
-			// Concatenating with an empty string turns the integer price into label text.
 			price_text.text = (tab01.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].price.ToString();
 		}
 		description_text.text = GameGlobal.GetInstance().mTranslate.translate((tab01.GetComponent(typeof(HatSelection)) as HatSelection).mInfo[num].description);
