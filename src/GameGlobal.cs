@@ -20,7 +20,7 @@ public class GameGlobal : ScriptableObject
 	/// </summary>
 	private GameGlobal()
 	{
-		if ((UnityEngine.Object)Instance != (UnityEngine.Object)null)
+		if (Instance != null)
 		{
 			Debug.LogError("This is a singleton class!  Use GameGlobal.GetInstance() instead!");
 		}
@@ -34,11 +34,11 @@ public class GameGlobal : ScriptableObject
 	{
 		// Reuses an object tagged "Singleton" if the scene has one, otherwise instantiates the
 		// "00_GameGlobal" prefab.
-		if ((UnityEngine.Object)Instance == (UnityEngine.Object)null)
+		if (Instance == null)
 		{
 			Instance = CreateInstance<GameGlobal>();
 			Instance.singletonObject = GameObject.FindGameObjectWithTag("Singleton");
-			if ((UnityEngine.Object)Instance.singletonObject == (UnityEngine.Object)null)
+			if (Instance.singletonObject == null)
 			{
 				Instance.singletonObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("00_GameGlobal", typeof(GameObject)));
 				Instance.singletonObject.name = "00_GameGlobal";

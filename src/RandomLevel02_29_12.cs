@@ -34,8 +34,7 @@ public class RandomLevel02_29_12 : MonoBehaviour {
     public virtual void Awake() {
         isGlobalMode = false;
         GameObject singletonObject = GameGlobal.GetInstance().singletonObject;
-        // The cast makes this use Unity's null test, which also treats a destroyed object as null.
-        if (null != (UnityEngine.Object)singletonObject)
+        if (null != singletonObject)
         {
             isGlobalMode = true;
             globalScoreUNL = (scoreGlobalUNL)singletonObject.GetComponent(typeof(scoreGlobalUNL));
@@ -78,9 +77,9 @@ public class RandomLevel02_29_12 : MonoBehaviour {
         // Deactivates the pool after it has been gathered, so pieces appear only when chosen.
         baseTracks.SetActiveRecursively(false);
         baseTracks.SetActiveRecursively(false);
-        Vector3 vector = default(Vector3);
-        Quaternion quaternion = default(Quaternion);
-        Transform transform = null;
+        Vector3 pos = default(Vector3);
+        Quaternion rot = default(Quaternion);
+        Transform ref1 = null;
         for (int i = 0;i < 10; i++) {
             // Passes the index of the speed piece's first waypoint, taken before that piece adds
             // any waypoints.
@@ -89,8 +88,8 @@ public class RandomLevel02_29_12 : MonoBehaviour {
                 mCamRun.setRePositionPoint(numPoint);
             }
             lastObject = actualObject;
-            vector = lastObject.transform.Find("ref2").position;
-            quaternion = lastObject.transform.Find("ref2").rotation;
+            pos = lastObject.transform.Find("ref2").position;
+            rot = lastObject.transform.Find("ref2").rotation;
             if (i != 7)
             {
                 actualObject = getRandomTrackA(1);
@@ -118,13 +117,13 @@ public class RandomLevel02_29_12 : MonoBehaviour {
             // ref1 briefly becomes the parent, so setting ref1's pose carries the whole piece.
             // This lands the new piece's ref1 on the previous piece's ref2, joining the two end to
             // end. The hierarchy is then restored.
-            transform = actualObject.transform.Find("ref1");
-            transform.parent = null;
-            actualObject.transform.parent = transform;
-            transform.position = vector;
-            transform.rotation = quaternion;
+            ref1 = actualObject.transform.Find("ref1");
+            ref1.parent = null;
+            actualObject.transform.parent = ref1;
+            ref1.position = pos;
+            ref1.rotation = rot;
             actualObject.transform.parent = null;
-            transform.parent = actualObject.transform;
+            ref1.parent = actualObject.transform;
             // Pieces named with "UPDO" get three centre waypoints instead of one.
             if (!actualObject.name.Contains("UPDO"))
             {
@@ -440,26 +439,23 @@ public class RandomLevel02_29_12 : MonoBehaviour {
     /// Returns the fourth oldest placed piece, slot 3, or null if that slot is empty.
     /// </summary>
     public virtual Transform getPowerUpTrack() {
-        int num = 3;
-        if (num >= currentTracks.Length)
+        int slot = 3;
+        if (slot >= currentTracks.Length)
         {
-            num = currentTracks.Length - 1;
+            slot = currentTracks.Length - 1;
         }
-        GameObject gameObject = currentTracks[num];
-        return (!gameObject) ? null : gameObject.transform;
+        GameObject track = currentTracks[slot];
+        return (!track) ? null : track.transform;
     }
     public virtual void destroyTracks() {
         for (int index = 0; index < tracksALenght; index++) {
-            GameObject gameObject1 = tracksA[index];
-            UnityEngine.Object.Destroy(gameObject1);
+            UnityEngine.Object.Destroy(tracksA[index]);
         }
         for (int index = 0; index < tracksBLenght; index++) {
-            GameObject gameObject2 = tracksB[index];
-            UnityEngine.Object.Destroy(gameObject2);
+            UnityEngine.Object.Destroy(tracksB[index]);
         }
         for (int index = 0; index < tracksCLenght; index++) {
-            GameObject gameObject3 = tracksC[index];
-            UnityEngine.Object.Destroy(gameObject3);
+            UnityEngine.Object.Destroy(tracksC[index]);
         }
     }
     /// <summary>
@@ -467,26 +463,22 @@ public class RandomLevel02_29_12 : MonoBehaviour {
     /// through Awake.
     /// </summary>
     public virtual void resetScene() {
-        GameObject[] array = tracksA;
-        for (int index = 0; index < array.Length; index++) {
-            if (array[index])
-                array[index].transform.parent = baseTracks.transform;
+        for (int index = 0; index < tracksA.Length; index++) {
+            if (tracksA[index])
+                tracksA[index].transform.parent = baseTracks.transform;
         }
-        GameObject[] array2 = tracksB;
-        for (int index = 0; index < array2.Length; index++) {
-            if (array2[index])
-                array2[index].transform.parent = baseTracks.transform;
+        for (int index = 0; index < tracksB.Length; index++) {
+            if (tracksB[index])
+                tracksB[index].transform.parent = baseTracks.transform;
         }
-        GameObject[] array3 = tracksC;
-        for (int index = 0; index < array3.Length; index++) {
-            if (array3[index])
-                array3[index].transform.parent = baseTracks.transform;
+        for (int index = 0; index < tracksC.Length; index++) {
+            if (tracksC[index])
+                tracksC[index].transform.parent = baseTracks.transform;
         }
         // Placed pieces are no longer in their pools, so they have to be moved back separately.
-        GameObject[] array4 = currentTracks;
-        for (int index = 0; index < array4.Length; index++) {
-            if (array4[index])
-                array4[index].transform.parent = baseTracks.transform;
+        for (int index = 0; index < currentTracks.Length; index++) {
+            if (currentTracks[index])
+                currentTracks[index].transform.parent = baseTracks.transform;
         }
         emptySpeed.transform.parent = baseTracks.transform;
         emptySpeed2.transform.parent = baseTracks.transform;

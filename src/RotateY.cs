@@ -10,11 +10,11 @@ public class RotateY : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = transform.rotation.eulerAngles.y + (1 * Time.deltaTime);
+		float newY = transform.rotation.eulerAngles.y + (1 * Time.deltaTime);
 		UnityEngine.Quaternion quaternion = transform.rotation;
-		UnityEngine.Vector3 vector3 = quaternion.eulerAngles;
-		vector3.y = num;
-		quaternion.eulerAngles = vector3;
+		UnityEngine.Vector3 angles = quaternion.eulerAngles;
+		angles.y = newY;
+		quaternion.eulerAngles = angles;
 		transform.rotation = quaternion;
 	}
 }

@@ -32,7 +32,7 @@ public class Translate : MonoBehaviour
 	
 	private Hashtable koreanHashTable;
 	
-	private Hashtable polishHashTable;
+	private Hashtable turkishHashTable;
 	
 	private Hashtable russianhHashTable;
 	
@@ -55,7 +55,6 @@ public class Translate : MonoBehaviour
 		// Make sure this object isn't destroyed upon level re-load
 		UnityEngine.Object.DontDestroyOnLoad(this);
 		string filePath = System.IO.Path.Combine(Application.streamingAssetsPath, "languages_tsv.txt");
-		string result = string.Empty;
 		// Paths containing "://" must be fetched with WWW, while plain file paths are read
 		// directly.
 		if (filePath.Contains("://"))
@@ -80,7 +79,7 @@ public class Translate : MonoBehaviour
 		chineseHashTable = new Hashtable();
 		japaneseHashTable = new Hashtable();
 		koreanHashTable = new Hashtable();
-		polishHashTable = new Hashtable();
+		turkishHashTable = new Hashtable();
 		russianhHashTable = new Hashtable();
 		// Splits on newline only, so a trailing carriage return stays in each row's last column.
 		string[] lines = mCSV.Split("\n"[0]);
@@ -104,7 +103,7 @@ public class Translate : MonoBehaviour
 				if (j == 8 && !chineseHashTable.ContainsKey(tupleStrings[0])) chineseHashTable.Add(tupleStrings[0], s2);
 				if (j == 9 && !japaneseHashTable.ContainsKey(tupleStrings[0])) japaneseHashTable.Add(tupleStrings[0], s2);
 				if (j == 10 && !koreanHashTable.ContainsKey(tupleStrings[0])) koreanHashTable.Add(tupleStrings[0], s2);
-				if (j == 11 && !polishHashTable.ContainsKey(tupleStrings[0])) polishHashTable.Add(tupleStrings[0], s2);
+				if (j == 11 && !turkishHashTable.ContainsKey(tupleStrings[0])) turkishHashTable.Add(tupleStrings[0], s2);
 				if (j == 12 && !russianhHashTable.ContainsKey(tupleStrings[0])) russianhHashTable.Add(tupleStrings[0], s2);
 			}
 		}
@@ -119,7 +118,7 @@ public class Translate : MonoBehaviour
 		mHasTable.Add("Chinese", chineseHashTable);
 		mHasTable.Add("Japanese", japaneseHashTable);
 		mHasTable.Add("Korean", koreanHashTable);
-		mHasTable.Add("Turkish", polishHashTable);
+		mHasTable.Add("Turkish", turkishHashTable);
 		mHasTable.Add("Russian", russianhHashTable);
 		masterHashTable = englishNotRevisedHashTable;
 		isInit = true;

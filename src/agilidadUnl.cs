@@ -42,7 +42,7 @@ public class agilidadUnl : MonoBehaviour {
 		recogeSound = ( AudioSource ) transform.GetComponent ( typeof ( AudioSource )  );  
 		foxRunner = ( FoxfRunnerUnl ) (  GameObject.Find("FoxNode")).GetComponent ( typeof ( FoxfRunnerUnl )  ); 
 		
-		fondoSound = ((musicUnl)GameObject.FindGameObjectWithTag("musicUNL").GetComponent<musicUnl>()).actualMusic;
+		fondoSound = GameObject.FindGameObjectWithTag("musicUNL").GetComponent<musicUnl>().actualMusic;
 	}
 	
 	public virtual void  OnTriggerEnter ( Collider  other  ){
@@ -65,7 +65,7 @@ public class agilidadUnl : MonoBehaviour {
 			
 			// The music source is read again at pickup because the current track may have changed
 			// since Start. Its pitch goes back to 1 when the effect ends.
-			fondoSound = ((musicUnl)GameObject.FindGameObjectWithTag("musicUNL").GetComponent<musicUnl>()).actualMusic;	
+			fondoSound = GameObject.FindGameObjectWithTag("musicUNL").GetComponent<musicUnl>().actualMusic;	
 			fondoSound.pitch = 1.2f;
 			
 			// Detaching the parent keeps the object and its timer coroutine alive even if the
@@ -77,8 +77,7 @@ public class agilidadUnl : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator  endBebida (){
-		var timeToRun = default(float);
-		var nextTime = default(float);
+		float timeToRun;
 		// Any level outside 1 to 5 falls back to the level 1 duration.
 		switch(level) {
 				case 1:
@@ -100,7 +99,7 @@ public class agilidadUnl : MonoBehaviour {
 					timeToRun = tiempoLevel1;
 					break;
 			}
-		nextTime = Time.time + timeToRun;
+		float nextTime = Time.time + timeToRun;
 		while(Time.time < nextTime){
 			yield return null;
 		}

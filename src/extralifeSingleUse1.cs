@@ -47,24 +47,24 @@ public class extralifeSingleUse1 : MonoBehaviour
 	public virtual void Start()
 	{
 		clickSound = (AudioSource)GameObject.FindGameObjectWithTag("clickSound").GetComponent(typeof(AudioSource));
-		int num = 0;
+		int extraLives = 0;
 		camRunner = (CameraRunnerUnl)GameObject.FindGameObjectWithTag("RailCam").transform.GetComponent(typeof(CameraRunnerUnl));
 		isGlobalMode = false;
 		GameObject singletonObject = GameGlobal.GetInstance().singletonObject;
-		if ((bool)(UnityEngine.Object)singletonObject)
+		if (singletonObject)
 		{
 			isGlobalMode = true;
 			globalScoreUNL = (scoreGlobalUNL)singletonObject.GetComponent(typeof(scoreGlobalUNL));
-			num = globalScoreUNL.numextraLifePU;
-			string text = num.ToString();
+			extraLives = globalScoreUNL.numextraLifePU;
+			string countText = extraLives.ToString();
 			// Pads single digits to two places, so 5 shows as "05"; 10 and above show as they are.
-			if (text.Length == 1)
+			if (countText.Length == 1)
 			{
-				text = "0" + text;
+				countText = "0" + countText;
 			}
-			mText.text = text;
+			mText.text = countText;
 			// With no power-ups owned, the button stays hidden and input is ignored.
-			if (num == 0)
+			if (extraLives == 0)
 			{
 				renderText.enabled = false;
 				mRender.enabled = false;

@@ -23,7 +23,7 @@ public class freeCText : MonoBehaviour
 	public virtual void Start()
 	{
 		GameObject singletonObject = GameGlobal.GetInstance().singletonObject;
-		if ((bool)(UnityEngine.Object)singletonObject)
+		if (singletonObject)
 		{
 			isGlobalMode = true;
 			globalScoreUNL = (scoreGlobalUNL)singletonObject.GetComponent(typeof(scoreGlobalUNL));

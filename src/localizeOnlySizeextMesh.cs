@@ -80,7 +80,7 @@ public class localizeOnlySizeextMesh : MonoBehaviour
 		// The shadow is taken to be a TextMesh on the first child; with no child or no TextMesh
 		// there, only the main text is sized.
 		shadowText = transform.childCount > 0 ? (TextMesh)transform.GetChild(0).GetComponent(typeof(TextMesh)) : null;
-		if ((UnityEngine.Object)shadowText == (UnityEngine.Object)null)
+		if (shadowText == null)
 		{
 			return;
 		}

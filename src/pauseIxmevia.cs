@@ -22,7 +22,7 @@ public class pauseIxmevia : MonoBehaviour {
 
 	public void  Active_Pause () {
 		((UISprite )mTween.gameObject.GetComponent(typeof(UISprite ))).enabled = true;
-		((UITweener )mTween).enabled=true;
+		mTween.enabled=true;
 		mTween.PlayForward();
 		// The finish handler is removed so the forward tween does not unpause when it completes.
 		mTween.RemoveOnFinished(mFinishDelegate);
@@ -32,7 +32,7 @@ public class pauseIxmevia : MonoBehaviour {
 	}
 
 	public void  DesActive_Pause () {
-		((UITweener )mTween).enabled=true;
+		mTween.enabled=true;
 		mTween.PlayReverse();
 		// Unpause happens only in EndTweenerBackward, after the reverse tween finishes.
 		mTween.SetOnFinished(mFinishDelegate);
@@ -40,7 +40,7 @@ public class pauseIxmevia : MonoBehaviour {
 
 	public void  EndTweenerBackward () {
 		Debug.Log("end");
-		((UITweener )mTween).enabled=false;
+		mTween.enabled=false;
 		((UISprite )mTween.gameObject.GetComponent(typeof(UISprite ))).enabled = false;
 		transform.GetChild(0).gameObject.active = false;
         Time.timeScale = 1;

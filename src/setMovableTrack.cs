@@ -25,7 +25,7 @@ public class setMovableTrack : MonoBehaviour
 		// Only layer 8 objects with a CharacterController set this off.
 		if (layer == 8)
 		{
-			if ((UnityEngine.Object)(CharacterController)other.gameObject.GetComponent(typeof(CharacterController)) == (UnityEngine.Object)null)
+			if (other.gameObject.GetComponent(typeof(CharacterController)) == null)
 			{
 				return;
 			}

@@ -14,7 +14,7 @@ public class viewTotalCoins : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		textM = (UILabel)((UnityEngine.Transform)transform).GetComponent(typeof(UILabel));
+		textM = (UILabel)transform.GetComponent(typeof(UILabel));
 		isGlobalMode = false;
 		UnityEngine.GameObject singl = GameGlobal.GetInstance().singletonObject;
 		if (singl)
