@@ -27,18 +27,18 @@ public class EnemieTrigger3UNL : MonoBehaviour
 	public void Start()
 	{
 		GameObject globalUNL = GameGlobal.GetInstance().singletonObject;
-		if (((UnityEngine.Object)globalUNL))
+		if (globalUNL)
 		{
 			isGlobalMode = true;
-			globalScoreUNL = ((scoreGlobalUNL)globalUNL.GetComponent<scoreGlobalUNL>());
+			globalScoreUNL = globalUNL.GetComponent<scoreGlobalUNL>();
 		}
-		escudoHitSound = ((AudioSource)GameObject.FindWithTag("shieldHit").GetComponent<AudioSource>());
+		escudoHitSound = GameObject.FindWithTag("shieldHit").GetComponent<AudioSource>();
 		enemy = transform.parent.Find("Capsule");
 		slowMotion = enemy.Find("CapsuleSlowMotion");
-		foxRunner = (FoxfRunner)(GameObject.FindWithTag("FoxTag").GetComponent<FoxfRunner>());
+		foxRunner = GameObject.FindWithTag("FoxTag").GetComponent<FoxfRunner>();
 		collision_Node = GameObject.Find("Collision_Node").transform;
 		poli = enemy.Find("Malo03");
-		animationTarget = ((Animation)(transform.parent.Find("Capsule").transform.Find("Malo03")).GetComponent<Animation>());
+		animationTarget = transform.parent.Find("Capsule").transform.Find("Malo03").GetComponent<Animation>();
 		animationTarget["idle"].speed = 0.1f;
 		animationTarget.Play("idle");
 		originalPos = enemy.position;
@@ -98,13 +98,13 @@ public class EnemieTrigger3UNL : MonoBehaviour
 			direction_ = collision_Node.position - enemy.position;
 			direction_.Normalize();
 			direction_.y = 0f;
-			enemy.position = enemy.position + direction_ * Time.deltaTime * (int)velocity_malo;
+			enemy.position = enemy.position + direction_ * Time.deltaTime * velocity_malo;
 			yield return new WaitForEndOfFrame();
 		}
 		// With the shield on, the enemy is pushed back along its forward axis at -5 times 15 units
 		// per second; without it, it moves ahead at 15.
 		int escudo_dir = 0;
-		if (((bool)(foxRunner.escudo)))
+		if (foxRunner.escudo)
 		{
 			escudo_dir = -5;
 			escudoHitSound.Play();
@@ -123,7 +123,7 @@ public class EnemieTrigger3UNL : MonoBehaviour
 			seconds2 = Time.realtimeSinceStartup;
 		}
 		// When the runner was knocked down, the enemy is not reset and no score is counted.
-		if (!((bool)(foxRunner.placaje)))
+		if (!foxRunner.placaje)
 		{
 			if (isGlobalMode)
 			{
@@ -135,7 +135,7 @@ public class EnemieTrigger3UNL : MonoBehaviour
 
 	public IEnumerator playHit()
 	{
-		if (((bool)(escudoHitSound.isPlaying)))
+		if (escudoHitSound.isPlaying)
 		{
 			escudoHitSound.Stop();
 		}
@@ -143,7 +143,7 @@ public class EnemieTrigger3UNL : MonoBehaviour
 		escudoHitSound.Play();
 		// One step a frame: the volume falls by 0.3 a second until it reaches zero and the sound
 		// stops.
-		while (((bool)(escudoHitSound.isPlaying)))
+		while (escudoHitSound.isPlaying)
 		{
 			escudoHitSound.volume = escudoHitSound.volume - 0.3f * Time.deltaTime;
 			if (!(escudoHitSound.volume > 0f))

@@ -24,10 +24,9 @@ public class EscudoUnl : MonoBehaviour
 	/// Escudo this instance.
 	public virtual void Escudo()
 	{
-		var bbb = true;
 		// A shield already active on the runner blocks a second pickup, so the sound and timer
 		// never restart mid-shield.
-		if(foxRunner.escudo == bbb)
+		if(foxRunner.escudo)
 			return;
 		escudoSound.volume = 1;
 		escudoSound.pitch = 1;
@@ -47,10 +46,9 @@ public class EscudoUnl : MonoBehaviour
 	/// </param>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		var bbb = true;
 		if(other.gameObject.layer == 8)
 		{
-			if(foxRunner.escudo == bbb)
+			if(foxRunner.escudo)
 				return;
 			escudoSound.volume = 1;
 			escudoSound.pitch = 1;

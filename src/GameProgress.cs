@@ -83,21 +83,20 @@ public class GameProgress : MonoBehaviour
 		}
 		// Every outfit array holds 11 slots, indices 0 to 10, stored as keys like
 		// "hats_possesion3".
-		hats_possesion = new bool[11 + 0];
-		jacket_possesion = new bool[11 + 0];
-		trouser_possesion = new bool[11 + 0];
-		int num = default(int);
-		for (num = 0; num < 11; num++)
+		hats_possesion = new bool[11];
+		jacket_possesion = new bool[11];
+		trouser_possesion = new bool[11];
+		for (int num = 0; num < 11; num++)
 		{
-			hats_possesion[num] = (PlayerPrefsBool.GetBool("hats_possesion" + num, false));
+			hats_possesion[num] = PlayerPrefsBool.GetBool("hats_possesion" + num, false);
 		}
-		for (num = 0; num < 11; num++)
+		for (int num = 0; num < 11; num++)
 		{
-			jacket_possesion[num] = (PlayerPrefsBool.GetBool("jacket_possesion" + num, false));
+			jacket_possesion[num] = PlayerPrefsBool.GetBool("jacket_possesion" + num, false);
 		}
-		for (num = 0; num < 11; num++)
+		for (int num = 0; num < 11; num++)
 		{
-			trouser_possesion[num] = (PlayerPrefsBool.GetBool("trouser_possesion" + num, false));
+			trouser_possesion[num] = PlayerPrefsBool.GetBool("trouser_possesion" + num, false);
 		}
 		// Slot 0 of each outfit is always owned, so a default outfit is available even on a fresh
 		// save.

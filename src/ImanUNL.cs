@@ -37,11 +37,10 @@ public class ImanUNL : MonoBehaviour
     }
     public virtual void imanButton()
     {
-        bool flag = true;
         level = GameGlobal.GetInstance().gameProgress.magnetMount;
         // Returns when the runner already has the magnet active, so a second pickup cannot start a
         // second set of loops.
-        if (foxRunner.isIman == flag)
+        if (foxRunner.isIman)
             return;
         if (level <= 0)
             return;
@@ -63,7 +62,7 @@ public class ImanUNL : MonoBehaviour
 	}
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if ((other.gameObject.layer == 8))
+		if (other.gameObject.layer == 8)
 		{
 			Debug.Log("triggered");
             // The counter lets only the first trigger through; later touches on the same pickup do
@@ -80,8 +79,8 @@ public class ImanUNL : MonoBehaviour
 	}
     public virtual IEnumerator selfDestruction2()
     {
-        float timeToRun = default(float);
-        float nextTime = default(float);
+        float timeToRun;
+        float nextTime;
         level = GameGlobal.GetInstance().gameProgress.magnetMount;
         // Levels 1 and 2 share the level-1 duration, as does any unknown level; for example, level
         // 2 runs for tiempoLevel1 seconds, 10 by default.
@@ -153,18 +152,18 @@ public class ImanUNL : MonoBehaviour
             {
                 if (!(zapatillas[i] == null))
                 {
-                    GameObject gameObject = zapatillas[i] as GameObject;
-                    Vector3 position = gameObject.transform.position - Nodoposition;
-                    float num = position.sqrMagnitude;
-                    num = Mathf.Abs(num);
+                    GameObject zapatilla = zapatillas[i];
+                    Vector3 offset = zapatilla.transform.position - Nodoposition;
+                    float sqrDistance = offset.sqrMagnitude;
+                    sqrDistance = Mathf.Abs(sqrDistance);
                     // A squared distance under 225 means within 15 units of the runner; 15 × 15 =
                     // 225.
-                    if (!(num >= 225f))
+                    if (!(sqrDistance >= 225f))
                     {
                         // Retagging takes the shoe out of the "ZapaVis" search, so it is never
                         // pulled twice.
-                        gameObject.tag = "Zapatilla";
-                        StartCoroutine(MoveZapatillas(gameObject.transform));
+                        zapatilla.tag = "Zapatilla";
+                        StartCoroutine(MoveZapatillas(zapatilla.transform));
                         // Only one shoe is taken per frame; the rest wait for later frames.
                         break;
                     }
@@ -184,16 +183,16 @@ public class ImanUNL : MonoBehaviour
             {
                 if (!(coins[i] == null))
                 {
-                    GameObject gameObject = coins[i] as GameObject;
-                    Vector3 position = gameObject.transform.position - Nodoposition;
-                    float num = position.sqrMagnitude;
-                    num = Mathf.Abs(num);
-                    if (!(num >= 225f))
+                    GameObject coin = coins[i];
+                    Vector3 offset = coin.transform.position - Nodoposition;
+                    float sqrDistance = offset.sqrMagnitude;
+                    sqrDistance = Mathf.Abs(sqrDistance);
+                    if (!(sqrDistance >= 225f))
                     {
                         // Retagging takes the coin out of the "coinsVis" search, so it is never
                         // pulled twice.
-                        gameObject.tag = "coin";
-                        StartCoroutine(MoveCoins(gameObject.transform));
+                        coin.tag = "coin";
+                        StartCoroutine(MoveCoins(coin.transform));
                         break;
                     }
                 }

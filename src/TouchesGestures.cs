@@ -104,10 +104,9 @@ public class TouchesGestures : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool b1 = true;
 
-		float x;
-		float y;
+		float axis;
+		float threshold;
 		
 		// With no touches the tracking state is cleared every frame, so a command can only start
 		// from a fresh TouchPhase.Began.
@@ -143,17 +142,17 @@ public class TouchesGestures : MonoBehaviour
 					rel.x = abs.x - mLastTouch.x;
 					rel.y = abs.y - mLastTouch.y;
 
-					// x is 1 for a mainly vertical drag and -1 for a mainly horizontal one. An
+					// axis is 1 for a mainly vertical drag and -1 for a mainly horizontal one. An
 					// exact tie leaves 0 and fires nothing.
-					x = 0f;
-					if (Mathf.Abs(rel.y) >  Mathf.Abs(rel.x)) x = 1f;
-					if (Mathf.Abs(rel.y) < Mathf.Abs(rel.x)) x = -1f;
+					axis = 0f;
+					if (Mathf.Abs(rel.y) >  Mathf.Abs(rel.x)) axis = 1f;
+					if (Mathf.Abs(rel.y) < Mathf.Abs(rel.x)) axis = -1f;
 					// Both axes are divided by the screen height, so the comparison above sees the
 					// drag's true direction. The threshold is in those units: with sHeight at 1920,
 					// a swipe needs more than 96 pixels of drag.
-					y = 0.05f;
+					threshold = 0.05f;
 
-					if (x == 1 && rel.y < -y && firstDown == b1)
+					if (axis == 1 && rel.y < -threshold && firstDown)
 					{
 						boostState = false;
 						firstDown = false;
@@ -168,7 +167,7 @@ public class TouchesGestures : MonoBehaviour
 						// next command needs a new touch-down.
 						screenFingerId = -1;
 					}
-					else if(x == 1 && rel.y > y && firstDown == b1)
+					else if(axis == 1 && rel.y > threshold && firstDown)
 					{
 						boostState = false;
 						
@@ -177,7 +176,7 @@ public class TouchesGestures : MonoBehaviour
 						StartCoroutine(waitEndFrameSALTO());
 						screenFingerId = -1;
 					}
-					else if (x == -1 && rel.x > y && firstDown == b1)
+					else if (axis == -1 && rel.x > threshold && firstDown)
 					{
 						boostState = false;
 						
@@ -186,7 +185,7 @@ public class TouchesGestures : MonoBehaviour
 						StartCoroutine(waitEndFrameRIGHT());
 						screenFingerId = -1;
 					}
-					else if (x == -1 && rel.x < -y && firstDown == b1)
+					else if (axis == -1 && rel.x < -threshold && firstDown)
 					{
 						boostState = false;
 						

@@ -62,7 +62,6 @@ public class TouchesGestures2 : MonoBehaviour
 	
 		public virtual void Update ()
 		{
-			bool b1 = true;
 	
 			int count = Input.touchCount;
 			if (count == 0)
@@ -98,7 +97,7 @@ public class TouchesGestures2 : MonoBehaviour
 						// A slide needs more than 40 pixels of leftward movement in one frame. It
 						// fires only once per touch-down or boost charge, because it clears
 						// firstDown.
-						if(rel.x < -40 && firstDown == b1) //Primer toque
+						if(rel.x < -40 && firstDown) //Primer toque
 						{
 							boostState = false;
 							firstDown = false;

@@ -98,7 +98,6 @@ public class TouchesGestures22_10_2015 : MonoBehaviour
 		/// </summary>
 		public virtual void Update ()
 		{
-			bool b1 = true;
 	
 			int count = Input.touchCount;
 			if (count == 0)
@@ -138,11 +137,11 @@ public class TouchesGestures22_10_2015 : MonoBehaviour
 
 					// The threshold is a twentieth of an inch per frame. For example, 320 dpi gives
 					// 16 pixels.
-					float f = aspect / 20f;
+					float threshold = aspect / 20f;
 					
 						// The else-chain fires at most one command per frame, in the order slide,
 						// jump, right, left.
-						if (rel.y < -f && firstDown == b1)
+						if (rel.y < -threshold && firstDown)
 						{
 							boostState = false;
 							// Only a slide clears firstDown. A jump or a sideways move leaves it
@@ -156,7 +155,7 @@ public class TouchesGestures22_10_2015 : MonoBehaviour
 
 							StartCoroutine(waitEndFrameSLIDE());
 						}
-						else if(rel.y > f && firstDown == b1)
+						else if(rel.y > threshold && firstDown)
 						{
 							boostState = false;
 							
@@ -164,7 +163,7 @@ public class TouchesGestures22_10_2015 : MonoBehaviour
 							
 							StartCoroutine(waitEndFrameSALTO());
 						}
-						else if (rel.x > f && firstDown == b1)
+						else if (rel.x > threshold && firstDown)
 						{
 							boostState = false;
 							
@@ -172,7 +171,7 @@ public class TouchesGestures22_10_2015 : MonoBehaviour
 
 							StartCoroutine(waitEndFrameRIGHT());
 						}
-						else if (rel.x < -f && firstDown == b1)
+						else if (rel.x < -threshold && firstDown)
 						{
 							boostState = false;
 							

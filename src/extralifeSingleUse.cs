@@ -25,10 +25,8 @@ public class extralifeSingleUse : MonoBehaviour
 	public virtual void Active_ExtreLife()
 	{
 		camRunner.extra = 0;
-		// This value is overwritten on the next line; the shown price comes from getPrice.
-		int num = 150 * numUsed * numUsed;
-		num = getPrice(numUsed);
-		mText.text = "Price of extra life : " + num;
+		int price = getPrice(numUsed);
+		mText.text = "Price of extra life : " + price;
 		((UISprite)mTween.gameObject.GetComponent(typeof(UISprite))).enabled = true;
 		mTween.enabled = true;
 		mTween.PlayForward();

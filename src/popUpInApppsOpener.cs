@@ -11,11 +11,10 @@ public class popUpInApppsOpener : MonoBehaviour {
 	}
 
 	public IEnumerator CheckCartBoost(){
-		bool visiable = true;
 		while(true){
 			// While a Chartboost view is visible, taps are blocked, then re-enabled 0.75 seconds
 			// after it closes.
-			if(ChartboostSDK.Chartboost.isAnyViewVisible() == visiable){
+			if(ChartboostSDK.Chartboost.isAnyViewVisible()){
 				shouldClick= false;
 			}
 			yield return new WaitForSeconds(0.25f);

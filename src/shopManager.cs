@@ -698,7 +698,6 @@ public virtual void OnEnable()
 public virtual void SaveData()
 {
 	var i = 0;
-	i = 0;
 	while (i < 11)
 	{
 		PlayerPrefsBool.SetBool("hats_possesion" + i, gameProgress.hats_possesion[i]);
