@@ -11,12 +11,11 @@ public class AndroidInGameGUI : MonoBehaviour {
 	public Transform gui7;
 	
 	public virtual void Start () {
-		float ratio = 1.5f;
 		float W = Screen.width;
 		float H = Screen.height;
 		// H/W is the height to width ratio, e.g. 1920/1080 gives about 1.78, while 480/320 gives
 		// exactly 1.5.
-		ratio = H/W;
+		float ratio = H/W;
 			
 		// Only screens taller than 1.501 get the layout below; the small margin keeps exact 3:2
 		// screens on the default layout.

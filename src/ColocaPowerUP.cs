@@ -177,14 +177,13 @@ public class ColocaPowerUP : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator nextNextPowerUp()
 	{
-		var stopWaiting = true;
 		var seconds1 = Time.timeSinceLevelLoad;
 		var seconds2 = Time.timeSinceLevelLoad;
 		while(seconds2 - seconds1 < 22)
 		{
 			yield return new WaitForSeconds(2);
 			seconds2 = Time.timeSinceLevelLoad;
-			if(getLastPowerUp == stopWaiting)
+			if(getLastPowerUp)
 				yield break;
 		}
 		if (!getLastPowerUp)

@@ -89,15 +89,15 @@ public class EnergyUnl : MonoBehaviour
     {
         isGlobalMode = false;
         GameObject globalUNL = GameGlobal.GetInstance().singletonObject;
-        if (((UnityEngine.Object)globalUNL))
+        if (globalUNL)
         {
             isGlobalMode = true;
-            globalScoreUNL = ((scoreGlobalUNL)globalUNL.GetComponent<scoreGlobalUNL>());
+            globalScoreUNL = globalUNL.GetComponent<scoreGlobalUNL>();
         }
-        foxRunner = (FoxfRunnerUnl)(GameObject.FindWithTag("FoxTag").GetComponent<FoxfRunnerUnl>());
-        lowEnergy = ((AudioSource)GameObject.FindWithTag("lowEnergy1").GetComponent<AudioSource>());
-        foxEnergy1 = ((AudioSource)GameObject.FindWithTag("energyFox1").GetComponent<AudioSource>());
-        foxEnergy2 = ((AudioSource)GameObject.FindWithTag("energyFox2").GetComponent<AudioSource>());
+        foxRunner = GameObject.FindWithTag("FoxTag").GetComponent<FoxfRunnerUnl>();
+        lowEnergy = GameObject.FindWithTag("lowEnergy1").GetComponent<AudioSource>();
+        foxEnergy1 = GameObject.FindWithTag("energyFox1").GetComponent<AudioSource>();
+        foxEnergy2 = GameObject.FindWithTag("energyFox2").GetComponent<AudioSource>();
         energyAvalible = true;
         energy = 100f;
         if (gastarEnergia)
@@ -114,7 +114,6 @@ public class EnergyUnl : MonoBehaviour
 
     public void Update()
     {
-        bool boo = true;
         if (dontUpdate)
         {
             return;
@@ -133,7 +132,7 @@ public class EnergyUnl : MonoBehaviour
                     energyTween.enabled = true;
                 }
             }
-            else if (isColor == boo)
+            else if (isColor)
             {
                 stopChangeColor();
                 energyTween.style = UITweener.Style.Once;
@@ -141,7 +140,7 @@ public class EnergyUnl : MonoBehaviour
         }
         // While the runner is down, drain stops and the warning sounds are muted every frame, so
         // this repeats for as long as placaje holds.
-        if (((bool)(foxRunner.placaje)))
+        if (foxRunner.placaje)
         {
             StartCoroutine(GameObject.FindGameObjectWithTag("musicUNL").GetComponent<musicUnl>().highVolumen());
             lowEnergy.Stop();
@@ -170,7 +169,7 @@ public class EnergyUnl : MonoBehaviour
         while (loop)
         {
             yield return null;
-            if (!(energy <= 0f) && !((bool)isBebidaPU))
+            if (!(energy <= 0f) && !isBebidaPU)
             {
                 energy -= energySpeed * Time.deltaTime;
             }
@@ -181,7 +180,7 @@ public class EnergyUnl : MonoBehaviour
             {
                 if (!(energy > 0f))
                 {
-                    if (!((bool)globalScoreUNL.exahustion) && !((bool)foxRunner.placaje))
+                    if (!globalScoreUNL.exahustion && !foxRunner.placaje)
                     {
                         foxRunner.placaje = true;
                         globalScoreUNL.exahustion = true;
@@ -212,17 +211,17 @@ public class EnergyUnl : MonoBehaviour
         stopColor = true;
         StartCoroutine(GameObject.FindGameObjectWithTag("musicUNL").GetComponent<musicUnl>().slowVolumen());
         lowEnergy.Play();
-        if (((bool)(foxEnergy1.isPlaying)) == false)
+        if (foxEnergy1.isPlaying == false)
         {
             foxEnergy1.Play();
         }
         // The second warning sound plays below 20 energy. The check repeats every 0.4 seconds
         // until stopChangeColor clears stopColor.
-        while (((bool)stopColor))
+        while (stopColor)
         {
             yield return new WaitForSeconds(0.2f);
             yield return new WaitForSeconds(0.2f);
-            if (!(energy >= 20f) && !((bool)(foxEnergy2.isPlaying)))
+            if (!(energy >= 20f) && !foxEnergy2.isPlaying)
             {
                 foxEnergy2.Play();
             }

@@ -23,15 +23,13 @@ public class FPS : MonoBehaviour
 			return;
 		}
 		timeleft = updateInterval;
-		var pixelOffset = (Vector2)guiText.pixelOffset;
+		var pixelOffset = guiText.pixelOffset;
 		// Offsets are authored for a 320-pixel-wide screen; on a 640-wide screen both x and y
 		// double.
 		pixelOffset.x = pixelOffset.x * (Screen.width / 320f);
-		var pixelOffsetTemp = pixelOffset;
-		guiText.pixelOffset = pixelOffsetTemp;
+		guiText.pixelOffset = pixelOffset;
 		pixelOffset.y = pixelOffset.y * (Screen.width / 320f);
-		var pixelOffsetTemp2 = pixelOffset;
-		guiText.pixelOffset = pixelOffsetTemp2;
+		guiText.pixelOffset = pixelOffset;
 	}
 	
 	// Update is called once per frame

@@ -487,8 +487,6 @@ public class FoxfRunnerUnl : FoxfRunner {
 	/// </summary>
 	public override void move(){//aqui se modifica el movimiento del frame en cuestion
 
-		// cha is always true, so each "== cha" below is just a test for true.
-		bool cha = true;
 
 		if(waitInit<1.2f)//espera inicial antes de poder mover el personaje
 			waitInit+=Time.deltaTime;
@@ -573,7 +571,7 @@ public class FoxfRunnerUnl : FoxfRunner {
 		
 		// During the first second of a run, or while controls are invalidated, there is no lateral
 		// motion, including the air current.
-		if(waitInit<1 || invalidateControlls==cha) dirAux_.x=0; //esto es el aceleron desde que empiezas a correr hasta que llegas al fondo
+		if(waitInit<1 || invalidateControlls) dirAux_.x=0; //esto es el aceleron desde que empiezas a correr hasta que llegas al fondo
 		
 		if(invalidateLeft && dirAux_.x<0)dirAux_.x=0;
 		if(invalidateRight && dirAux_.x>0)dirAux_.x=0;
@@ -607,13 +605,13 @@ public class FoxfRunnerUnl : FoxfRunner {
 		if(saltarB)movementSound.Play();
 		if(agacharseB)movementSound.Play();
 		
-		if(invalidateControlls==cha){
+		if(invalidateControlls){
 			saltarB=false;
 			agacharseB=false;
 		}
 		
-		if(invalidateSalto==cha)saltarB=false;
-		if(invalidateAgacho==cha)agacharseB=false;
+		if(invalidateSalto)saltarB=false;
+		if(invalidateAgacho)agacharseB=false;
 		
 		//cuando acabado el superjump activa el salto para automaticamente saltar para no perder velocidad
 		if(forceSalto){
@@ -692,7 +690,7 @@ public class FoxfRunnerUnl : FoxfRunner {
 		 * si la zorra esta en el suelo y pulsamos el control de slide, se activa
 		 * slide dura 0.7 segundos en la zorra o hasta que el escenario desactiva con el trigger de salida. 
 		 */
-		if(saltando==cha && agacharseB && !isDown)//si se salta, saltarB sera falso para el salto
+		if(saltando && agacharseB && !isDown)//si se salta, saltarB sera falso para el salto
 		{
 			forceAgacho=true;
 		}
@@ -756,7 +754,7 @@ public class FoxfRunnerUnl : FoxfRunner {
 		//BOOSTSTATE
 		if(isTurboAvalible)//para evitar algun bug
 		{	
-			if(boostStateUNL || forceBoost==cha)//si la zorra tiene encima un cristal que es turbo, turbu empieza a ser true, forceBoost es em endless
+			if(boostStateUNL || forceBoost)//si la zorra tiene encima un cristal que es turbo, turbu empieza a ser true, forceBoost es em endless
 			{
 				if(!invalidateBoost)//si la zanahoria no le invalida el turbo a esta zorra, invalidatebooust es un parametro que es independiente de turbing y depende de la zanahoria, invalida los cristales verdes
 				{
@@ -780,7 +778,7 @@ public class FoxfRunnerUnl : FoxfRunner {
 						// copies return at once.
 						StartCoroutine(acelerateField()); //esto es que si no le ha pillado la carrera de placaje, solo acelera el mapa.
 				}else{  //si le invalidan el turbo 
-					if(turbing==cha) //si le ha invalidado el turbo y antes estaba turbeando, esto despacta los efectos del turbo basico y te devuelve a velocidad normal
+					if(turbing) //si le ha invalidado el turbo y antes estaba turbeando, esto despacta los efectos del turbo basico y te devuelve a velocidad normal
 					{
 						if(boostPart)
 						{
@@ -803,7 +801,7 @@ public class FoxfRunnerUnl : FoxfRunner {
 						speed=original_speed;
 				}
 			}else{ //si no te ha dado el cristal verde
-				if(turbing==cha)//primera ejecucion, esto es para salir del turbo, stop sonido loop y te pone en play sonido de salida
+				if(turbing)//primera ejecucion, esto es para salir del turbo, stop sonido loop y te pone en play sonido de salida
 				{
 					if(boostPart)
 					{
@@ -889,13 +887,12 @@ public class FoxfRunnerUnl : FoxfRunner {
 	/// active.
 	/// </summary>
 	public override IEnumerator waitToPlayLoop(){
-		bool cha = true;
 		
 		while(turboInSound.isPlaying)
 		{
 			yield return null;
 		}
-		if(turbing == cha)
+		if(turbing)
 			turboLoopSound.Play();
 	}
 	

@@ -75,29 +75,28 @@ public class fantasmaPU : MonoBehaviour
 
 	public virtual IEnumerator desactivateTurbo()
 	{
-		float timeToRun = default(float);
-		float nextTime = default(float);
+		float timeToRun;
+		float nextTime;
 		// Reread here because the level may change between Start and pickup; levels outside 1..5
 		// fall back to tiempoLevel1 (5 seconds by default).
 		level = GameGlobal.GetInstance().gameProgress.ghostAmount;
-		int num = level;
-		if (num == 1)
+		if (level == 1)
 		{
 			timeToRun = tiempoLevel1;
 		}
-		else if (num == 2)
+		else if (level == 2)
 		{
 			timeToRun = tiempoLevel2;
 		}
-		else if (num == 3)
+		else if (level == 3)
 		{
 			timeToRun = tiempoLevel3;
 		}
-		else if (num == 4)
+		else if (level == 4)
 		{
 			timeToRun = tiempoLevel4;
 		}
-		else if (num == 5)
+		else if (level == 5)
 		{
 			timeToRun = tiempoLevel5;
 		}

@@ -12,7 +12,7 @@ public class pruebaCollider : UnityEngine.MonoBehaviour
 		colliders = parent.GetComponentsInChildren<UnityEngine.Collider>(true);
 		int i = 0;
 		UnityEngine.Collider[] collider_array = colliders;
-		for (int collider_ref = collider_array.Length; i < collider_ref; i++)
+		for (int count = collider_array.Length; i < count; i++)
 		{
 			collider_array[i].enabled = false;
 		}
@@ -22,7 +22,7 @@ public class pruebaCollider : UnityEngine.MonoBehaviour
 	{
 		int i = 0;
 		UnityEngine.Collider[] collider_array = colliders;
-		for (int collider_ref = collider_array.Length; i < collider_ref; i++)
+		for (int count = collider_array.Length; i < count; i++)
 		{
 			collider_array[i].enabled = true;
 		}
