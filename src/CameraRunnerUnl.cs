@@ -347,7 +347,7 @@ public class CameraRunnerUnl : MonoBehaviour
                 foxRunner.placaje = false;
                 foxRunner.placajeFOV = false;
                 foxRunner.extralife = true;
-                StartCoroutine(((EnergyUnl)(GameObject.FindGameObjectWithTag("Energy").GetComponent(typeof(EnergyUnl)))).resetStartEnergy());
+                StartCoroutine(((EnergyUnl)GameObject.FindGameObjectWithTag("Energy").GetComponent(typeof(EnergyUnl))).resetStartEnergy());
                 foxRunner.setUpFantasma();
                 foxRunner.isChoqueMalo1 = false;
                 foxRunner.isChoqueMalo2 = false;
@@ -406,9 +406,8 @@ public class CameraRunnerUnl : MonoBehaviour
     {
         foxRunner.invalidateBoost = false;
 
-        float speed_malos = 0;
         float turbo = 1;
-        speed_malos = 0.6f;
+        float speed_malos = 0.6f;
         if (malos)
         {
             while (malos.transform.localPosition.z > -2.2f)

@@ -120,7 +120,6 @@ public class EnergyUnl1 : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		var bbb = true;
 		if(dontUpdate)
 			return;
 		if(energyAvalible)
@@ -134,7 +133,7 @@ public class EnergyUnl1 : MonoBehaviour
 				if(!isColor)
 					StartCoroutine(startChangeColor());
 			}
-			else if(isColor == bbb)
+			else if(isColor)
 				stopChangeColor();
 		}
 		if(foxRunner.placaje)
@@ -150,7 +149,7 @@ public class EnergyUnl1 : MonoBehaviour
 				once = true;
 			}
 		}
-		else if(foxRunner.extralife && once == bbb)
+		else if(foxRunner.extralife && once)
 		{
 			// The drain was started by name, so stopping it by name leaves only the new one running.
 			StopCoroutine("restarEnergy");

@@ -106,8 +106,7 @@ public class FollowNodeUnl : MonoBehaviour
 			}
 			if(wait < 2.5f)
 			{
-				var wantedPosition2= new Vector3();
-				wantedPosition2 = target.position;
+				var wantedPosition2 = target.position;
 				wantedPosition2 -= Vector3.forward * distance;
 				wantedPosition2.y = target.position.y + height;
 				
@@ -118,21 +117,17 @@ public class FollowNodeUnl : MonoBehaviour
 				
 				// Zeroing yaw and roll keeps only pitch from LookAt, so the camera never turns
 				// sideways.
-				int introValueIn = 0;
 				var introRotationTemp = transform.rotation;
 				var introRotation = introRotationTemp.eulerAngles;
-				introRotation.y= introValueIn;
-				var introEulerAnglesTemp = introRotation;
-				introRotationTemp.eulerAngles = introEulerAnglesTemp;
+				introRotation.y = 0;
+				introRotationTemp.eulerAngles = introRotation;
 				transform.rotation = introRotationTemp;
 
 				
-				int introValueIn2 = 0;
 				var introRotationTemp2 = transform.rotation;
 				var introRotation2 = introRotationTemp2.eulerAngles;
-				introRotation2.z=introValueIn2;
-				var introEulerAnglesTemp2 = introRotation2;
-				introRotationTemp2.eulerAngles = introEulerAnglesTemp2;
+				introRotation2.z = 0;
+				introRotationTemp2.eulerAngles = introRotation2;
 				transform.rotation = introRotationTemp2;
 
 				wait += Time.deltaTime;
@@ -162,28 +157,23 @@ public class FollowNodeUnl : MonoBehaviour
 		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 		var currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
-		var wantedPosition = new Vector3();
-		wantedPosition = target.position;
+		var wantedPosition = target.position;
 		wantedPosition -= currentRotation * Vector3.forward * distance;
 		wantedPosition.y = currentHeight;
 		
 		transform.position = Vector3.Lerp(transform.position, wantedPosition, Time.deltaTime * 5 );
 		
-		var valueIn = 0;
 		var rotationTemp = transform.rotation;
 		var rotation = rotationTemp.eulerAngles;
-		rotation.y=valueIn;
-		var eulerAnglesTemp = rotation;
-		rotationTemp.eulerAngles = eulerAnglesTemp;
+		rotation.y = 0;
+		rotationTemp.eulerAngles = rotation;
 		transform.rotation = rotationTemp;
 
 		
-		var valueIn2 = 0;
 		var rotationTemp2 = transform.rotation;
 		var rotation2 = rotationTemp2.eulerAngles;
-		rotation2.z = valueIn2;
-		var eulerAnglesTemp2 = rotation2;
-		rotationTemp2.eulerAngles = eulerAnglesTemp2;
+		rotation2.z = 0;
+		rotationTemp2.eulerAngles = rotation2;
 		transform.rotation = rotationTemp2;
 	}
 
@@ -197,8 +187,7 @@ public class FollowNodeUnl : MonoBehaviour
 	{
 		yield return new WaitForEndOfFrame();
 		target = null;
-		GameObject lookAtTransform= null;
-		lookAtTransform = new GameObject("lookAtTemp");
+		GameObject lookAtTransform = new GameObject("lookAtTemp");
 		lookAtTransform.transform.position = transform.position;
 		lookAtTransform.transform.rotation = transform.rotation;
 			

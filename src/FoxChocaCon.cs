@@ -90,10 +90,10 @@ public class FoxChocaCon : MonoBehaviour
 		Physics.IgnoreLayerCollision(8,22,true);
 		huecos = GameObject.FindGameObjectsWithTag("hueco");
 		// Throws if nothing is tagged "fantasmaSound" or it has no AudioSource.
-		fantasmaSound = ((AudioSource) GameObject.FindWithTag("fantasmaSound").GetComponent(typeof (AudioSource)));		
+		fantasmaSound = (AudioSource) GameObject.FindWithTag("fantasmaSound").GetComponent(typeof (AudioSource));		
 
 		CharacterController controller = ((CharacterController) this.GetComponent(typeof (CharacterController)));
-		foxRunner = ((FoxfRunner) GameObject.FindWithTag("FoxTag").GetComponent(typeof (FoxfRunner)));
+		foxRunner = (FoxfRunner) GameObject.FindWithTag("FoxTag").GetComponent(typeof (FoxfRunner));
 		fantasma = false;
 		
 		yield return new WaitForSeconds (0.1f);

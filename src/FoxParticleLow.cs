@@ -9,7 +9,7 @@ public class FoxParticleLow : MonoBehaviour
 	private ParticleEmitter particle_emitter;
 	private CharacterController controller;
 	/// <summary>
-	/// Never read in the shown code.
+	/// Never read.
 	/// </summary>
 	private int llegadaAlSuelo = -1;
 	private FoxfRunner foxRunner;
@@ -23,12 +23,12 @@ public class FoxParticleLow : MonoBehaviour
 
 
 		Transform foxRunnerTransform = GameObject.FindWithTag("FoxTag").transform;	
-		foxRunner = ((FoxfRunner) foxRunnerTransform.GetComponent(typeof (FoxfRunner)));
+		foxRunner = (FoxfRunner) foxRunnerTransform.GetComponent(typeof (FoxfRunner));
 
-		particle_emitter = ((ParticleEmitter) transform.GetComponent(typeof (ParticleEmitter)));
+		particle_emitter = (ParticleEmitter) transform.GetComponent(typeof (ParticleEmitter));
 		// Needs a child named "Collision_Node" with a CharacterController under the object tagged
 		// "FoxTag".
-		controller = ((CharacterController) GameObject.FindWithTag("FoxTag").transform.Find("Collision_Node").GetComponent(typeof (CharacterController)));
+		controller = (CharacterController) GameObject.FindWithTag("FoxTag").transform.Find("Collision_Node").GetComponent(typeof (CharacterController));
 
 		
 	}

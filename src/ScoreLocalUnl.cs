@@ -156,7 +156,7 @@ public virtual IEnumerator CheckMissions ()
     // lastShoes is taken before the three frame waits, so shoes picked up during those frames
     // still count in the first delta.
     var lastShoes = shoes;
-    var plusShoes = 0;
+    int plusShoes;
     yield return null;
     yield return null;
     yield return null;

@@ -83,8 +83,7 @@ public class ZapatillaUnl : MonoBehaviour {
 		zapaP.active = false;
 		recogeSound = ( AudioSource ) (  GameObject.FindGameObjectWithTag("zapaS")  ).GetComponent ( typeof ( AudioSource )  );  
 		
-		var energyScore = (GameObject) null;
-		energyScore = ( GameObject ) GameObject.FindGameObjectWithTag ( "Energy" );  
+		GameObject energyScore = GameObject.FindGameObjectWithTag ( "Energy" );  
 		
 		if(energyScore){
 			energy = ( EnergyUnl ) ( energyScore ).GetComponent ( typeof ( EnergyUnl ) );

@@ -28,12 +28,12 @@ public class localizeTextMesh : MonoBehaviour
 		// be looked up again as a key.
 		if (!isLocalized)
 		{
-			string text = GameGlobal.GetInstance().mTranslate.translate(((TextMesh)GetComponent(typeof(TextMesh))).text);
+			string translation = GameGlobal.GetInstance().mTranslate.translate(((TextMesh)GetComponent(typeof(TextMesh))).text);
 			// An empty or null translation leaves the original text and keeps isLocalized false,
 			// so the next enable tries again.
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(translation))
 			{
-				((TextMesh)GetComponent(typeof(TextMesh))).text = text;
+				((TextMesh)GetComponent(typeof(TextMesh))).text = translation;
 				isLocalized = true;
 			}
 		}
@@ -92,7 +92,7 @@ public class localizeTextMesh : MonoBehaviour
 		// Only the first child is looked at for a shadow TextMesh; its text is not translated
 		// here.
 		shadowText = transform.childCount > 0 ? (TextMesh)transform.GetChild(0).GetComponent(typeof(TextMesh)) : null;
-		if ((UnityEngine.Object)shadowText == (UnityEngine.Object)null)
+		if (shadowText == null)
 		{
 			return;
 		}

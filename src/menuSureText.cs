@@ -10,7 +10,7 @@ public class menuSureText : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject g = GameGlobal.GetInstance().singletonObject;
 		// Font switching runs only when the global singleton exists; the text is still set without
 		// it, so those languages would show in the default font.
-		if ((bool) g)
+		if (g)
 		{
 			isGlobalMode = true;
 			globalScoreUNL = (scoreGlobalUNL) g.GetComponent(typeof(scoreGlobalUNL));

@@ -8,7 +8,7 @@ public class menuWifiText : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		UnityEngine.GameObject g = GameGlobal.GetInstance().singletonObject;
-		if ((bool) g)
+		if (g)
 		{
 			isGlobalMode = true;
 			globalScoreUNL = (scoreGlobalUNL) g.GetComponent(typeof(scoreGlobalUNL));

@@ -10,7 +10,7 @@ public class moreCoinsText : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject g = GameGlobal.GetInstance().singletonObject;
 		// Fonts are switched only when the global singleton exists; without it these languages
 		// keep the default font.
-		if ((bool) g)
+		if (g)
 		{
 			isGlobalMode = true;
 			globalScoreUNL = (scoreGlobalUNL) g.GetComponent(typeof(scoreGlobalUNL));

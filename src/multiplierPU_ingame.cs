@@ -78,8 +78,8 @@ public class multiplierPU_ingame : MonoBehaviour
 	
 	public virtual  IEnumerator endBebida()
 	{
-		float timer = default(float);
-		float endTime = default(float);
+		float timer;
+		float endTime;
 		level = GameGlobal.GetInstance().gameProgress.multiplierPuAmount;
 		// Levels 1 to 5 map to tiempoLevel1 to tiempoLevel5, and any other value, including 0,
 		// falls back to tiempoLevel1. With the defaults, level 3 gives 15 seconds.
