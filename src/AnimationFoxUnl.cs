@@ -217,7 +217,6 @@ public class AnimationFoxUnl : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 		
-		bool true_var = true;
 		
 		// Until _Start runs, or after resetScene, these fields may be unset.
 		if(dontUpdate) return;
@@ -251,7 +250,7 @@ public class AnimationFoxUnl : MonoBehaviour {
 			animationTarget["malo1_golpeb"].speed = 1.8f;
 			animationTarget.CrossFade("malo1_golpeb", 0.02f);
 			stopSuelo();
-		}else if(foxRunner.placaje  == true_var) {
+		}else if(foxRunner.placaje) {
 			
 			stopSuelo();
 		}else {

@@ -35,7 +35,7 @@ public class RandomLevel02 : MonoBehaviour
     }
     
     public virtual   void Start() {
-        this.mCarreta = ((UnityEngine.Transform) (UnityEngine.GameObject.FindGameObjectWithTag("FoxTag").transform));
+        this.mCarreta = UnityEngine.GameObject.FindGameObjectWithTag("FoxTag").transform;
     }
     
     public virtual   System.Collections.IEnumerator reset_Awake() {
@@ -58,13 +58,13 @@ public class RandomLevel02 : MonoBehaviour
     /// </summary>
     public virtual   void yieldAwake() {
         pre_Awake();
-        this.baseTracks = ((UnityEngine.GameObject) (UnityEngine.GameObject.FindGameObjectWithTag("baseTracks")));
+        this.baseTracks = UnityEngine.GameObject.FindGameObjectWithTag("baseTracks");
         this.tracksA = UnityEngine.GameObject.FindGameObjectsWithTag("bs01");
-        this.tracksALength = ((System.Array)this.tracksA).Length;
+        this.tracksALength = this.tracksA.Length;
         this.tracksB = UnityEngine.GameObject.FindGameObjectsWithTag("bs02");
-        this.tracksBLength = ((System.Array)this.tracksB).Length;
+        this.tracksBLength = this.tracksB.Length;
         this.tracksC = UnityEngine.GameObject.FindGameObjectsWithTag("bs03");
-        this.tracksCLength = ((System.Array)this.tracksC).Length;
+        this.tracksCLength = this.tracksC.Length;
         // With tracksD null and tracksDLength left at 0, addTrack_D and the D loop in
         // destroyTracks do nothing.
         this.tracksD = null;
@@ -93,14 +93,12 @@ public class RandomLevel02 : MonoBehaviour
         this.actualObject.transform.position = UnityEngine.Vector3.zero;
         // Pieces are detached from baseTracks before it is deactivated, so they stay active in the
         // level.
-        this.actualObject.transform.parent = ((UnityEngine.Transform) null);
+        this.actualObject.transform.parent = null;
         this.empty1or2 = 1;
         // Hides the pool container. Pieces still parented to it stay inactive until drawn and
         // detached.
         this.baseTracks.active = false;
         UnityEngine.Vector3 p = default(UnityEngine.Vector3);
-        UnityEngine.Quaternion rot = default(UnityEngine.Quaternion);
-        UnityEngine.Transform ref1 = null;
         for (int i = 0; i < 10; i += 1) {
             this.lastObject = this.actualObject;
             // Each new piece starts at the "ref2" child of the previous one, which chains pieces
@@ -119,7 +117,7 @@ public class RandomLevel02 : MonoBehaviour
                     this.empty1or2 = 1;
                 }
             }
-            this.actualObject.transform.parent = ((UnityEngine.Transform) null);
+            this.actualObject.transform.parent = null;
             // Turning the piece off and then on again makes its disable and enable callbacks run
             // at the new position, even if it was already active.
             if (this.actualObject.active) {
@@ -132,10 +130,8 @@ public class RandomLevel02 : MonoBehaviour
     
     public virtual   System.Collections.IEnumerator rePosition() {
         // Each new batch moves one difficulty stage further into kindsOfTracks.
-        this.trackType += (1);
+        this.trackType += 1;
         UnityEngine.Vector3 pos = default(UnityEngine.Vector3);
-        UnityEngine.Quaternion rot = default(UnityEngine.Quaternion);
-        UnityEngine.Transform ref1 = null;
         {
             int i = 0;
             for (; i < 10; i += 1) {
@@ -152,7 +148,7 @@ public class RandomLevel02 : MonoBehaviour
                         this.empty1or2 = 1;
                     }
                 }
-                this.actualObject.transform.parent = ((UnityEngine.Transform) null);
+                this.actualObject.transform.parent = null;
                 if (this.actualObject.active) {
                     this.actualObject.active = false;
                     // Yielding here spreads the deactivate and reactivate across frames, so a
@@ -175,11 +171,10 @@ public class RandomLevel02 : MonoBehaviour
         }
         // Waits until the player is more than about 14.1 units from the trigger point, because 200
         // is compared against the squared distance (14.1 squared is about 200).
-        while ((this.mCarreta.position - trigerPos.position).sqrMagnitude < (200)) {
+        while ((this.mCarreta.position - trigerPos.position).sqrMagnitude < 200) {
             yield return new UnityEngine.WaitForSeconds(0.1f);
         }
-        UnityEngine.GameObject tempGO = null;
-        tempGO = shiftCurrent();
+        UnityEngine.GameObject tempGO = shiftCurrent();
         // The tag decides which pool the piece returns to. Pieces with other tags, such as the
         // speed sections and the start piece, are shifted out but never pooled.
         if (tempGO.CompareTag("bs01")) {
@@ -271,9 +266,8 @@ public class RandomLevel02 : MonoBehaviour
     /// not stored.
     /// </summary>
     public virtual   void addTrackA(UnityEngine.GameObject mGameObject) {
-        int i = default(int);
         {
-            i = 0;
+            int i = 0;
             for (; i < tracksALength; i += 1) {
                 if (this.tracksA[i] == null) {
                     this.tracksA[i] = mGameObject;
@@ -284,9 +278,8 @@ public class RandomLevel02 : MonoBehaviour
     }
     
     public virtual   void addTrackB(UnityEngine.GameObject mGameObject) {
-        int i = default(int);
         {
-            i = 0;
+            int i = 0;
             for (; i < tracksBLength; i += 1) {
                 if (this.tracksB[i] == null) {
                     this.tracksB[i] = mGameObject;
@@ -297,9 +290,8 @@ public class RandomLevel02 : MonoBehaviour
     }
     
     public virtual   void addTrack_C(UnityEngine.GameObject mGameObject) {
-        int i = default(int);
         {
-            i = 0;
+            int i = 0;
             for (; i < tracksCLength; i += 1) {
                 if (this.tracksC[i] == null) {
                     this.tracksC[i] = mGameObject;
@@ -310,9 +302,8 @@ public class RandomLevel02 : MonoBehaviour
     }
     
     public virtual   void addTrack_D(UnityEngine.GameObject mGameObject) {
-        int i = default(int);
         {
-            i = 0;
+            int i = 0;
             for (; i < tracksDLength; i += 1) {
                 if (this.tracksD[i] == null) {
                     this.tracksD[i] = mGameObject;
@@ -327,9 +318,8 @@ public class RandomLevel02 : MonoBehaviour
     /// is not tracked and never recycled.
     /// </summary>
     public virtual   void addTrackCurrent(UnityEngine.GameObject mGameObject) {
-        int index = default(int);
         {
-            index = 0;
+            int index = 0;
             for (; index < currentTracksLength; index += 1) {
                 if (this.currentTracks[index] == null) {
                     this.currentTracks[index] = mGameObject;
@@ -344,9 +334,8 @@ public class RandomLevel02 : MonoBehaviour
     /// </summary>
     public virtual   UnityEngine.GameObject shiftCurrent() {
         UnityEngine.GameObject r = this.currentTracks[0];
-        int i = default(int);
         {
-            i = 0;
+            int i = 0;
             for (; i < currentTracksLength - 1; i += 1) {
                 this.currentTracks[i] = this.currentTracks[i + 1];
             }
@@ -393,48 +382,47 @@ public class RandomLevel02 : MonoBehaviour
     }
     
     public virtual   UnityEngine.Transform getPowerUpTrack() {
-        bool flag = true;
         // No power-up track is returned while the player is not running.
-        if (((FoxfRunnerUnl)(((UnityEngine.MonoBehaviour)(((UnityEngine.Component)(UnityEngine.GameObject.FindGameObjectWithTag("FoxTag").GetComponent<FoxfRunnerUnl>())))))).dontUpdate == flag) {
+        if (UnityEngine.GameObject.FindGameObjectWithTag("FoxTag").GetComponent<FoxfRunnerUnl>().dontUpdate) {
             UnityEngine.Debug.Log("no runninng");
             return null;
         }
         // The power-up goes on the fourth tracked piece, clamped to the array bounds. It returns
         // null if that slot is empty.
-        int alpha = 3;
-        if (alpha >= currentTracks.Length) {
-            alpha = currentTracks.Length - 1;
+        int slot = 3;
+        if (slot >= currentTracks.Length) {
+            slot = currentTracks.Length - 1;
         }
-        UnityEngine.GameObject track = currentTracks[alpha];
-        return (!(track) ? null : ((UnityEngine.Transform) (((UnityEngine.GameObject) (track)).transform)));
+        UnityEngine.GameObject track = currentTracks[slot];
+        return (!track) ? null : track.transform;
     }
     
     public virtual   void resetScene() {
         // Restarts difficulty at the first stage for the next run.
         this.trackType = 0;
         UnityEngine.GameObject[] ga = tracksA;
-        for (int i = 0, ga_length = ((System.Array)ga).Length; i < ga_length; i++) {
+        for (int i = 0, ga_length = ga.Length; i < ga_length; i++) {
             UnityEngine.GameObject g = ga[i];
             if (g) {
                 g.transform.parent = baseTracks.transform;
             }
         }
         UnityEngine.GameObject[] ga2 = tracksB;
-        for (int i = 0, ga_length = ((System.Array)ga2).Length; i < ga_length; i++) {
+        for (int i = 0, ga_length = ga2.Length; i < ga_length; i++) {
             UnityEngine.GameObject g = ga2[i];
             if (g) {
                 g.transform.parent = baseTracks.transform;
             }
         }
         UnityEngine.GameObject[] ga3 = tracksC;
-        for (int i = 0, ga_length = ((System.Array)ga3).Length; i < ga_length; i++) {
+        for (int i = 0, ga_length = ga3.Length; i < ga_length; i++) {
             UnityEngine.GameObject g = ga3[i];
             if (g) {
                 g.transform.parent = baseTracks.transform;
             }
         }
         UnityEngine.GameObject[] ga4 = currentTracks;
-        for (int i = 0, ga_length = ((System.Array)ga4).Length; i < ga_length; i++) {
+        for (int i = 0, ga_length = ga4.Length; i < ga_length; i++) {
             UnityEngine.GameObject g = ga4[i];
             if (g) {
                 g.transform.parent = baseTracks.transform;

@@ -17,13 +17,12 @@ public class ShowLeaderBoards : UnityEngine.MonoBehaviour
 
 	public virtual IEnumerator LeaderBoards_click()
 	{
-		bool isSigned = true;
 		if (!PlayGameServices.isSignedIn())
 		{
 			PlayGameServices.authenticate();
 			yield return new WaitForSeconds(0.5f);
 		}
-		if (PlayGameServices.isSignedIn() == isSigned)
+		if (PlayGameServices.isSignedIn())
 		{
 			PlayGameServices.showLeaderboard("YOUR_LEADERBOARD_ID");
 		}

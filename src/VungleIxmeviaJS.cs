@@ -81,7 +81,7 @@ public class VungleIxmeviaJS : MonoBehaviour {
 	}
 
 	public void  onAdViewedEvent ( double  watched ,   double  length ){
-		Debug.Log((("onAdViewedEvent. watched: " + watched) + ", length: ") + length);
+		Debug.Log("onAdViewedEvent. watched: " + watched + ", length: " + length);
 		
 		// Only a fully watched ad, watched at least equal to length, grants a reward; a partial
 		// view just shows a message.

@@ -21,12 +21,10 @@ public class railSystemCameraPos : MonoBehaviour
 		// A factor of 50 times deltaTime reaches 1 near 50 fps, so the move is nearly a snap.
 		transform.position = Vector3.Lerp(transform.position, controllerTarget.position - Vector3.forward * 2f, Time.deltaTime * 50f);
 		// Height ignores the lerp: rail camera height plus the runner's safetyAltura.
-		float num = railCamera.position.y + foxRunnerUnl.safetyAltura;
+		float height = railCamera.position.y + foxRunnerUnl.safetyAltura;
 		Vector3 position = transform.position;
-		float num2;
-		position.y = (num2 = num);
-		Vector3 vector;
-		transform.position = (vector = position);
+		position.y = height;
+		transform.position = position;
 		transform.rotation = railCamera.rotation;
 	}
 

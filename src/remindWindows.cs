@@ -45,9 +45,9 @@ public class remindWindows : MonoBehaviour
         // Runs only while the overlay is fully transparent, so clicks during a fade start nothing.
         if (background.color.a == 0)
         {
-            int num = 0;
+            int alpha = 0;
             Color color = background.color;
-            color.a = num;
+            color.a = alpha;
             background.color = color;
             background.enabled= true;
             while (background.color.a < 1)
@@ -59,9 +59,9 @@ public class remindWindows : MonoBehaviour
                 yield return null;
             }
             // The loop can overshoot past 1, so alpha is pinned back to exactly 1.
-            num = 1;
+            alpha = 1;
             color = background.color;
-            color.a = num;
+            color.a = alpha;
             background.color = color;
             // Windows are switched while the overlay is opaque, hiding the swap; this window
             // itself is hidden after the loop.
@@ -78,9 +78,9 @@ public class remindWindows : MonoBehaviour
                 }
             }
             gameObject.transform.GetChild(0).gameObject.active = false;
-            num = 1;
+            alpha = 1;
             color = background.color;
-            color.a = num;
+            color.a = alpha;
             background.color = color;
             while (background.color.a > 0)
             {
@@ -90,9 +90,9 @@ public class remindWindows : MonoBehaviour
                 yield return null;
             }
             ((Windows_ngui) GameObject.FindWithTag("nGUI_root").GetComponent(typeof (Windows_ngui)))._Update();
-            num = 0;
+            alpha = 0;
             color = background.color;
-            color.a = num;
+            color.a = alpha;
             background.color = color;
             background.enabled=false;
         }

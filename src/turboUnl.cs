@@ -71,7 +71,7 @@ public class turboUnl : MonoBehaviour
 	public virtual IEnumerator desactivateTurbo()
 	{
 		float actualDistance = camRunner.distanceRunned;
-		float distanceToRun = default(float);
+		float distanceToRun;
 		int turboLevel = level;
 		if (turboLevel == 1)
 		{
