@@ -92,7 +92,4 @@ public class Crows : MonoBehaviour {
 		}
 	}
 
-	public virtual void Main () {
-	}
-
 }

@@ -47,8 +47,4 @@ public class Crows_particle : UnityEngine.MonoBehaviour
 			mParticleFLY.enableEmission = false;
 		}
 	}
-	
-	public virtual  void Main()
-	{
-	}
 }

@@ -7,7 +7,4 @@ using UnityEngine;
 [Serializable]
 public class DieWindow : MonoBehaviour
 {
-	public void Main()
-	{
-	}
 }

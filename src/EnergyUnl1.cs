@@ -220,7 +220,4 @@ public class EnergyUnl1 : MonoBehaviour
 		energyBarra.renderer.material.color = new Color(0.5f, 0.5f, 0.5f, 1);
 		stopColor = false;
 	}
-	
-	// Main function
-	public virtual void Main () {}
 }

@@ -91,7 +91,4 @@ public class EscudoUnl : MonoBehaviour
 		escudoSound.Stop();
 		foxRunner.DesActiveGraphicEscudo();
 	}
-	
-	// Main function
-	public virtual void Main () {}
 }

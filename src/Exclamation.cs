@@ -9,7 +9,4 @@ public class Exclamation : MonoBehaviour
 		// The marker is present but hidden from the start.
 		renderer.enabled = false;
 	}
-	
-	// Main function
-	public virtual void Main () {}
 }

@@ -50,7 +50,4 @@ public class FPS : MonoBehaviour
 			frames = 0;
 		}
 	}
-	
-	// Main function
-	public virtual void Main () {}
 }

@@ -212,7 +212,4 @@ public class FollowNodeUnl : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		target = target_original;
 	}
-
-	// Main function
-	public virtual void Main () {}
 }

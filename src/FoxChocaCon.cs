@@ -415,7 +415,4 @@ public class FoxChocaCon : MonoBehaviour
 		
 	}
 
-	public virtual void Main() {
-	}
-
 }

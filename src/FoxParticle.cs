@@ -2,11 +2,9 @@ using UnityEngine;
 
 using System;
 /// <summary>
-/// Empty component with only the Main stub.
+/// Empty component.
 /// </summary>
 [System.Serializable]
 public class FoxParticle : MonoBehaviour
 {
-	public virtual void Main() {
-	}
 }

@@ -46,7 +46,4 @@ public class FoxParticleLow : MonoBehaviour
 		particle_emitter.emit = false;  
 	}
 
-
-	public virtual void Main() {
-	}
 }

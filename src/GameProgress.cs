@@ -213,8 +213,4 @@ public class GameProgress : MonoBehaviour
 		((UpsightIxmevia)GameObject.FindGameObjectWithTag("Upsight").GetComponent(typeof(UpsightIxmevia))).noAds = true;
 		((UpsightIxmevia)GameObject.FindGameObjectWithTag("Upsight").GetComponent(typeof(UpsightIxmevia))).noAds = true;
 	}
-
-	public void Main()
-	{
-	}
 }

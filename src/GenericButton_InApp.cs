@@ -117,7 +117,4 @@ public class GenericButton_InApp : MonoBehaviour {
 	public virtual void Update () {
 	}
 
-	public virtual void Main () {
-	}
-
 }

@@ -195,7 +195,4 @@ public class GenericMission : MonoBehaviour {
 			title = "Pick Up " + amountToComplete + " Power Ups";
 	}
 
-	public virtual void Main () {
-	}
-
 }

@@ -239,8 +239,4 @@ public class MissionManager : UnityEngine.MonoBehaviour
 		PlayerPrefs.SetInt("active03_state", active03.state);
 		PlayerPrefs.SetInt("active03_progress", active03.progress);
 	}
-	
-	public virtual  void Main()
-	{
-	}
 }

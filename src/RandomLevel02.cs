@@ -439,7 +439,4 @@ public class RandomLevel02 : MonoBehaviour
         StopAllCoroutines();
         StartCoroutine(reset_Awake());
     }
-    
-    public virtual   void Main() {
-    }
 }

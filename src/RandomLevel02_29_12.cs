@@ -498,6 +498,4 @@ public class RandomLevel02_29_12 : MonoBehaviour {
         StopAllCoroutines();
         Awake();
     }
-    public virtual void Main() {
-    }
 }

@@ -233,8 +233,4 @@ public virtual void seeCompletedlogo ()
 {
 }
 
-    public virtual void Main () {
-
-	}
-
 }

@@ -56,6 +56,4 @@ public class ShadowCharacter : MonoBehaviour {
 		}
 		
 	}
-
-	public void Main () {}
 }

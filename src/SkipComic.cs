@@ -49,6 +49,4 @@ public class SkipComic : MonoBehaviour {
 			yield return null;
 		}
 	}
-
-    public void Main() { }
 }

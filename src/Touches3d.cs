@@ -123,8 +123,4 @@ public class Touches3d : MonoBehaviour
 			yRel = Mathf.Lerp(yRel, 0, Time.deltaTime * 4);
 		}
 	}
-	
-	public virtual  void Main()
-	{
-	}
 }

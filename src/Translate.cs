@@ -226,8 +226,4 @@ public class Translate : MonoBehaviour
 	public virtual  void write()
 	{
 	}
-	
-	public virtual  void Main()
-	{
-	}
 }

@@ -24,6 +24,4 @@ public class TriggerReposition : MonoBehaviour {
 	
 	public virtual void  OnTriggerEnter ( Collider  other  ){
 	}
-	
-	public virtual void Main (){} 
 }

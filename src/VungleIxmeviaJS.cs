@@ -247,5 +247,4 @@ public class VungleIxmeviaJS : MonoBehaviour {
         PlayerPrefs.SetInt("current_trouser", mProgress.current_trouser);
         PlayerPrefs.SetInt("totalCoins", mProgress.totalCoins);
     }
-	public void Main () {}
 }

@@ -160,8 +160,4 @@ public class ZapatillaUnl : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 	}
 
-	
-	public virtual void Main () {
-		
-	}
 }

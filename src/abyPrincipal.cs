@@ -60,8 +60,4 @@ public class abyPrincipal : MonoBehaviour {
 		
 		isAnim = false;
 	}
-	
-	public virtual void Main () {
-
-	}
 }

@@ -115,7 +115,4 @@ public class agilidadUnl : MonoBehaviour {
 		// The next power-up is scheduled only after the effect ends.
 		StartCoroutine ( colocaPU.nextPowerUp (  )  );
 	}
-	
-	public virtual void Main () {
-	}
 }

@@ -133,8 +133,4 @@ public class extralifeSingleUse : MonoBehaviour
 		yield return new WaitForSeconds(5);
 		transform.GetChild(0).active = false;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -193,8 +193,4 @@ public class extralifeSingleUse1 : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

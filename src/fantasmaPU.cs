@@ -116,8 +116,4 @@ public class fantasmaPU : MonoBehaviour
 		StartCoroutine_Auto(foxRunner.setDownFantasma());
 		StartCoroutine_Auto(colocaPU.nextPowerUp());
 	}
-
-	public virtual void Main()
-	{
-	}
 }

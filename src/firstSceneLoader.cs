@@ -46,8 +46,4 @@ public class firstSceneLoader : MonoBehaviour
 		// Alpha may overshoot past 0 or 1 on the last frame; the loops only test the bound.
 		Application.LoadLevel(1);
 	}
-
-	public void Main()
-	{
-	}
 }

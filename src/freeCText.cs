@@ -214,8 +214,4 @@ public class freeCText : MonoBehaviour
 		text2.text = " ";
 		text2.text = " ";
 	}
-
-	public virtual void Main()
-	{
-	}
 }

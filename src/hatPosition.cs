@@ -14,6 +14,4 @@ public class hatPosition : MonoBehaviour {
 	public void LateUpdate () {
 		transform.localPosition = mPosition;
 	}
-
-	public void Main () {}
 }

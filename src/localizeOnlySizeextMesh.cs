@@ -137,8 +137,4 @@ public class localizeOnlySizeextMesh : MonoBehaviour
 			shadowText.lineSpacing = 1.5f;
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

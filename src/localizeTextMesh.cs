@@ -147,8 +147,4 @@ public class localizeTextMesh : MonoBehaviour
 			shadowText.lineSpacing = 1.5f;
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -94,8 +94,4 @@ public class menuSureSelectMund : UnityEngine.MonoBehaviour
 		isTransction = true;
 		StartCoroutine(mUpdate());
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -76,8 +76,4 @@ public class menuSureText : UnityEngine.MonoBehaviour
 		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Portuguese) text1.text = "Tem certeza de que quer comprar isso?";
 		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese) text1.text = "これを購入しますか？";
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -74,8 +74,4 @@ public class menuWifiText : UnityEngine.MonoBehaviour
 		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Portuguese) text1.text = "Para fazer o download desse pacote\nvocê precisa ter uma conexão Wi-Fi.";
 		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese) text1.text = "このパッケージをダウンロードするには\nWi-Fi接続が必要です。";
 	}
-
-	public virtual void Main()
-	{
-	}
 }

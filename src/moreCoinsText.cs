@@ -73,8 +73,4 @@ public class moreCoinsText : UnityEngine.MonoBehaviour
 		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Portuguese) text1.text = "Você não tem moedas suficientes";
 		else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Japanese) text1.text = "コインが足りません";
 	}
-
-	public virtual void Main()
-	{
-	}
 }

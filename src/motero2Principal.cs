@@ -31,8 +31,4 @@ public class motero2Principal : UnityEngine.MonoBehaviour
 		aby2.enabled = false;
 		isAnim = false;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

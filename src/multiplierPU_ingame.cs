@@ -121,8 +121,4 @@ public class multiplierPU_ingame : MonoBehaviour
 		// The next power-up is placed only after this one has expired.
 		StartCoroutine(colocaPU.nextPowerUp());
 	}
-	
-	public virtual  void Main()
-	{
-	}
 }

@@ -87,8 +87,4 @@ public class musicUnl : UnityEngine.MonoBehaviour
 		actualMusic.volume = 1;
 		isChangingVolumen = 0;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -46,5 +46,4 @@ public class pauseIxmevia : MonoBehaviour {
         Time.timeScale = 1;
 		mTween.RemoveOnFinished(mFinishDelegate);
 	}
-	public void Main () {}
 }

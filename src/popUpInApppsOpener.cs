@@ -36,6 +36,4 @@ public class popUpInApppsOpener : MonoBehaviour {
 	public void Update () {
 
 	}
-
-	public void Main () {}
 }

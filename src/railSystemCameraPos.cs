@@ -27,8 +27,4 @@ public class railSystemCameraPos : MonoBehaviour
 		transform.position = position;
 		transform.rotation = railCamera.rotation;
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -97,8 +97,4 @@ public class remindWindows : MonoBehaviour
             background.enabled=false;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

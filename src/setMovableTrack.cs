@@ -43,8 +43,4 @@ public class setMovableTrack : MonoBehaviour
 			}
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -946,7 +946,4 @@ public virtual void SendFlurryEvent(int hat_jacket_trouser, int num, int price)
 	paramMap.Add(id, price.ToString());
 	Flurry_pr.logEventParameters("COINS_SPENT", paramMap);
 }
-public virtual void Main()
-{
-}
 }

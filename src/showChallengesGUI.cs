@@ -63,7 +63,4 @@ public virtual void _OnEnable()
 public virtual void Update()
 {
 }
-public virtual void Main()
-{
-}
 }

@@ -16,8 +16,4 @@ public class totalCoins : MonoBehaviour
         if (!gameProgress) gameProgress = GameGlobal.GetInstance().gameProgress;
         coinsText.text = "" + gameProgress.totalCoins;
     }
-
-    public virtual void Main()
-    {
-    }
 }
