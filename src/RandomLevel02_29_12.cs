@@ -272,94 +272,94 @@ public class RandomLevel02_29_12 : MonoBehaviour {
     /// draw from pool A, 4 and 5 from pool B, and all other values from pool C.
     /// </summary>
     public virtual GameObject getRandomTrackA(int trackType) {
-        int num = default(int);
-        GameObject gameObject = null;
+        int index = default(int);
+        GameObject track = null;
         if (trackType == 1) {
-            num = UnityEngine.Random.Range(0, tracksALenght);
+            index = UnityEngine.Random.Range(0, tracksALenght);
             // Retries until a filled slot comes up, so the chosen pool must hold at least one
             // piece or this loop never ends.
-            while (!tracksA[num]) {
-                num = UnityEngine.Random.Range(0, tracksALenght);
+            while (!tracksA[index]) {
+                index = UnityEngine.Random.Range(0, tracksALenght);
             }
-            gameObject = tracksA[num];
+            track = tracksA[index];
             // Setting the slot to null keeps the same piece from being chosen again while it is on
             // the course.
-            tracksA[num] = null;
+            tracksA[index] = null;
         }
         else
         {
             if (trackType == 2)
             {
-                num = UnityEngine.Random.Range(0, tracksALenght);
-                while (!tracksA[num]) {
-                    num = UnityEngine.Random.Range(0, tracksALenght);
+                index = UnityEngine.Random.Range(0, tracksALenght);
+                while (!tracksA[index]) {
+                    index = UnityEngine.Random.Range(0, tracksALenght);
                 }
-                gameObject = tracksA[num];
-                tracksA[num] = null;
+                track = tracksA[index];
+                tracksA[index] = null;
             }
             else
             {
                 if (trackType == 3)
                 {
-                    num = UnityEngine.Random.Range(0, tracksALenght);
-                    while (!tracksA[num]) {
-                        num = UnityEngine.Random.Range(0, tracksALenght);
+                    index = UnityEngine.Random.Range(0, tracksALenght);
+                    while (!tracksA[index]) {
+                        index = UnityEngine.Random.Range(0, tracksALenght);
                     }
-                    gameObject = tracksA[num];
-                    tracksA[num] = null;
+                    track = tracksA[index];
+                    tracksA[index] = null;
                 }
                 else
                 {
                     if (trackType == 4)
                     {
-                        num = UnityEngine.Random.Range(0, tracksBLenght);
-                        while (!tracksB[num]) {
-                            num = UnityEngine.Random.Range(0, tracksBLenght);
+                        index = UnityEngine.Random.Range(0, tracksBLenght);
+                        while (!tracksB[index]) {
+                            index = UnityEngine.Random.Range(0, tracksBLenght);
                         }
-                        gameObject = tracksB[num];
-                        tracksB[num] = null;
+                        track = tracksB[index];
+                        tracksB[index] = null;
                     }
                     else
                     {
                         if (trackType == 5)
                         {
-                            num = UnityEngine.Random.Range(0, tracksBLenght);
-                            while (!tracksB[num]) {
-                                num = UnityEngine.Random.Range(0, tracksBLenght);
+                            index = UnityEngine.Random.Range(0, tracksBLenght);
+                            while (!tracksB[index]) {
+                                index = UnityEngine.Random.Range(0, tracksBLenght);
                             }
-                            gameObject = tracksB[num];
-                            tracksB[num] = null;
+                            track = tracksB[index];
+                            tracksB[index] = null;
                         }
                         else
                         {
                             if (trackType == 6)
                             {
-                                num = UnityEngine.Random.Range(0, tracksCLenght);
-                                while (!tracksC[num]) {
-                                    num = UnityEngine.Random.Range(0, tracksCLenght);
+                                index = UnityEngine.Random.Range(0, tracksCLenght);
+                                while (!tracksC[index]) {
+                                    index = UnityEngine.Random.Range(0, tracksCLenght);
                                 }
-                                gameObject = tracksC[num];
-                                tracksC[num] = null;
+                                track = tracksC[index];
+                                tracksC[index] = null;
                             }
                             else
                             {
                                 if (trackType == 7)
                                 {
-                                    num = UnityEngine.Random.Range(0, tracksCLenght);
-                                    while (!tracksC[num]) {
-                                        num = UnityEngine.Random.Range(0, tracksCLenght);
+                                    index = UnityEngine.Random.Range(0, tracksCLenght);
+                                    while (!tracksC[index]) {
+                                        index = UnityEngine.Random.Range(0, tracksCLenght);
                                     }
-                                    gameObject = tracksC[num];
-                                    tracksC[num] = null;
+                                    track = tracksC[index];
+                                    tracksC[index] = null;
                                 }
                                 else
                                 {
-                                    num = UnityEngine.Random.Range(0, tracksCLenght);
-                                    while (!tracksC[num]) {
-                                        num = UnityEngine.Random.Range(0, tracksCLenght);
+                                    index = UnityEngine.Random.Range(0, tracksCLenght);
+                                    while (!tracksC[index]) {
+                                        index = UnityEngine.Random.Range(0, tracksCLenght);
                                     }
-                                    gameObject = tracksC[num];
-                                    tracksC[num] = null;
+                                    track = tracksC[index];
+                                    tracksC[index] = null;
                                 }
                             }
                         }
@@ -367,8 +367,8 @@ public class RandomLevel02_29_12 : MonoBehaviour {
                 }
             }
         }
-        addTrackCurrent(gameObject);
-        return gameObject;
+        addTrackCurrent(track);
+        return track;
     }
     /// <summary>
     /// Puts the piece in the first empty slot. If every slot is full, the piece is not stored.
